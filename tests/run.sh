@@ -1,0 +1,21 @@
+#!/bin/bash
+# Builds the whole solution, starts the stand-ins the tests need, runs every test project.
+set -e
+cd "$(dirname "$0")/.."
+ROOT=$PWD
+dotnet build DirSync.sln -nologo -v q
+export MONO_IOMAP=all
+export MONO_EVENTLOG_TYPE=local:$ROOT/bin/eventlog
+mkdir -p "$ROOT/bin/eventlog"
+STUBS=()
+cleanup() { for p in "${STUBS[@]}"; do kill "$p" 2>/dev/null || true; done; [ -f stubs/ldap/stop.sh ] && bash stubs/ldap/stop.sh || true; }
+trap cleanup EXIT
+# Active Directory's LDAP stand-in (slapd on 127.0.0.1:13890)
+if [ -f stubs/ldap/start.sh ]; then bash stubs/ldap/start.sh; fi
+# Cloud sync service stand-in (127.0.0.1:18080)
+if [ -f bin/stubs/CloudServiceStub.exe ]; then
+  mono bin/stubs/CloudServiceStub.exe 18080 > bin/stubs/CloudServiceStub.log 2>&1 &
+  STUBS+=($!)
+  sleep 2
+fi
+xvfb-run -a dotnet test DirSync.sln --no-build -nologo
