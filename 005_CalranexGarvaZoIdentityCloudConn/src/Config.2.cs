@@ -465,7 +465,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 	    // if current service path is known, use it
 	    var basePath = BasePathDelegate==null ? null : BasePathDelegate();
 	    // The delegate's directory has priority over every other source.
-	    if (!String.IsNullOrEmpty(basePath)) return basePath + "\\" + exeFileName;
+	    if (!String.IsNullOrEmpty(basePath)) return Path.Combine(basePath, exeFileName);
 
 	    // find directory using window registry - note: we cannot use AppDomain.CurrentDomain.BaseDirectory since this code is run from a different executable than cloudconnectorservice.exe
 	    basePath = DirSyncServicePath;
@@ -479,10 +479,10 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 
 	    // else go conservative - choose path based on this config file's directory
 	    basePath = Assembly.GetExecutingAssembly().Location;
-	    // Last resort: the directory of this assembly. Null when no backslash is found.
+	    // Last resort: the directory of this assembly. Null when it has no directory part.
 	    if (basePath == null) return null;
-	    int lastSlash1 = basePath.LastIndexOf('\\');
-	    return lastSlash1 > 0 ? basePath.Substring(0, lastSlash1+1) + exeFileName : null;
+	    string assemblyDir = Path.GetDirectoryName(basePath);
+	    return !String.IsNullOrEmpty(assemblyDir) ? Path.Combine(assemblyDir, exeFileName) : null;
 	}
 
 	/// <summary>

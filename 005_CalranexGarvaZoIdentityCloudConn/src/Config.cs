@@ -105,6 +105,14 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common {
                 return logger;
             }
         }
+
+        /// <summary>
+        /// Log lines also go to the console while the process runs interactively or under a
+        /// debugger; as a service they go to the event log only.
+        /// </summary>
+        public void InitDebug() {
+            LogToConsole = Environment.UserInteractive || Debugger.IsAttached;
+        }
         
         /// <summary>
         /// The source can be set only once; later assignments are ignored. The double null check

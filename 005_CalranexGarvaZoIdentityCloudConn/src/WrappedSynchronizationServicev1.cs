@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 
-using Calranex.GarvaZo.Identity.Logging;
 using Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
 
 namespace Calranex.GarvaZo.Identity.CloudConnector.Common

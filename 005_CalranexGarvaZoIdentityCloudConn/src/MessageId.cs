@@ -1,0 +1,118 @@
+namespace Calranex.GarvaZo.Identity.CloudConnector.Common
+{
+    /// <summary>
+    /// Event ids of the log entries (written as the event id, so every value stays below 65536).
+    /// Each area starts at its own base; 010/TestRun.cs casts DirSyncBase (8192) and
+    /// DirSyncError (8393) from their numbers.
+    /// </summary>
+    public enum MessageId
+    {
+        Success = 0,
+
+        // common to every program
+        Trace = 1,
+        Debug,
+        InfoDefault,
+        Unknown,
+        UnknownException,
+        UnexpectedCondition,
+        MessageTooBig,
+        Operational,
+
+        // connector: cloud session, settings, AD access
+        Base = 4096,
+        Connected,
+        ConnectionFailure,
+        BadAuth,
+        NotProvisioned,
+        Deprecated,
+        Unsupported,
+        ConnectorSecretUpdated,
+        CloudLogMessage,
+        CloudReturnCode,
+        CloudConnector,
+        CloudConnectorCannotSyncBecauseNotActivated,
+        CloudConnector_AutoUpgradeNotFinshed,
+        DestinationApiFailed,
+        DomainControllerConnectionError,
+        DsAdNoAccess,
+        DsDirSyncException,
+        AdReadError,
+        CannotGetADDomain,
+        GeneralErrorGettingDomains,
+        GeneralErrorBindingDomains,
+        NW_LDAP_CONNECT_FAILURE,
+        FailedToVerifyLdapFilter,
+        FailedToConvertLdapFilter2,
+        FailedToUnregisterConnector2,
+        SendLogToCloudFail,
+        UnableToInitializeConfigurationMessageTrace,
+
+        // service host
+        ServiceStarting = 6144,
+        ServiceStopping,
+        SERVICE_STOP_INFO,
+        SERVICE_CUSTOM_COMMAND_INFO,
+        ServiceGeneralError,
+        ServiceInvalidOperationError,
+        ServiceConfigFileLoadFail,
+        ServiceDataDirError,
+        ServiceUnsupportedVersion,
+        ServiceWaitingToBeConfigured,
+        ServiceComputerAccountNotFound,
+        ServiceCannotFindWindowsDomain,
+        ServiceADConnectError,
+        GenericServiceException,
+        DirectoryServicesNotFound,
+        ConnectorFwkNot45,
+        ConnectorLogLevelChanged,
+        UsageAssertFail,
+        W_SocketError,
+        W_ProxyAuthFail,
+        W_MessageNotValid,
+
+        // directory synchronization
+        DirSyncBase = 8192,
+        DSStart,
+        DSPluginLoaded,
+        DirSyncNoNetworkConnection,
+        Dirsync_Info_Event,
+        Dirsync_Info_ADSearchStart,
+        Dirsync_Warn_DSX10899,
+        Dirsync_Warn_NoGuidFromDirectory,
+        Dirsync_Err_ADSyncFailed,
+        Dirsync_Err_CookieMismatch,
+        Dirsync_Err_InvalidCookie,
+        Dirsync_Err_HostUnavailable,
+        Dirsync_Err_NextPayloadInfoFailed,
+        Dirsync_Err_IncorrectGuidPresenceDomainName,
+        Dirsync_Err_IncorrectRemoveRejectsRequest,
+        Dirsync_Err_DirectorySyncObjectGuidNotFoundInNC,
+        Dirsync_Err_DirectorySyncNoValuesInObjectSecurityAttribute,
+        Dirsync_Fatal_UploadToCloudServiceTimeout,
+        BAD_READ_GUID_PROP,
+        GUID_CACHE_BAD_LENGTH,
+        GUID_CACHE_BAD_CHECKSUM,
+        ERROR_PROCESSING_GUID_CACHE,
+        GetContainerClassesFailed,
+        TEST_RUN_STATUS_PROBLEM,
+        DirSyncDitStart,
+        DirSyncDitSync,
+        DirSyncDitDeleteCheckFail,
+        DirSyncDitObjectGUIDUnexpected,
+        DirSyncDitServerError,
+        DirSyncDitSyncCloudServiceError,
+        DirSyncDitCloudConnectorException,
+        DirSyncDitConfigurationErrorsException,
+        DirSyncDitInvalidOperationException,
+        DirSyncDitUnExpectedException,
+        DirSyncError = 8393,
+
+        // DirSync plug-ins
+        DsPluginBase = 12288,
+        CannotConvertDirSyncAttr,
+        CannotFindCredential,
+        Downloading,
+        ExposeSensitiveInfo
+    }
+}
