@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel.Channels;
 using Calranex.GarvaZo.Identity.ConnectorService.Management.DryRun;
-using Calranex.GarvaZo.Identity.Utils.Dictionary;
 
 namespace Calranex.GarvaZo.Identity.ConnectorService.Management
 {

@@ -5,7 +5,6 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Web.Services.Protocols;
 using Calranex.GarvaZo.Identity.ConnectorService.Management.DryRun;
-using Calranex.GarvaZo.Identity.Utils.Dictionary;
 
 namespace Calranex.GarvaZo.Identity.ConnectorService.Management
 {

@@ -972,7 +972,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
         bool IsContainerGuid(Guid guid)
         {
             ResultPropertyValueCollection c = null;
-            if (selectedReplica.Type == AdReplicaType.Gc)
+            if (selectedReplica.Type == AdReplicaType.ADDS)
             {
                 c = ConnectorUtil.GetObjectAttr(ConnectorUtil.Guid2GcPath(guid.ToByteArray()), null, "objectClass", false);
             }
@@ -1701,7 +1701,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             uploadInfo.OnPremDomainGuid = ADUtil.GetObjectGuid(selectedReplica).ToByteArray();
             if (gp != null)
             {
-                uploadInfo.OnPremDC = selectedReplica.Type == AdReplicaType.Dc
+                uploadInfo.OnPremDC = selectedReplica.Type == AdReplicaType.ADLDS
                     ? CurrentDC + ":" + selectedReplica.LdapPort
                     : CurrentDC;
                 uploadInfo.EndCookie = endCookie;

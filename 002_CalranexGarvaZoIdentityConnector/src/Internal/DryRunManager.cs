@@ -119,11 +119,11 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
         // Only read when the worker neither failed nor was cancelled; reading Result in those
         // cases would throw.
         TestRunResult webStatus = (TestRunResult)args.Result;
-        if (webStatus == TestRunResult.UnableToConnect) {
+        if (webStatus == TestRunResult.ServiceNotRunning) {
           status = new DryRunStatus(DryRunState.ServiceNotRunning);
         } else if (webStatus == TestRunResult.Success) {
           status = new DryRunStatus(DryRunState.Success);
-        } else if (webStatus == TestRunResult.Cancelled) {
+        } else if (webStatus == TestRunResult.Canceled) {
           status = new DryRunStatus(DryRunState.Cancelled);
         } else {
           status = new DryRunStatus(DryRunState.Error, "Unknown state encountered.");

@@ -2,7 +2,6 @@ using System.Security.Principal;
 using Calranex.GarvaZo.Identity.ConnectorService.Properties;
 using Calranex.GarvaZo.Identity.ConnectorService.Management.DryRun;
 using Calranex.GarvaZo.Identity.ConnectorService.Management.Internal;
-using Calranex.GarvaZo.Identity.Utils.Dictionary;
 
 namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal
 {
