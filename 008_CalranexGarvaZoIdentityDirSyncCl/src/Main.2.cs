@@ -356,7 +356,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             {
                 return new AdReplica() {
                     Hostname = domain.LdsHost,
-                    Type = AdReplicaType.BaseLDS,
+                    Type = AdReplicaType.ADLDS,
                     BaseDn = domain.DomainName,
                     LdapPort = (ushort)domain.LdsPort
                 };
@@ -364,7 +364,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
             return new AdReplica() {
                 Hostname = domain.DomainName,
-                Type = AdReplicaType.BaseAD,
+                Type = AdReplicaType.ADDS,
                 BaseDn = Util.Domain2DN(domain.DomainName),
                 LdapPort = 389
             };

@@ -101,7 +101,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 // Non-global-catalog replicas are listed as "host:port" and the rest as the bare
                 // host name. These strings must match the stored preferred-host entries exactly,
                 // because they are compared with Contains below.
-                string ipPortPair = (replica.Type == AdReplicaType.NonGlobalCatalog) ? replica.Hostname + ":" + replica.LdapPort : replica.Hostname;
+                string ipPortPair = (replica.Type == AdReplicaType.ADLDS) ? replica.Hostname + ":" + replica.LdapPort : replica.Hostname;
                 expr.Add(ipPortPair);
             }
 

@@ -94,7 +94,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                                   BaseDn = Domain2DN(domain.DomainName),
                                   Hostname = host,
                                   LdapPort = 389,
-                                  Type = AdReplicaType.ActiveDirectory
+                                  Type = AdReplicaType.ADDS
                               });
             }
 
