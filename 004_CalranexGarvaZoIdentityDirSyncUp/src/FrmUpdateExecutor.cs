@@ -108,7 +108,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Lib
             UpdateFlow stopServiceFlow2 = new UpdateFlow()
             {
                 Phase = Resources.StopService,
-                PhaseDetail = Resources.WaitServiceExit,
+                PhaseDetail = string.Format(Resources.WaitServiceExit, 45),
                 Duration = DURATION_SERVICE_EXIT,
                 Action = () => ExecutorUpdateUtil.WaitServiceExit(WrapPhaseDoneHandler(null), WhenProgressChanged, 45),
                 Cancel = () => UpdateUtil.StartService(),

@@ -61,7 +61,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Lib
 		public void RequestUpgrade()
 		{
 			var result = _updateService.RequestUpgrade(_manualCheck, _currentVersion);
-			if (result.returnInfo == null || result.returnInfo.code != ReturnCode.SUCCESS || result.result == null)
+			if (result.returnInfo == null || result.returnInfo.code != ReturnCode.success || result.result == null)
 			{
 				NeedUpgrade = false;
 				return;

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
 using Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
-using Calranex.GarvaZo.Identity.CloudConnector.Common.Exceptions;
 using Calranex.GarvaZo.Identity.DirSync.Common;
 using log4net;
 
