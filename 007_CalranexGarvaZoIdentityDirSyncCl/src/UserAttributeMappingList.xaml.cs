@@ -109,11 +109,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls
         {
             if (attribute == REGEX_FIRST_LAST)
             {
-                return new SourceAttribute(FromType.Attribute, ATTRI_FIRST_LAST);
+                return new SourceAttribute(FromType.from, ATTRI_FIRST_LAST);
             }
             if (attribute == REGEX_LAST_FIRST)
             {
-                return new SourceAttribute(FromType.Attribute, ATTRI_LAST_FIRST);
+                return new SourceAttribute(FromType.from, ATTRI_LAST_FIRST);
             }
             return new SourceAttribute(type,attribute);
         }
@@ -177,7 +177,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls
                 SourceAttribute sourceAttribute = ConverterTozShownAttribute(mapping.FromType, mapping.From);
                 // A saved expression is appended as its own choice, so its index is past the fixed
                 // items and the customize entry.
-                if (sourceAttribute.Type == FromType.Expression)
+                if (sourceAttribute.Type == FromType.fromExpr)
                 {
                     sourceAttrs.Add(sourceAttribute);
                     entry.ExpressionAttribute = sourceAttribute;
@@ -223,7 +223,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls
                 SourceAttribute user = attrOptions.Where(o => o.Name == suers).FirstOrDefault();
                 if (user == null)
                 {
-                    attrOptions.Add(new SourceAttribute(FromType.Attribute, suers));
+                    attrOptions.Add(new SourceAttribute(FromType.from, suers));
                 }
                 else
                 {
@@ -257,7 +257,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls
             IList<SourceAttribute> shownOptions = new List<SourceAttribute>();
             foreach (string option in options)
             {
-                shownOptions.Add(new SourceAttribute(FromType.Attribute, option));
+                shownOptions.Add(new SourceAttribute(FromType.from, option));
             }
             return shownOptions;
         }
@@ -528,7 +528,7 @@ StackTrace:{1}", e.Message, e.StackTrace);
                 if (dialog.ShowDialog() == true)
                 {
                     string exprAttri = dialog.ExprAttribute;
-                    var newSource = new SourceAttribute(FromType.Expression, exprAttri);
+                    var newSource = new SourceAttribute(FromType.fromExpr, exprAttri);
                     // A new expression becomes the entry's expression; if it was already in the
                     // list, only the selection moves to it.
                     if (!_selectEntry.LocalSourceLst.Contains(newSource))

@@ -7,7 +7,6 @@ using Calranex.GarvaZo.Identity.CloudConnector.Common;
 using Calranex.GarvaZo.Identity.ConnectorService.Configuration;
 using Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager.Properties;
 using System.Globalization;
-using Calranex.GarvaZo.Identity.AD;
 
 namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 {
@@ -68,7 +67,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                     // Active Directory and application directory domains show their name. Any
                     // other store type is treated as an LDS partition: it shows host:port,
                     // disables binding a new domain and hides the LDAPS option.
-                    if (SelectedDomain.IdentityStoreType == IdentityStoreType.ActiveDirectory || SelectedDomain.IdentityStoreType == IdentityStoreType.ApplicationDirectory)
+                    if (SelectedDomain.IdentityStoreType == IdentityStoreType.ActiveDirectory || SelectedDomain.IdentityStoreType == IdentityStoreType.ADDS)
                     {
                         labDomain.Text = Resources.Domain;
                         labDomainName.Text = Util.StringToLabel(SelectedDomain.DomainName);                      
@@ -121,7 +120,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 if (SelectedDomain != null)
                 {
                     bool ldapsVerified = false;
-                    if (SelectedDomain.IdentityStoreType == IdentityStoreType.ActiveDirectory || SelectedDomain.IdentityStoreType == IdentityStoreType.ApplicationDirectory)
+                    if (SelectedDomain.IdentityStoreType == IdentityStoreType.ActiveDirectory || SelectedDomain.IdentityStoreType == IdentityStoreType.ADDS)
                     {
                         if (chBldaps.Checked)
                         {

@@ -117,7 +117,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             {
                 DryRunState result = args.Status.State;
 
-                if (result == DryRunState.COMPLETED)
+                if (result == DryRunState.Success)
                     DryRunResultMethod.Invoke(args.Status.State, args.Status.Message);
                 else
                     DryRunResultMethod.Invoke(args.Status.State, null);

@@ -6,9 +6,6 @@ using System.Windows.Forms.Integration;
 
 
 using Calranex.GarvaZo.Identity.ConnectorService.Management;
-using Calranex.GarvaZo.Identity.Sync.Adapter.UI.Util;
-using Calranex.GarvaZo.Identity.Sync.Adapter.UI.AdapterForm;
-using Calranex.GarvaZo.Identity.Sync.Adapter.Common;
 
 namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 {

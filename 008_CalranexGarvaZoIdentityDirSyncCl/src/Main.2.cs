@@ -84,7 +84,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 // Removes the asterisk that ConfigChanged adds to the tab title.
                 miConfigActions.TabPages["tabConfiguration"].Text = Resources.Configuration;
 
-                RefreshInfo(ServiceType.Undefined);
+                RefreshInfo(ServiceType.DirSync);
                 InitDsConfigSummaryPanel();
             }
             else
@@ -352,7 +352,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
             // For OpenLDAP, the LDS host and port are used, and the domain name itself serves as
             // the base DN.
-            if(domain.IdentityStoreType == IdentityStoreType.OpenLDAP)
+            if(domain.IdentityStoreType == IdentityStoreType.ADLDS)
             {
                 return new AdReplica() {
                     Hostname = domain.LdsHost,

@@ -572,7 +572,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.domain = config.Domains[0];
             this.domainName = domain.DomainName;
 
-            if (this.domain.IdentityStoreType == IdentityStoreType.ApplicationStore)
+            if (this.domain.IdentityStoreType == IdentityStoreType.ADLDS)
             {
                 this.chbSSL.Visible = false;
             }

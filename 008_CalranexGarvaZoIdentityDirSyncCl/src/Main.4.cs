@@ -12,21 +12,14 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
     using System.IO.IsolatedStorage;
     using System.Linq;
     using System.Net.Mail;
-    using System.ServiceProcess;
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
     using System.Xml.XPath;
     using Calranex.GarvaZo.Identity.CloudConnector.Common;
-    using Calranex.GarvaZo.Identity.ConnectorService.Client;
     using Calranex.GarvaZo.Identity.ConnectorService.Configuration;
-    using Calranex.GarvaZo.Identity.ConnectorService.ExpressionParser;
-    using Calranex.GarvaZo.Identity.ConnectorService.ExpressionParser.Ast;
-    using Calranex.GarvaZo.Identity.ConnectorService.ExpressionParser.DataType;
-    using Calranex.GarvaZo.Identity.ConnectorService.ExpressionParser.ExprAttr;
     using Calranex.GarvaZo.Identity.ConnectorService.Management;
     using Calranex.GarvaZo.Identity.DirSync.Common;
     using Calranex.GarvaZo.Identity.DirSync.Common.Plugins;
-    using Calranex.GarvaZo.Identity.DirSync.Common.ServiceCommunication;
     using Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls;
     using Microsoft.Win32;
 
@@ -169,10 +162,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
             // The order of these items must follow the numeric values of LogLevel, because the
             // selected index below is set by casting LogLevel to int.
-            this.cboDSLogLevel.Items.Add(new LogLevelItem(LogLevel.Normal.ToString(), LogLevel.Normal));
-            this.cboDSLogLevel.Items.Add(new LogLevelItem(LogLevel.Warning.ToString(), LogLevel.Warning));
-            this.cboDSLogLevel.Items.Add(new LogLevelItem(LogLevel.Error.ToString(), LogLevel.Error));
             this.cboDSLogLevel.Items.Add(new LogLevelItem(LogLevel.Debug.ToString(), LogLevel.Debug));
+            this.cboDSLogLevel.Items.Add(new LogLevelItem(LogLevel.Info.ToString(), LogLevel.Info));
+            this.cboDSLogLevel.Items.Add(new LogLevelItem(LogLevel.Warn.ToString(), LogLevel.Warn));
+            this.cboDSLogLevel.Items.Add(new LogLevelItem(LogLevel.Error.ToString(), LogLevel.Error));
             // A LogLevel value of 4 or more would set an out-of-range index and throw.
             this.cboDSLogLevel.SelectedIndex = (int)dirSyncConfig.LogLevel;
         }
@@ -498,7 +491,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
             // There is no full-sync prompt while sync is paused, so refreshConfig stays false and
             // no full sync is started.
-            if (configCheck.FullSyncNeeded && this.curDsMode != Mode.Pause)
+            if (configCheck.FullSyncNeeded && this.curDsMode != Mode.Paused)
             {
                 DSFullSyncRequired fullSyncRequired = new DSFullSyncRequired();
                 DialogResult result = fullSyncRequired.ShowDialog(this);
@@ -648,7 +641,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 }
                 ISyncDomain adDomain = (ISyncDomain)config.Domains[0];
                 // Every store type other than AD LDS is labelled as an AD domain.
-                if (adDomain.IdentityStoreType != IdentityStoreType.MicrosoftADLDS)
+                if (adDomain.IdentityStoreType != IdentityStoreType.ADLDS)
                 {
                     return Properties.Resources.ADDomain;
                 }
@@ -663,7 +656,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         {
             get
             {
-                return this.curDsMode == Mode.Enable;
+                return this.curDsMode == Mode.Enabled;
             }
         }
 
@@ -797,12 +790,12 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.tbtnSchedSyncNow.Enabled = this.IsDirSyncEnabled;
             // Enable is offered only while paused. Pause/Resume is enabled in every mode except
             // Pause, and its text reads Resume in any mode other than Enable.
-            this.miEnableSynchronization.Enabled = this.curDsMode == Mode.Pause;
-            this.miPauseSync.Text = this.curDsMode == Mode.Enable ?
+            this.miEnableSynchronization.Enabled = this.curDsMode == Mode.Paused;
+            this.miPauseSync.Text = this.curDsMode == Mode.Enabled ?
                 Properties.Resources.PauseDirectorySynchronization :
                 Properties.Resources.ResumeDirectorySynchronization;
-            this.miPauseSync.Enabled = !(this.curDsMode == Mode.Pause);
-            this.miDisableSynchronization.Enabled = !(this.curDsMode == Mode.Pause);
+            this.miPauseSync.Enabled = !(this.curDsMode == Mode.Paused);
+            this.miDisableSynchronization.Enabled = !(this.curDsMode == Mode.Paused);
         }
 
         #endregion
@@ -830,25 +823,25 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
         private Image GetDsConnectorStatusBullet(Status status)
         {
-            if (status == Status.Success)
+            if (status == Status.Normal)
             {
                 return this.imgList.Images["bullet_green.gif"];
             }
-            else if (status == Status.Warning)
+            else if (status == Status.MissedOnce)
             {
                 return this.imgList.Images["bullet_orange.gif"];
             }
-            else if (status == Status.Failed)
+            else if (status == Status.MissedMultipleTimes)
             {
                 return this.imgList.Images["bullet_red.gif"];
             }
-            else if (status == Status.Running)
+            else if (status == Status.FailedAuthentication)
             {
                 // Running is shown with the same red bullet as Failed, and any status not listed
                 // falls back to red.
                 return this.imgList.Images["bullet_red.gif"];
             }
-            else if (status == Status.Pending)
+            else if (status == Status.NeverConnected)
             {
                 return this.imgList.Images["bullet_orange.gif"];
             }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using System.ServiceProcess;
 using System.Threading;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -12,8 +11,6 @@ using System.Globalization;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using Calranex.GarvaZo.Identity.ConnectorService.Management;
-using Calranex.GarvaZo.Identity.Connector;
-using Calranex.GarvaZo.Identity.CloudConnectorControls;
 using Calranex.GarvaZo.Identity.DirSync.Common;
 using Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager.Properties;
 
@@ -122,7 +119,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             }
 
             //Logging Level
-            listConfig.Add(string.Format(CultureInfo.CurrentCulture, Resources.LogLevelIs, config.LogLevel));
+            listConfig.Add(string.Format(CultureInfo.CurrentCulture, Resources.LogLevelIs, config.LogLevel, config.LogLevelToCloud));
 
             // The list is cleared first, so calling this again does not duplicate the lines.
             lstDSConfig.Items.Clear();
@@ -174,14 +171,14 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             if (curDsEvent != null)
             {
                 this.lblDSSipConnectorName.Text = string.IsNullOrEmpty(curDsEvent.ConnectorType.Name) ? Resources.Unknown : Util.StringToLabel(curDsEvent.ConnectorType.Name);
-                bool isSyncNow = this.IsSyncNow(curDsEvent.Issuer);
+                bool isSyncNow = IsSyncNow(curDsEvent.Issuer);
                 if (isSyncNow)
                 {
-                    lblDSSipType.Text = curDsEvent.EventType == EventType.Incremental ? Resources.RequestedIncremental : Resources.RequestedFull;
+                    lblDSSipType.Text = curDsEvent.EventType == EventType.IncrementalSync ? Resources.RequestedIncremental : Resources.RequestedFull;
                 }
                 else
                 {
-                    lblDSSipType.Text = curDsEvent.EventType == EventType.Incremental ? Resources.Incremental : Resources.Full;
+                    lblDSSipType.Text = curDsEvent.EventType == EventType.IncrementalSync ? Resources.Incremental : Resources.Full;
                 }
                 pbDSSipProgress.Visible = true;
                 pbDSSipBullet.Image = Resource.bullet_blue;
@@ -237,10 +234,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             }
 
             // To get the latest progress phase.
-            pbDSSipBullet.Image = curDsMode == Mode.Run ? Resource.bullet_green : (curDsMode == Mode.Pause ? Resource.bullet_orange : Resource.bullet_red);
+            pbDSSipBullet.Image = curDsMode == Mode.Enabled ? Resource.bullet_green : (curDsMode == Mode.Paused ? Resource.bullet_orange : Resource.bullet_red);
             // The service mode takes priority over the event state. Pause or stop replaces the
             // in-progress/idle text and the bullet colour set earlier.
-            lblDSSyncInProgress.Text = curDsMode == Mode.Run ? curResult : (curDsMode == Mode.Pause ? Resources.Paused : Resources.Stopped);
+            lblDSSyncInProgress.Text = curDsMode == Mode.Enabled ? curResult : (curDsMode == Mode.Paused ? Resources.Paused : Resources.Stopped);
         }
 
         /// <summary>
@@ -458,7 +455,7 @@ private FileStream GetSharedStatusFileLock(string file)
                 {
                     // An event with no EventState counts as finished. The first finished full sync
                     // in the list is the one shown.
-                    if (eventInfo.EventState == null && eventInfo.EventType == EventType.Full)
+                    if (eventInfo.EventState == null && eventInfo.EventType == EventType.FullSync)
                     {
                         fullSyncEvt = eventInfo;
                         break;
@@ -476,7 +473,7 @@ private FileStream GetSharedStatusFileLock(string file)
                     pbDSLfsBullet.Image = Resource.bullet_green;
                     lastSyncResultString = Resources.NoErrors;
                 }
-                else if (fullSyncEvt.Result.ReturnCode == ReturnCode.Warning)
+                else if (fullSyncEvt.Result.ReturnCode == ReturnCode.SuccessWithWarnings)
                 {
                     pbDSLfsBullet.Image = Resource.bullet_orange;
                     lastSyncResultString = Resources.Warnings;
@@ -487,7 +484,7 @@ private FileStream GetSharedStatusFileLock(string file)
 
                     lastSyncResultString = string.IsNullOrEmpty(fullSyncEvt.Result.Message) ? Resources.Error : fullSyncEvt.Result.Message;
                 }
-                bool isSyncNow = this.IsSyncNow(fullSyncEvt.Issuer);
+                bool isSyncNow = IsSyncNow(fullSyncEvt.Issuer);
                 lblDSLfsType.Text = isSyncNow ? Resources.RequestedFull : Resources.Full;
             }
             else
@@ -530,8 +527,8 @@ private FileStream GetSharedStatusFileLock(string file)
                 {
                     // Canceled incremental runs are skipped, so the panel shows the most recent
                     // incremental that actually produced a result.
-                    if (eventInfo.Result.ReturnCode != ReturnCode.Canceled
-                        && eventInfo.EventType == EventType.Incremental)
+                    if (eventInfo.Result.ReturnCode != ReturnCode.Aborted
+                        && eventInfo.EventType == EventType.IncrementalSync)
                     {
                         incrementalEvt = eventInfo;
                         break;
@@ -544,7 +541,7 @@ private FileStream GetSharedStatusFileLock(string file)
                 this.lblDSLisConnectorName.Text = incrementalEvt.ConnectorType != null ? Util.StringToLabel(incrementalEvt.ConnectorType.Name) : string.Empty;
                 this.lblDSLisStartTime.Text = incrementalEvt.StartTime.ToString("g", CultureInfo.CurrentCulture.DateTimeFormat);
                 this.lblDSLisFinishTime.Text = incrementalEvt.EndTime.HasValue ? incrementalEvt.EndTime.Value.ToString("g", CultureInfo.CurrentCulture.DateTimeFormat) : string.Empty;
-                bool isSyncNow = this.IsSyncNow(incrementalEvt.Issuer);
+                bool isSyncNow = IsSyncNow(incrementalEvt.Issuer);
                 this.lblDSLisType.Text = isSyncNow ? Resources.RequestedIncremental : Resources.Incremental;
                 if (incrementalEvt.Result.ReturnCode == ReturnCode.Success)
                 {
@@ -552,7 +549,7 @@ private FileStream GetSharedStatusFileLock(string file)
                     curSyncResult = Resources.NoErrors;
                     this.lblDSLisStatus.Text = Util.StringToLabel(curSyncResult);
                 }
-                else if (incrementalEvt.Result.ReturnCode == ReturnCode.Warning)
+                else if (incrementalEvt.Result.ReturnCode == ReturnCode.SuccessWithWarnings)
                 {
                     pbDSLisBullet.Image = Resource.bullet_orange;
                     curSyncResult = Resources.Warnings;
@@ -583,7 +580,7 @@ private FileStream GetSharedStatusFileLock(string file)
             {
                 switch(dirSyncEvt.Result.ServiceCode)
                 {
-                    case DirSyncServiceErrorCode.deleteThresholdReached:
+                    case DirSyncServiceCodeConstants.DeleteThresholdReached:
                         // Reaching the delete threshold replaces the result text. The override
                         // button is offered only until an override has been requested. The text
                         // then tells apart a pending override (no sync running) from one that is
@@ -614,11 +611,11 @@ private FileStream GetSharedStatusFileLock(string file)
                 foreach (INextSchedule schedule in curDsInfo.NextScheduledEvent)
                 {
                     // If several schedules share a type, the last one in the list wins.
-                    if (schedule.EventType == EventType.Incremental)
+                    if (schedule.EventType == EventType.IncrementalSync)
                     {
                         incSchedule = schedule;
                     }
-                    if (schedule.EventType == EventType.Full)
+                    if (schedule.EventType == EventType.FullSync)
                     {
                         fullSchedule = schedule;
                     }
@@ -626,7 +623,7 @@ private FileStream GetSharedStatusFileLock(string file)
             }
 
             //when both of the syncs are running, but still no the event information
-            if (curDsEvent != null && curDsEvent.EventType == EventType.Full)
+            if (curDsEvent != null && curDsEvent.EventType == EventType.FullSync)
             {
                 this.lblDSNsFullStart.Text = Resources.SynchronizationInProgress;
             }
@@ -636,7 +633,7 @@ private FileStream GetSharedStatusFileLock(string file)
                 this.lblDSNsFullStart.Text = Resources.NotScheduled;
 
             }
-            else if (this.IsSyncNow(fullSchedule.Issuer))
+            else if (IsSyncNow(fullSchedule.Issuer))
             {
                 // Override-scheduled, 'Manual'
                 this.lblDSNsFullStart.Text = Resources.Requested;
@@ -647,7 +644,7 @@ private FileStream GetSharedStatusFileLock(string file)
                 this.lblDSNsFullStart.Text = fullSchedule.Time.HasValue ? fullSchedule.Time.Value.ToString("g", CultureInfo.CurrentCulture.DateTimeFormat) : Resources.NextConnectorConnection;
             }
 
-            if (curDsEvent != null && curDsEvent.EventType == EventType.Incremental)
+            if (curDsEvent != null && curDsEvent.EventType == EventType.IncrementalSync)
             {
                 this.lblDSNsIncrementalStart.Text = Resources.SynchronizationInProgress;
             }
@@ -656,7 +653,7 @@ private FileStream GetSharedStatusFileLock(string file)
                 // Trigger-based, 'N/A'
                 this.lblDSNsIncrementalStart.Text = Resources.NotScheduled;
             }
-            else if (this.IsSyncNow(incSchedule.Issuer))
+            else if (IsSyncNow(incSchedule.Issuer))
             {
                 // Trigger now, 'Manual'
                 this.lblDSNsIncrementalStart.Text = Resources.Requested;

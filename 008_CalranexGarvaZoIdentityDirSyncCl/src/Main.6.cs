@@ -6,7 +6,6 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
     using System.Diagnostics;
     using System.Drawing;
     using System.Globalization;
-    using System.ServiceProcess;
     using System.Windows.Forms;
     using Calranex.GarvaZo.Identity.CloudConnector.Common;
     using Calranex.GarvaZo.Identity.ConnectorService.Management;
@@ -331,7 +330,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         private static bool IsSyncNow(IIssuer issuer)
         {
             // A null issuer counts as not manual.
-            return issuer != null && issuer.IssuerType == IssuerType.ManualSync;
+            return issuer != null && issuer.IssuerType == IssuerType.Administrator;
         }
 
         /// <summary>
@@ -364,7 +363,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         /// <returns>the connector status localized text.</returns>
         private static string GetConnectorStatusText(Status status)
         {
-            if (status == Status.NormalOperation)
+            if (status == Status.Normal)
             {
                 return Properties.Resources.ConnectorStatusNormal;
             }
@@ -372,15 +371,15 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             {
                 return Properties.Resources.ConnectorStatusNeverConnected;
             }
-            else if (status == Status.Down)
+            else if (status == Status.MissedMultipleTimes)
             {
                 return Properties.Resources.ConnectorStatusDown;
             }
-            else if (status == Status.SecretReset)
+            else if (status == Status.FailedAuthentication)
             {
                 return Properties.Resources.ConnectorStatusSecretNeedsToBeReset;
             }
-            else if (status == Status.Late)
+            else if (status == Status.MissedOnce)
             {
                 return Properties.Resources.ConnectorStatusLate;
             }
@@ -651,7 +650,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         /// <param name="enable">true to enable, false to diable</param>
         private void EnableDisableSync(bool enable, object sender, DoWorkEventArgs e)
         {
-            Mode newState = enable ? Mode.Normal : Mode.Disabled;
+            Mode newState = enable ? Mode.Enabled : Mode.Disabled;
             string currentState = enable ? Properties.Resources.Enable : Properties.Resources.Disable;
 
             // Confirmation dialogs appear only when enabling from the Disabled mode. Every other
@@ -997,14 +996,14 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             {
                 this.miSyncMode.Enabled = true;
                 // Sync actions are available only while DirSync is enabled.
-                this.miSyncFull.Enabled = Main.IsDirSyncEnabled;
-                this.miSyncIncremental.Enabled = Main.IsDirSyncEnabled;
+                this.miSyncFull.Enabled = this.IsDirSyncEnabled;
+                this.miSyncIncremental.Enabled = this.IsDirSyncEnabled;
 
-                this.miSyncNow.Enabled = Main.IsDirSyncEnabled;
-                this.tbtnSchedSyncNow.Enabled = Main.IsDirSyncEnabled;
+                this.miSyncNow.Enabled = this.IsDirSyncEnabled;
+                this.tbtnSchedSyncNow.Enabled = this.IsDirSyncEnabled;
                 this.miEnableSynchronization.Enabled = (this.curDsMode == Mode.Disabled);
                 // Only Normal shows Pause. Any other active mode offers Resume.
-                this.miPauseSync.Text = this.curDsMode == Mode.Normal ? Properties.Resources.PauseDirectorySynchronization : Properties.Resources.ResumeDirectorySynchronization;
+                this.miPauseSync.Text = this.curDsMode == Mode.Enabled ? Properties.Resources.PauseDirectorySynchronization : Properties.Resources.ResumeDirectorySynchronization;
                 this.miPauseSync.Enabled = (this.curDsMode != Mode.Disabled);
                 this.miDisableSynchronization.Enabled = (this.curDsMode != Mode.Disabled);
             }
@@ -1019,13 +1018,13 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.lblDBOrgName.Text = Util.StringToLabel(Program.OrgName);
             // The dashboard and configuration tabs show the same organization and domain, but the
             // domain caption here comes from DSDomainLabel instead of the fixed resource.
-            this.lblDBActiveDirectoryDomain.Text = Main.DSDomainLabel;
-            this.lblDBADDomainName.Text = Util.StringToLabel(Main.DSDomainName);
+            this.lblDBActiveDirectoryDomain.Text = this.DSDomainLabel;
+            this.lblDBADDomainName.Text = Util.StringToLabel(this.DSDomainName);
 
             this.lblConfigCloudOrg.Text = Properties.Resources.CloudOrganization;
             this.lblConfigOrgName.Text = Util.StringToLabel(Program.OrgName);
             this.lblConfigActiveDirectoryDomain.Text = Properties.Resources.ADDomain;
-            this.lblConfigADDomainName.Text = Util.StringToLabel(Main.DSDomainName);
+            this.lblConfigADDomainName.Text = Util.StringToLabel(this.DSDomainName);
         }
 
         /// <summary>

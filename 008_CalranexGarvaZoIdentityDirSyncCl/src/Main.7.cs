@@ -1,10 +1,5 @@
 using Calranex.GarvaZo.Identity.ConnectorService.Management;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
-using Calranex.GarvaZo.Identity.CloudConnector.Common.Collections;
-using Calranex.GarvaZo.Identity.CloudConnector.Common.Controls;
-using Calranex.GarvaZo.Identity.CloudConnector.Common.FusionControls;
-using Calranex.GarvaZo.Identity.CloudConnector.Common.Lo;
-using Calranex.GarvaZo.Identity.CloudConnector.Common.Resources;
 using Calranex.GarvaZo.Identity.DirSync.Common;
 using System;
 using System.ComponentModel;
@@ -13,15 +8,12 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.Net;
-using System.ServiceProcess;
 using System.Threading;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Input;
 using MessageBox = System.Windows.Forms.MessageBox;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
-using Resource = Calranex.GarvaZo.Identity.CloudConnector.Common.Resources.Resource;
-using ServiceInfo = Calranex.GarvaZo.Identity.CloudConnector.Common.ServiceInfo;
 
 namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 {
@@ -33,7 +25,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
     {
         private void MiEnableSynchronization_Click(object sender, EventArgs arg)
         {
-            if (ActiveServiceType == ServiceType.DirectorySync)
+            if (ActiveServiceType == ServiceType.DirSync)
                 RunBackgroundAction(UIAction.SyncEnable);
         }
 
@@ -44,7 +36,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
         private void MiPause_Click(object sender, EventArgs arg)
         {
-            if (ActiveServiceType == ServiceType.DirectorySync)
+            if (ActiveServiceType == ServiceType.DirSync)
                 RunBackgroundAction(UIAction.DsPauseResume);
         }
 
@@ -278,7 +270,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
             // GetRefreshInfo is called outside cmdLock. Its completion path takes the same lock
             // through the command UI code.
-            GetRefreshInfo(ServiceType.DirectorySync, GetInfoDone4RunBackgroundAction);
+            GetRefreshInfo(ServiceType.DirSync, GetInfoDone4RunBackgroundAction);
         }
 
         private void GetInfoDone4RunBackgroundAction(object sender, RunWorkerCompletedEventArgs e)
@@ -342,7 +334,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
         private void SetMenuAndToolbar()
         {
-            activeServiceType = ServiceType.DirectorySync;
+            activeServiceType = ServiceType.DirSync;
             miTestRun.Text = Properties.Resources.AmpersandDryRun;
             miTestRun.Image = Resource.test_run;
             tbtnTestRun.Image = Resource.test_run;

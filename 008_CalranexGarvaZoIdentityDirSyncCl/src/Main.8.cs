@@ -16,12 +16,6 @@ using Calranex.GarvaZo.Identity.ConnectorService.Management;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
 using Calranex.GarvaZo.Identity.DirSync;
 using Calranex.GarvaZo.Identity.DirSync.Common;
-using Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager.Communication;
-using Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager.Configuration;
-using Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager.Support;
-using Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager.Configuration.Sections;
-using Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager.DirectoryServices;
-using Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager.Exceptions;
 using Calranex.GarvaZo.Identity.ConnectorService.Configuration;
 using Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager.Utility;
 
@@ -455,7 +449,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         {
           // Only a task still in Processing that belongs to this connector's GUID blocks the
           // switch. Other connectors' tasks are ignored.
-          if (ei.Result.ReturnCode == ReturnCode.Processing && ei.ConnectorType != null && Util.IsEqual(ei.ConnectorType.Guid, ConnectorUtil.ConnectorGUID))
+          if (ei.Result.ReturnCode == ReturnCode.OperationInProgress && ei.ConnectorType != null && Util.IsEqual(ei.ConnectorType.Guid, ConnectorUtil.ConnectorGUID))
           {
             MessageBox.Show("There is a running sync task. You can switch domain after this sync task is finished.", "Directory Connector", MessageBoxButtons.OK, MessageBoxIcon.Information);
             return true;
@@ -707,7 +701,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
       // read.
       DelayedRefresh();
 
-      if (mode == Mode.Automatic)
+      if (mode == Mode.Enabled)
       {
         if (MessageBox.Show("Synchronization has been enabled! \nWould you like to perform a full synchronization now?", "Full Synchronization",
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -731,11 +725,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
           StartDryRun(true, null);
 
           // Automatically enable sync if in Manual mode
-          if (curDsMode == Mode.Manual)
+          if (curDsMode == Mode.Disabled)
           {
             if (ConfirmEnableDirSync())
             {
-              SetDirSyncMode(Mode.Automatic, Properties.Resources.Enable);
+              SetDirSyncMode(Mode.Enabled, Properties.Resources.Enable);
             }
           }
         }

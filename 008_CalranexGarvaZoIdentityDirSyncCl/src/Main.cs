@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Security.AccessControl;
 using System.Linq;
 using System.Security.Principal;
-using System.ServiceProcess;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
 using Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls;
 
@@ -699,7 +698,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 miConfigActions.TabPages["tabConfiguration"].Text = Resources.Configuration;
 
                 // trigger a refresh of the whole screen from connector info
-                RefreshInfo(ServiceType.Unspecified);
+                RefreshInfo(ServiceType.DirSync);
                 InitDsConfigSummaryPanel();
             }
         }

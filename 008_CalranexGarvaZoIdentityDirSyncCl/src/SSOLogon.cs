@@ -9,8 +9,6 @@ using System.Net;
 using System.Diagnostics;
 
 using Calranex.GarvaZo.Identity.ConnectorService;
-using Calranex.GarvaZo.Identity.ConnectorService.Rest;
-using Calranex.GarvaZo.Identity.ConnectorService.Contract;
 using Calranex.GarvaZo.Identity.ConnectorService.Management;
 using Calranex.GarvaZo.Identity.ConnectorService.Configuration;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
@@ -539,7 +537,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 			if (this.DialogResult != DialogResult.None) 
 			{
 				if (Util.DirSyncInstalled) {
-					Util.EnableDirSync = Provision.ProvisionService (ServiceType.DirectoryService, domain);
+					Util.EnableDirSync = Provision.ProvisionService (ServiceType.DirSync, domain);
 				}
 
 				// If provisioning returned false, the form closes first and the error box is shown

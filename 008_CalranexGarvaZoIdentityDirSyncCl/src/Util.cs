@@ -56,7 +56,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         /// </summary>
         internal static IEnumerable<AdReplica> GetAllReplicas(ISyncDomain domain)
         {
-            if (domain.IdentityStoreType == IdentityStoreType.ActiveDirectoryLds)
+            if (domain.IdentityStoreType == IdentityStoreType.ADLDS)
             {
                 return GetAllReplica4Lds(domain);
             }
@@ -216,7 +216,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
             // Only the two Active Directory types are checked against the forest. Every other type
             // is checked by connecting to its LDS host, port and partition.
-            if ((domain.IdentityStoreType == IdentityStoreType.ActiveDirectory) || (domain.IdentityStoreType == IdentityStoreType.ActiveDirectory2008))
+            if ((domain.IdentityStoreType == IdentityStoreType.ActiveDirectory) || (domain.IdentityStoreType == IdentityStoreType.ADDS))
             {
                 return IsAdDomain(domain.DomainName);
             }
@@ -1109,7 +1109,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             ISyncDomain domain = ConnectorManagerFactory.CreateObject<ISyncDomain>();
             // Partition, host and port together identify the LDS store; IsValidDomain and the
             // replica lookup read these fields back.
-            domain.IdentityStoreType = IdentityStoreType.ActiveDirectoryLds;
+            domain.IdentityStoreType = IdentityStoreType.ADLDS;
             domain.DomainName = partition;
             domain.LdsHost = host;
             domain.LdsPort = port;
@@ -1121,7 +1121,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         {
             ISyncDomain domain = ConnectorManagerFactory.CreateObject<ISyncDomain>();
             // Domains bound through this path are always stored as ActiveDirectory2008.
-            domain.IdentityStoreType = IdentityStoreType.ActiveDirectory2008;
+            domain.IdentityStoreType = IdentityStoreType.ADDS;
             domain.DomainName = domainName;
 
             return InitBinding(org, domain);
