@@ -68,8 +68,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
             payloadInfo.DigestKey = uploadInfo.DigestKey;
             payloadInfo.DigestAlgorithm = uploadInfo.DigestAlgorithm;
             payloadInfo.Digest = DirSyncDigest.Compute(payloadInfo.Datas, uploadInfo.DigestAlgorithm, uploadInfo.DigestKey);
-            payloadInfo.CompressionAlgorithm = CompressionType.None;
-            payloadInfo.PayloadType = PayloadType.MAIN;
+            payloadInfo.CompressionAlgorithm = CompressionType.none;
+            payloadInfo.PayloadType = PayloadType.main;
             payloadInfo.Done4Type = true;
             payloadInfo.PackageNo = ++uploadInfo.PackageNo;
             return payloadInfo;

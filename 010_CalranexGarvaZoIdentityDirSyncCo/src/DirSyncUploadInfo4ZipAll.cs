@@ -36,7 +36,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
                 this.Digest = DirSyncDigest.Compute(fileStream, digestAlgorithm, digestKey);
             }
             this.CompressFile(file);
-            this.CompressionAlgorithm = ConnectorWebServiceV1.CompressionType.GZip;
+            this.CompressionAlgorithm = ConnectorWebServiceV1.CompressionType.gzip;
             // Chunking runs over the compressed file, so this length, not SourceSize, bounds how
             // far reading goes.
             this.CompressedFileSize = new FileInfo(_file).Length;

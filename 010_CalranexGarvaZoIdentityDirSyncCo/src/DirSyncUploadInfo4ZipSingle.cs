@@ -583,7 +583,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
             payloadInfo.EntryCount = _entryCount;
             if (rawContent.Length > 0)
             {
-                payloadInfo.CompressionAlgorithm = ConnectorWebServiceV1.CompressionType.GZip;
+                payloadInfo.CompressionAlgorithm = ConnectorWebServiceV1.CompressionType.gzip;
                 using (var ms = new MemoryStream(rawContentBytes))
                 using (var mc = new MemoryStream())
                 {
@@ -594,7 +594,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
             }
             else
             {
-                payloadInfo.CompressionAlgorithm = ConnectorWebServiceV1.CompressionType.None;
+                payloadInfo.CompressionAlgorithm = ConnectorWebServiceV1.CompressionType.none;
                 payloadInfo.Datas = rawContentBytes;
             }
 

@@ -111,7 +111,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
         private void Init4Main()
         {
             _pluginRunner = new DirSyncPluginRunner(null);
-            _currentPayloadType = PayloadType.MAIN;
+            _currentPayloadType = PayloadType.main;
             // Saved main packages and the progress file live in a "MainPayLoad" folder beside the
             // main file. Any earlier content is wiped first.
             _tmpFolder = Path.Combine(Directory.GetParent(_mainFile).FullName, "MainPayLoad");
@@ -184,13 +184,13 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 
         protected override void PostHandle(DirSyncPayloadInfo pi)
         {
-            if (_currentPayloadType == PayloadType.MAIN)
+            if (_currentPayloadType == PayloadType.main)
             {
                 PostHandle4Main(pi);
             }
             else
             {
-                // PayloadType.PLUGIN
+                // PayloadType.plugin
                 PostHandle4Plugin(pi);
             }
 
@@ -264,7 +264,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 
         private void PostHandle4Main(DirSyncPayloadInfo pi)
         {
-            pi.PayloadType = PayloadType.MAIN;
+            pi.PayloadType = PayloadType.main;
             pi.ReferredMainPackageNo = 0;
             // Main output is done only when the main file has no more packages and no failure file
             // is waiting.
@@ -320,7 +320,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 
         private void PostHandle4Plugin(DirSyncPayloadInfo pi)
         {
-            pi.PayloadType = PayloadType.PLUGIN;
+            pi.PayloadType = PayloadType.plugin;
             pi.ReferredMainPackageNo = _currMainPackageNo;
 
             pi.Done4Type = !HasNextPayloadInfo() && !HasNextMainPackageReader();
@@ -413,7 +413,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
             // The runner passed to the plugins is rebuilt with the plugin list. The one made
             // during init had none.
             _pluginRunner = new DirSyncPluginRunner(Plugins);
-            _currentPayloadType = PayloadType.PLUGIN;
+            _currentPayloadType = PayloadType.plugin;
         }
 
         private bool HasNextMainPackageReader()

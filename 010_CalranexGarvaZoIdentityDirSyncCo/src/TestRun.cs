@@ -429,7 +429,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
             while (keepSession)
             {
                 Logger.Instance.Debug("Waiting while Service is searching...");
-                ServiceMessageType[] msgs = ConnectorWS.Instance.ExchangeMessages(ServiceType.DirSyncService);
+                ServiceMessageType[] msgs = ConnectorWS.Instance.ExchangeMessages(ServiceType.dirSync);
                 ProcessServiceMessages(msgs);
                 //
                 // No more connector messages to return.
@@ -490,17 +490,17 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
             {
                 throw new CloudConnectorException("No compression information");
             }
-            if (prm.compression.algorithmSpecified && prm.compression.algorithm == CompressionType.Deflate)
+            if (prm.compression.algorithmSpecified && prm.compression.algorithm == CompressionType.gzip)
             {
-                downloadInfo.CompressionAlgorithm = CompressionType.Deflate;
+                downloadInfo.CompressionAlgorithm = CompressionType.gzip;
                 downloadInfo.FileSize = prm.compression.uncompressedSize;
             }
             else
             {
-                downloadInfo.CompressionAlgorithm = CompressionType.None;
+                downloadInfo.CompressionAlgorithm = CompressionType.none;
                 downloadInfo.FileSize = downloadInfo.CompressedFileSize;
             }
-            if (m.serviceInformation.code == ReturnCode.Success)
+            if (m.serviceInformation.code == ReturnCode.success)
             {
                 if (prm.digest == null || string.IsNullOrEmpty(prm.digest.digestAlgorithm))
                 {
@@ -516,7 +516,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
             }
             byte[] data = prm.payload;
             downloadInfo.First = true;
-            downloadInfo.More = m.serviceInformation.code == ReturnCode.MoreData;
+            downloadInfo.More = m.serviceInformation.code == ReturnCode.moreDataExpected;
             downloadInfo.TaskHandle = taskHandle;
             downloadInfo.FileName = TestRun.TestRunResultFile;
             downloadInfo.FilePos = 0;
@@ -545,7 +545,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
             var downloadInfo = (DirSyncDownloadInfo)o;
             var dm = (DirSyncServiceMessageType)msg.Item;
             var rm = (DryRunResultMessage)dm.Item;
-            if (msg.serviceInformation.code == ReturnCode.Success)
+            if (msg.serviceInformation.code == ReturnCode.success)
             {
                 if (rm.digest == null || string.IsNullOrEmpty(rm.digest.digestAlgorithm))
                 {
@@ -559,7 +559,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
                 downloadInfo.DigestAlgorithm = rm.digest.digestAlgorithm;
                 downloadInfo.DigestKey = rm.digest.key;
             }
-            downloadInfo.More = msg.serviceInformation.code == ReturnCode.MoreData;
+            downloadInfo.More = msg.serviceInformation.code == ReturnCode.moreDataExpected;
             gotResults = !DSSyncWS.DownloadFileHandler(downloadInfo, rm.payload);
             return !gotResults;
         }
@@ -603,7 +603,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
                     {
                         throw new CloudConnectorException(logMsgs[0].message);
                     }
-                    else if (m.serviceInformation.code == ReturnCode.Throttled)
+                    else if (m.serviceInformation.code == ReturnCode.throttled)
                     {
                         throw new CloudConnectorException("Try again later.");
                     }
