@@ -401,23 +401,35 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1 
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://identity.garvazo.calranex.com/ConnectorService/CommonTypes/v1_0")]
     public enum DigestType {
+        
+        /// <remarks/>
+        SHA256
     }
 
     [GeneratedCodeAttribute("System.Xml", "4.7.3221.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://identity.garvazo.calranex.com/ConnectorService/ImportTypes/v1_0")]
     public enum ImportFileType {
+        
+        /// <remarks/>
+        csv
     }
 
     [GeneratedCodeAttribute("System.Xml", "4.7.3221.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://identity.garvazo.calranex.com/ConnectorService/ImportTypes/v1_0")]
     public enum ImportActionType {
+        
+        /// <remarks/>
+        update
     }
 
     [GeneratedCodeAttribute("System.Xml", "4.7.3221.0")]
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://identity.garvazo.calranex.com/ConnectorService/ImportTypes/v1_0")]
     public enum ImportStatus {
+        
+        /// <remarks/>
+        inProgress
     }
 }

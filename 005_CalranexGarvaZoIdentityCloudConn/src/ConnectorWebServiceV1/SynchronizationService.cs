@@ -160,8 +160,8 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1 
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
-        [return: System.Xml.Serialization.XmlElementAttribute("LogMessagesResponse", Namespace="http://identity.connector.example/ConnectorService/Service/v1_0")]
-        public ReturnInformationType setLogMessages([System.Xml.Serialization.XmlElementAttribute(Namespace="http://identity.connector.example/ConnectorService/Service/v1_0")] ConnectorLogMessagesRequestType LogMessagesRequest) {
+        [return: System.Xml.Serialization.XmlElementAttribute("ConnectorLogMessagesResponse", Namespace="http://identity.connector.example/ConnectorService/Service/v1_0")]
+        public ReturnInformationType setLogMessages([System.Xml.Serialization.XmlElementAttribute("ConnectorLogMessagesRequest", Namespace="http://identity.connector.example/ConnectorService/Service/v1_0")] ConnectorLogMessagesRequestType LogMessagesRequest) {
             object[] results = this.Invoke("setLogMessages", new object[] {
                         LogMessagesRequest});
             return ((ReturnInformationType)(results[0]));
