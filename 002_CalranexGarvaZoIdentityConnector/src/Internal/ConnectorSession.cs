@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
 using Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
+using ConnectorWebServiceV1 = Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
 using System.Web.Services.Protocols;
 using System.Web;
 
@@ -341,7 +342,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
                         switch (node.LocalName) {
                             case "code":
                                 try {
-                                    response.code = (ReturnCode)Enum.Parse(typeof(ReturnCode), node.InnerText);
+                                    response.code = (ConnectorWebServiceV1.ReturnCode)Enum.Parse(typeof(ConnectorWebServiceV1.ReturnCode), node.InnerText);
                                 } catch (Exception) {
                                 }
                                 break;
@@ -394,9 +395,9 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
         /// </summary>
         /// <param name="webReturnInfo">ReturnInformationType object.</param>
         internal void CheckReturnInfo(ReturnInformationType webReturnInfo) {
-            // PARTIAL_FAILURE counts as success, so callers must inspect the response to find
+            // successWithErrors counts as success, so callers must inspect the response to find
             // which items failed.
-            if (webReturnInfo.code != ReturnCode.ReturnCode_SUCCESS && webReturnInfo.code != ReturnCode.ReturnCode_PARTIAL_FAILURE) {
+            if (webReturnInfo.code != ConnectorWebServiceV1.ReturnCode.success && webReturnInfo.code != ConnectorWebServiceV1.ReturnCode.successWithErrors) {
                 string  message = null;
                 if (!string.IsNullOrEmpty(webReturnInfo.message)) {
                     message = webReturnInfo.message;
@@ -405,46 +406,20 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
                 }
                 IReturnInformation returnInfo = new ReturnInformation(webReturnInfo);
                 switch (webReturnInfo.code) {
-                    case ReturnCode.ReturnCode_DATABASE_ERROR:
+                    case ConnectorWebServiceV1.ReturnCode.failure:
                         throw new ServiceFailureException(message, returnInfo);
-                    case ReturnCode.ReturnCode_PERMISSION_DENIED:
+                    case ConnectorWebServiceV1.ReturnCode.permissionDenied:
                         throw new PermissionDeniedException(message, returnInfo);
-                    case ReturnCode.ReturnCode_SESSION_TIMEOUT:
+                    case ConnectorWebServiceV1.ReturnCode.sessionExpired:
                         // A session timeout clears the shared session id before throwing, which
                         // makes IsTerminated true.
                         SessionId = null;
                         throw new SessionExpiredException(message, returnInfo);
-                    case ReturnCode.ReturnCode_NO_SUCH_ORGANIZATION:
+                    case ConnectorWebServiceV1.ReturnCode.noSuchOrganization:
                         throw new NoSuchOrganizationException(message, returnInfo);
-                    case ReturnCode.ReturnCode_UNSUPPORTED_VERSION:
+                    case ConnectorWebServiceV1.ReturnCode.notSupported:
                         throw new UnsupportedVersionException(message, returnInfo);
-                    case ReturnCode.ReturnCode_NO_SUCH_DOMAIN:
-                        throw new NoSuchDomainException(message, returnInfo);
-                    case ReturnCode.ReturnCode_NO_SUCH_CONNECTOR:
-                        throw new NoSuchConnectorException(message, returnInfo);
-                    case ReturnCode.ReturnCode_NO_SUCH_CICLUSTER:
-                        throw new NoSuchCIClusterExecption(message, returnInfo);
-                    case ReturnCode.ReturnCode_CICLSUTER_MISTMATCH:
-                        throw new CIClusterMismatchExecption(message, returnInfo);
 
-                        // codes that has not been handled yet
-                    case ReturnCode.ReturnCode_ALREADY_EXIST:
-                    case ReturnCode.ReturnCode_AUTHENTICATION_FAILED:
-                    case ReturnCode.ReturnCode_INVALID:
-                    case ReturnCode.ReturnCode_IO_ERROR:
-                    case ReturnCode.ReturnCode_LICENSE_EXPIRED:
-                    case ReturnCode.ReturnCode_NO_DATA:
-                    case ReturnCode.ReturnCode_NO_PENDING_RESETPASSWORD:
-                    case ReturnCode.ReturnCode_NO_SYNCHRONIZER:
-                    case ReturnCode.ReturnCode_PENDING_RESETPASSWORD:
-                    case ReturnCode.ReturnCode_TOO_MANY:
-                    case ReturnCode.ReturnCode_UNIMPLEMENTED:
-                    case ReturnCode.ReturnCode_VERSION_MISMATCH:
-                    case ReturnCode.ReturnCode_INVALID_WEBEX_ACCESS_TOEKN:
-                    case ReturnCode.ReturnCode_NO_SUCH_IDSTORE:
-                    case ReturnCode.ReturnCode_CONNECTOR_MAX_VERSION_UNSUPPORTED:
-                    case ReturnCode.ReturnCode_CONNECTOR_USER_NOT_MANAGER:
-                    case ReturnCode.ReturnCode_CONNECTOR_DIRECTORY_FILTER_NOT_DEFINED:
                     // Every code without a dedicated exception type, including authentication
                     // failures, surfaces as a plain ServiceException.
                     default:
@@ -453,7 +428,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             }
         }
 
-        internal void SendServiceCommand(ServiceType serviceType, Object command, String commandName) {
+        internal void SendServiceCommand(ConnectorWebServiceV1.ServiceType serviceType, Object command, String commandName) {
             ServiceCommandRequestType request = new ServiceCommandRequestType();
             request.sessionID = SessionId;
             request.serviceType = serviceType;
@@ -468,11 +443,11 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             this.CheckReturnInfo(returnInfo);
         }
 
-        internal RegisterConnectorResponseType RegisterConnector(ServiceType serviceType, byte[] connectorGuid, string connectorName, byte[] onPremIdentityStoreId) {
+        internal RegisterConnectorResponseType RegisterConnector(ConnectorWebServiceV1.ServiceType serviceType, byte[] connectorGuid, string connectorName, byte[] onPremIdentityStoreId) {
             RegisterConnectorRequestType request = new RegisterConnectorRequestType();
             request.sessionID = SessionId;
             request.organizationId = OrgId;
-            request.connector = new ConnectorType();
+            request.connector = new ConnectorWebServiceV1.ConnectorType();
             request.connector.guid = connectorGuid;
             request.connector.name = connectorName;
             request.connector.serviceType = serviceType;
@@ -493,11 +468,11 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             return response;
         }
 
-        internal void UnregisterConnector(ServiceType serviceType, byte[] connectorGuid) {
+        internal void UnregisterConnector(ConnectorWebServiceV1.ServiceType serviceType, byte[] connectorGuid) {
             UnregisterConnectorRequestType request = new UnregisterConnectorRequestType();
             request.sessionID = SessionId;
             request.organizationId = OrgId;
-            request.connector = new ConnectorType();
+            request.connector = new ConnectorWebServiceV1.ConnectorType();
             request.connector.guid = connectorGuid;
             request.connector.serviceType = serviceType;
             ReturnInformationType returnInfo = null;
@@ -509,7 +484,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             this.CheckReturnInfo(returnInfo);
         }
 
-        internal ResetPasswordMessageResponseType ResetConnectorSecret(ServiceType serviceType) {
+        internal ResetPasswordMessageResponseType ResetConnectorSecret(ConnectorWebServiceV1.ServiceType serviceType) {
             ConnectorInitiatedResetPasswordMessageType request = new ConnectorInitiatedResetPasswordMessageType();
             request.sessionID = SessionId;
             request.serviceType = serviceType;
@@ -538,7 +513,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             return response;
         }
 
-        internal BindResponseType Bind(SyncDomain domain, bool newBinding) {
+        internal BindResponseType Bind(ConnectorWebServiceV1.SyncDomain domain, bool newBinding) {
             BindRequestType request = new BindRequestType();
             request.sessionID = SessionId;
             request.organizationId = OrgId;
@@ -554,7 +529,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             return response;
         }
 
-        internal void SetDomainPriority(SyncDomain[] domainList ) {
+        internal void SetDomainPriority(ConnectorWebServiceV1.SyncDomain[] domainList ) {
             DomainPriorityRequestType request = new DomainPriorityRequestType();
             request.sessionID = SessionId;
             request.organizationId = OrgId;
@@ -582,7 +557,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             return response;
         }
 
-        internal void SetSyncControl(SyncControl syncControl) {
+        internal void SetSyncControl(ConnectorWebServiceV1.SyncControl syncControl) {
             updateSyncControlRequestType request = new updateSyncControlRequestType();
             request.sessionID = SessionId;
             request.organizationId = OrgId;
@@ -600,7 +575,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             VerifyAttrExprRequestType request = new VerifyAttrExprRequestType {
                 sessionID = SessionId,
                 organizationId = OrgId,
-                serviceType = ServiceType.ServiceType_DIRSYNC,
+                serviceType = ConnectorWebServiceV1.ServiceType.dirSync,
                 exprProvider = EXPR_PROVIDER,
                 exprVersion = EXPR_VERSION,
                 
@@ -620,7 +595,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             SamplingAttrExprRequestType request = new SamplingAttrExprRequestType {
                 sessionID = SessionId,
                 organizationId = OrgId,
-                serviceType = ServiceType.ServiceType_DIRSYNC,
+                serviceType = ConnectorWebServiceV1.ServiceType.dirSync,
                 exprProvider = EXPR_PROVIDER,
                 exprVersion = EXPR_VERSION,
                 
@@ -650,7 +625,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             GetAttrExprMetaRequestType request = new GetAttrExprMetaRequestType {
                 sessionID = SessionId,
                 organizationId = OrgId,
-                serviceType = ServiceType.ServiceType_DIRSYNC,
+                serviceType = ConnectorWebServiceV1.ServiceType.dirSync,
                 exprProvider = EXPR_PROVIDER,
                 exprVersion = EXPR_VERSION,
             };
@@ -664,7 +639,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             return response;
         }
 
-        internal ConfigurationResponseType GetConfiguration(ServiceType serviceType) {
+        internal ConfigurationResponseType GetConfiguration(ConnectorWebServiceV1.ServiceType serviceType) {
             ConfigurationRequestType request = new ConfigurationRequestType {
                 sessionID = SessionId,
                 organizationId = OrgId,
@@ -682,7 +657,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             return response;
         }
 
-        internal void SetConfiguration(ServiceType serviceType, ConfigurationType configuration) {
+        internal void SetConfiguration(ConnectorWebServiceV1.ServiceType serviceType, ConfigurationType configuration) {
             UpdateConfigurationRequestType request = new UpdateConfigurationRequestType();
             request.sessionID = SessionId;
             request.organizationId = OrgId;
@@ -701,7 +676,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             ConnectorLogMessagesRequestType request = new ConnectorLogMessagesRequestType();
             request.organizationId = OrgId;
             request.sessionID = SessionId;
-            request.serviceType = ServiceType.ServiceType_DIRSYNC;
+            request.serviceType = ConnectorWebServiceV1.ServiceType.dirSync;
             request.messages = logs;
             // This initial value is always replaced by the service reply, or an exception is
             // thrown first.
@@ -714,7 +689,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
             CheckReturnInfo(returnInfo);
         }
 
-        internal ServiceInformationResponseType GetServiceInformation(ServiceType serviceType)
+        internal ServiceInformationResponseType GetServiceInformation(ConnectorWebServiceV1.ServiceType serviceType)
         {
 
             ServiceInformationRequestType request = new ServiceInformationRequestType();

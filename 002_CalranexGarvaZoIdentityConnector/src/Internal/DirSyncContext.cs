@@ -11,7 +11,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal
 {
     internal class DirSyncContext : ServiceContext, IDirSyncContext
     {
-        internal DirSyncContext(ConnectorSession session) : base(ConnectorWebServiceV1.ServiceType.DirSync, session)
+        internal DirSyncContext(ConnectorSession session) : base(ConnectorWebServiceV1.ServiceType.dirSync, session)
         {
         }
 
@@ -136,7 +136,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal
                 {
                     message = logMsg,
                     timeSpecified = true,
-                    level = ConnectorWebServiceV1.LogLevel.INF,
+                    level = ConnectorWebServiceV1.LogLevel.INFO,
                     time = ConnectorUtil.ConvertDateTimeToUtcTime(logMsgTime)
                 };
                 collectedAndTimedLogInfos.Add(logMessage);

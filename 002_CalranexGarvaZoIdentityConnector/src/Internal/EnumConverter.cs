@@ -18,19 +18,15 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
       }
     }
 
-    /// <summary>
-    /// Cases are named with and without the namespace prefix, but both forms name the same
-    /// web-service enum.
-    /// </summary>
-    internal static Status ToApi(ConnectorStatus type) {
+    internal static Status ToApi(CloudConnector.Common.ConnectorWebServiceV1.ConnectorStatus type) {
       switch (type) {
-        case ConnectorStatus.FAIL_AUTHENTICATION:
+        case CloudConnector.Common.ConnectorWebServiceV1.ConnectorStatus.FAIL_AUTHENTICATION:
           return Status.FailedAuthentication;
         case CloudConnector.Common.ConnectorWebServiceV1.ConnectorStatus.MISSED_MULTIPLE_TIMES:
           return Status.MissedMultipleTimes;
         case CloudConnector.Common.ConnectorWebServiceV1.ConnectorStatus.MISSED_ONCE:
           return Status.MissedOnce;
-        case ConnectorStatus.NEVER_CONNECTED:
+        case CloudConnector.Common.ConnectorWebServiceV1.ConnectorStatus.NEVER_CONNECTED:
           return Status.NeverConnected;
         case CloudConnector.Common.ConnectorWebServiceV1.ConnectorStatus.NORMAL:
           return Status.Normal;
@@ -56,49 +52,49 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
     /// </summary>
     internal static ReturnCode ToApi(WebReturnCode type) {
       switch (type) {
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.ABANDONED:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.abandoned:
           return ReturnCode.Abandoned;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.ABORTED:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.aborted:
           return ReturnCode.Aborted;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.ACK:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.ack:
           return ReturnCode.Ack;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.DEPRECATED:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.deprecated:
           return ReturnCode.Deprecated;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.FAILURE:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.failure:
           return ReturnCode.Failure;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.ILLEGAL_ARGUMENT:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.illegalArgument:
           return ReturnCode.IllegalArgument;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.MORE:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.more:
           return ReturnCode.More;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.NO_SUCH_ORGANIZATION:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.noSuchOrganization:
           return ReturnCode.NoSuchOrganization;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.NO_SUCH_TASK:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.noSuchTask:
           return ReturnCode.NoSuchTask;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.NOT_SUPPORTED:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.notSupported:
           return ReturnCode.NotSupported;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.OPERATION_IN_PROGRESS:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.operationInProgress:
           return ReturnCode.OperationInProgress;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.PERMISSION_DENIED:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.permissionDenied:
           return ReturnCode.PermissionDenied;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.PROTOCOL_ERROR:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.protocolError:
           return ReturnCode.ProtocolError;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.SCHEDULED:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.scheduled:
           return ReturnCode.Scheduled;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.SERVICE_SPECIFIC_RETURN:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.serviceSpecificReturn:
           return ReturnCode.ServiceSpecificReturn;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.SERVICE_UNAVAILABLE:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.serviceUnavailable:
           return ReturnCode.ServiceUnavailable;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.SESSION_EXPIRED:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.sessionExpired:
           return ReturnCode.SessionExpired;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.SUCCESS:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.success:
           return ReturnCode.Success;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.SUCCESS_WITH_ERRORS:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.successWithErrors:
           return ReturnCode.SuccessWithErrors;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.SUCCESS_WITH_WARNINGS:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.successWithWarnings:
           return ReturnCode.SuccessWithWarnings;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.TASK_TYPE_MISMATCH:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.taskTypeMismatch:
           return ReturnCode.TaskTypeMismatch;
-        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.UNKNOWN_MESSAGE_TYPE:
+        case CloudConnector.Common.ConnectorWebServiceV1.ReturnCode.unknownMessageType:
           return ReturnCode.UnknownMessageType;
         default:
           return ReturnCode.UnsupportedByApi;
@@ -107,7 +103,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
 
     internal static ServiceType ToApi(CloudConnector.Common.ConnectorWebServiceV1.ServiceType type) {
       switch (type) {
-        case CloudConnector.Common.ConnectorWebServiceV1.ServiceType.DIRSYNC:
+        case CloudConnector.Common.ConnectorWebServiceV1.ServiceType.dirSync:
           return ServiceType.DirSync;
         default:
           throw MakeException(type);

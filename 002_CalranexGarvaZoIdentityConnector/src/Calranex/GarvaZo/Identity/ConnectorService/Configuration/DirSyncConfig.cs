@@ -61,17 +61,17 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Configuration
             set 
             {
                 if (value == EventLogLevel.Error.ToString() ||
-                   value == LogLevel.Error.ToString())
+                   value == Management.LogLevel.Error.ToString())
                 {
                     DSConfig.LocalLogLevel = EventLogLevel.Error;
                 }
-                else if (value == EventLogLevel.Warn.ToString() ||
-                         value == LogLevel.Warn.ToString())
+                else if (value == EventLogLevel.Warning.ToString() ||
+                         value == Management.LogLevel.Warn.ToString())
                 {
-                    DSConfig.LocalLogLevel = EventLogLevel.Warn;
+                    DSConfig.LocalLogLevel = EventLogLevel.Warning;
                 }
                 else if (value == EventLogLevel.Debug.ToString() ||
-                         value == LogLevel.Debug.ToString())
+                         value == Management.LogLevel.Debug.ToString())
                 {
                     DSConfig.LocalLogLevel = EventLogLevel.Debug;
                 }
