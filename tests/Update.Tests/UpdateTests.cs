@@ -1,0 +1,68 @@
+using System;
+using System.Configuration;
+using System.IO;
+using Calranex.GarvaZo.Identity.CloudConnector.Common;
+using Calranex.GarvaZo.Identity.DirSync.Update.Lib;
+using Xunit;
+
+namespace Calranex.GarvaZo.Identity.DirSync.Update.Tests
+{
+    /// <summary>
+    /// Update.Lib's jobs: ask the cloud for a newer version, keep the update record in its own
+    /// .config, and compare the target version with its assembly version after an upgrade.
+    /// </summary>
+    public class UpdateTests
+    {
+        static readonly string BinDir = Path.GetDirectoryName(typeof(UpdateUtil).Assembly.Location);
+
+        static UpdateTests()
+        {
+            // A registered connector has an organization id; without one no request is sent.
+            Config.OrganizationIdentifier = new byte[] { 1, 2, 3, 4 };
+            Config.Save();
+        }
+
+        [Fact]
+        public void RequestForNewVersion_GetsTheOfferedVersionFromTheCloud()
+        {
+            UpdateManager manager = new UpdateUtil().RequestForNewVersion(true);
+
+            Assert.True(manager.NeedUpgrade);
+            Assert.Equal("0.2.0.0", manager.TargetVersion);
+            Assert.EndsWith("DirectoryConnector-0.2.0.0.zip", manager.DownloadUrl);
+            Assert.False(string.IsNullOrEmpty(manager.RequsetId));
+        }
+
+        [Fact]
+        public void UpdateRecord_IsSavedToAndReadBackFromUpdateLibConfig()
+        {
+            UpdateUtil util = new UpdateUtil();
+            util.SaveLatestUpdateInfo(new UpdateManager("request-7") { TargetVersion = "0.2.0.0" });
+
+            var settings = ConfigurationManager.OpenExeConfiguration(Path.Combine(BinDir, "Update.Lib.dll")).AppSettings.Settings;
+            Assert.Equal("0.2.0.0", settings["TargetVersion"].Value);
+            Assert.Equal("request-7", settings["RequsetId"].Value);
+            Assert.Equal("0.2.0.0", UpdateConfig.TargetVersion);
+            Assert.Equal("request-7", UpdateConfig.RequestId);
+
+            util.DeleteLatestUpdateInfo();
+            Assert.Equal(string.Empty, UpdateConfig.TargetVersion);
+            Assert.Equal(string.Empty, UpdateConfig.RequestId);
+        }
+
+        // Update.Lib is 0.1.0.0: a target with the same major.minor.build counts as installed,
+        // whatever its revision.
+        [Theory]
+        [InlineData("0.1.0.17", true)]
+        [InlineData("0.2.0.0", false)]
+        public void CheckLastUpdateResult_ComparesTargetWithOwnVersionAndClearsRecord(string target, bool upgraded)
+        {
+            new UpdateUtil().SaveLatestUpdateInfo(new UpdateManager("request-8") { TargetVersion = target });
+
+            UpdateUtil.CheckLastUpdateResult();
+
+            Assert.Equal(upgraded, Config.NeedRecommandAutoUpdate);
+            Assert.Equal(string.Empty, UpdateConfig.TargetVersion);
+        }
+    }
+}
