@@ -16,6 +16,7 @@ using System.Diagnostics;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
 using Calranex.GarvaZo.Identity.DirSync.Common;
 using Calranex.GarvaZo.Identity.DirSync.Common.Plugins;
+using ConnectorWebServiceV1 = Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
 
 namespace Calranex.GarvaZo.Identity.DirSync.Service
 {
@@ -354,6 +355,12 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             queryMessage.filter = qm.filter;
             queryMessage.numBytesPerFragment = qm.numBytesPerFragment;
             queryMessage.scope = qm.scope;
+            queryMessage.reportProgressIn = qm.reportProgressIn;
+            queryMessage.version = qm.version;
+            queryMessage.digestAlgorithm = qm.digestAlgorithm;
+            queryMessage.flag = new ConnectorWebServiceV1.OperationalFlags[0];
+            queryMessage.domain = ((ConnectorWebServiceV1.DirSyncConfiguration)ConnectorWS.Instance.GetConfiguration(ConnectorWebServiceV1.ServiceType.dirSync).configuration.Item).domain[0];
+            queryMessage.domainName = queryMessage.domain.domainName;
 
             DoLdapSearch(queryMessage, m.taskID);
         }
@@ -379,9 +386,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
 
             switch (code)
             {
-                case ConnectorWebServiceV1.ReturnCode.Success:
-                case ConnectorWebServiceV1.ReturnCode.SuccessWithConnectorRetryNextChunk:
-                case ConnectorWebServiceV1.ReturnCode.SuccessWithConnectorSyncAgain:
+                case ConnectorWebServiceV1.ReturnCode.success:
+                case ConnectorWebServiceV1.ReturnCode.successWithConnectorRetryNextChunk:
+                case ConnectorWebServiceV1.ReturnCode.successWithConnectorSyncAgain:
                     if (obj.gp != null)
                     {
                         obj.gp.OutputGUIDS(obj.uploadInfo.EndCookie);
@@ -389,9 +396,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                         obj.gp = null;
                     }
                     break;
-                case ConnectorWebServiceV1.ReturnCode.UnsupportedControl:
-                case ConnectorWebServiceV1.ReturnCode.InvalidCredentials:
-                case ConnectorWebServiceV1.ReturnCode.NoServersAvailable:
+                case ConnectorWebServiceV1.ReturnCode.unsupportedControl:
+                case ConnectorWebServiceV1.ReturnCode.invalidCredentials:
+                case ConnectorWebServiceV1.ReturnCode.noServersAvailable:
                     return;
                 default:
                     // don't do anything otherwise            
@@ -767,12 +774,12 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                     if (returnInfo == null)
                     {
                         returnInfo = new ConnectorWebServiceV1.ReturnInformationWithLocalizableLogsType();
-                        returnInfo.code = ConnectorWebServiceV1.ReturnCode.SoftwareError;
+                        returnInfo.code = ConnectorWebServiceV1.ReturnCode.softwareError;
                         returnInfo.messages =
                             new ConnectorWebServiceV1.LocalizableLogMessage[1];
                         returnInfo.messages[0] = new ConnectorWebServiceV1.LocalizableLogMessage();
                         returnInfo.messages[0].defaultMessage = pe.Message;
-                        returnInfo.messages[0].level = ConnectorWebServiceV1.LogLevel.Error;
+                        returnInfo.messages[0].level = ConnectorWebServiceV1.LogLevel.ERROR;
                     }
                     ConnectorWS.Instance.AddToConnectorMessages(
                            ConnectorWS.Instance.MakeConnectorMessageType(
@@ -791,11 +798,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 if (obj.taskHandle != null)
                 {
                     ConnectorWebServiceV1.ReturnInformationWithLocalizableLogsType returnInfo = new ConnectorWebServiceV1.ReturnInformationWithLocalizableLogsType();
-                    returnInfo.code = ConnectorWebServiceV1.ReturnCode.SoftwareError;
+                    returnInfo.code = ConnectorWebServiceV1.ReturnCode.softwareError;
                     returnInfo.messages = new ConnectorWebServiceV1.LocalizableLogMessage[1];
                     returnInfo.messages[0] = new ConnectorWebServiceV1.LocalizableLogMessage();
                     returnInfo.messages[0].defaultMessage = ex.Message;
-                    returnInfo.messages[0].level = ConnectorWebServiceV1.LogLevel.Error;
+                    returnInfo.messages[0].level = ConnectorWebServiceV1.LogLevel.ERROR;
 
                     ConnectorWS.Instance.AddToConnectorMessages(
                         ConnectorWS.Instance.MakeConnectorMessageType(
@@ -1957,7 +1964,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             }
             else
             {
-                return flag == SearchFlag.None && queryMessage.flag != null;
+                return flag == SearchFlag.FullSync ? fullSync : queryMessage.flag != null;
             }
 
             foreach (var f in queryMessage.flag)

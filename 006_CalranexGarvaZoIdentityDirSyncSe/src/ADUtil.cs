@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.DirectoryServices;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
-using Calranex.GarvaZo.Identity.Common;
+using Domain = Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1.SyncDomain;
 using Calranex.GarvaZo.Identity.DirSync.Common;
 using Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
 

@@ -94,7 +94,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
          // refresh only the DIT settings.
          if ( IsFirstTimeGetConfig())
          {
-             ConfigurationResponseType configResponse = ConnectorWS.Instance.GetConfiguration(ServiceType.DirSync);
+             ConfigurationResponseType configResponse = ConnectorWS.Instance.GetConfiguration(ServiceType.dirSync);
              _configuration = configResponse.configuration;
              DirSyncConfiguration config = (DirSyncConfiguration) _configuration.Item; 
 
@@ -114,7 +114,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
 
              _domain = sd.domainName;
 
-             dITConfigResponseType = ConnectorWS.Instance.GetDITConfiguration(Config.OrganizationIdentifier, ServiceType.DirSync, _domain);
+             dITConfigResponseType = ConnectorWS.Instance.GetDITConfiguration(Config.OrganizationIdentifier, ServiceType.dirSync, _domain);
              // The replica is chosen only once, on the first configuration read, with the portal's
              // last host passed as the preference.
              _selectedReplica = ADUtil.GetPreferredReplica(config.domain[0], dITConfigResponseType.ditConfig.ditLastHost, null);
@@ -124,7 +124,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
 
          if (dITConfigResponseType == null)
          {
-             dITConfigResponseType = ConnectorWS.Instance.GetDITConfiguration(Config.OrganizationIdentifier, ServiceType.DirSync, _domain);
+             dITConfigResponseType = ConnectorWS.Instance.GetDITConfiguration(Config.OrganizationIdentifier, ServiceType.dirSync, _domain);
          }
 
          if (dITConfigResponseType == null || dITConfigResponseType.ditConfig == null)
@@ -156,7 +156,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
       {
         bool serviceStopped = Service.IsServiceStopped;
 
-        while (!serviceStopped)
+        while (!Service.IsServiceStopped)
         {
           try
           {
@@ -250,7 +250,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
 
           // Polls once per second until a session ID exists. Returns false only if the service is
           // stopped first.
-          while (!serviceStopped)
+          while (!Service.IsServiceStopped)
           {
              hasSessionInited = (ConnectorWS.Instance.SessionId != null);
              if (hasSessionInited)
@@ -414,7 +414,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
               // back with Convert.ToInt64 for logging.
               long dTime = DateTime.Now.Ticks;
               DITReturnInformationType r = SendDitToCloud(byteArray, dTime.ToString(CultureInfo.InvariantCulture));
-              if(r.code == ReturnCode.Success)
+              if(r.code == ReturnCode.success)
               {
                 long updateEnd = DateTime.Now.Ticks / 10000;
 
@@ -691,7 +691,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
 
             _lastDitSyncTime = lastSyncTime.ToString(CultureInfo.InvariantCulture);
 
-            DITReturnInformationType result = ConnectorWS.Instance.UpdateDit(ServiceType.DirSync, cBytes, _domain, Config.OrganizationIdentifier, 
+            DITReturnInformationType result = ConnectorWS.Instance.UpdateDit(ServiceType.dirSync, cBytes, _domain, Config.OrganizationIdentifier, 
               storedCookies, md, _ditCheckSumType, _ditCompressionType, _forceDitFullSync, _syncId.ToString(),
               _lastDitSyncTime, _lastDitHost);
 

@@ -195,7 +195,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 // Local log level wins
                 return;
             }
-            var config = ConnectorWS.Instance.GetConfiguration(ServiceType.ConnectorPreActivation);
+            var config = ConnectorWS.Instance.GetConfiguration(ServiceType.connectorPreActivation);
             // If log level not defined on cloud, don't change
             var eventLogLevel = ConnectorWS.Instance.GetLogLevel(config);
             if (eventLogLevel != null && eventLogLevel != DSConfig.LocalLogLevel)

@@ -33,6 +33,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             // A foreground thread keeps the process alive until DirSyncStop ends the worker.
             var t = new Thread(DirSync.DirSyncWorker) { Name = "DirSyncWorker", IsBackground = false };
             t.Start();
+            // The directory tree sync runs beside it and checks the same stop flag.
+            new Thread(DITSync.Instance.DitSyncWorker) { Name = "DITSyncWorker", IsBackground = true }.Start();
         }
 
         /// <summary>

@@ -32,6 +32,18 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
         }
 
         /// <summary>
+        /// Asks for the account the service runs under before the install writes it.
+        /// </summary>
+        protected override void OnBeforeInstall(System.Collections.IDictionary savedState)
+        {
+            using (var dialog = new SelectAccountType { ServiceProcessInstaller = dirSyncServiceProcessInstaller })
+            {
+                dialog.ShowDialog();
+            }
+            base.OnBeforeInstall(savedState);
+        }
+
+        /// <summary>
         /// Designer components are released before the base installer.
         /// </summary>
         protected override void Dispose(bool disposing)

@@ -1,0 +1,16 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Calranex.GarvaZo.Identity.CloudConnector.Common;
+
+[assembly: AssemblyTitle("DirSyncPluginAvatar")]
+[assembly: AssemblyDescription("")]
+[assembly: AssemblyCompany(ProductInfo.CompanyName)]
+[assembly: AssemblyProduct(ProductInfo.ProductName)]
+[assembly: AssemblyCopyright(ProductInfo.Copyright)]
+[assembly: ComVisible(false)]
+[assembly: AssemblyVersion(ProductInfo.AssemblyVersion)]
+[assembly: AssemblyFileVersion(ProductInfo.FileVersion)]
+[assembly: AssemblyInformationalVersion(ProductInfo.AssemblyInformationalVersion)]
+// The tests fetch an image through the plugin as the service does.
+[assembly: InternalsVisibleTo("Service.Tests")]
