@@ -79,8 +79,33 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         static volatile ServiceType drawRequestServiceType = ServiceType.DirSync;
 
 
-        private enum UIAction { Refreshing, Launching, WaitingForIdleConnector };
+        private enum UIAction { Refreshing, Launching, WaitingForIdleConnector,
+            FullSync, IncrementalSync, SyncEnable, SyncDisable, DsPauseResume, Configure, ResetSecret, DeleteThresholdOverride, CancelSync };
         private UIAction _curUiAction;
+
+        /// <summary>
+        /// The form last populated after a logon.
+        /// </summary>
+        static Main curMain;
+        static bool formVisible;
+        static ServiceType activeServiceType = ServiceType.DirSync;
+
+        bool isLoggedIn;
+        bool NeedDryrun;
+
+        /// <summary>
+        /// The refresh worker and the command worker; each is null while none runs.
+        /// </summary>
+        BackgroundWorker backgroundDraw;
+        BackgroundWorker backgroundCommand;
+        readonly object drawLock = new object();
+        readonly object cmdLock = new object();
+        bool drawRequestPending;
+
+        /// <summary>
+        /// The quick refresh interval set after a sync is started, in milliseconds; 0 when none.
+        /// </summary>
+        int dirSyncRefreshTime;
         private System.Action _curUiActionCallback;
 
         private NetworkSniffer _networkSniffer;
