@@ -14,7 +14,7 @@ trap cleanup EXIT
 if [ -f stubs/ldap/start.sh ]; then bash stubs/ldap/start.sh; fi
 # Cloud sync service stand-in (127.0.0.1:18080)
 if [ -f bin/stubs/CloudServiceStub.exe ]; then
-  mono bin/stubs/CloudServiceStub.exe 18080 > bin/stubs/CloudServiceStub.log 2>&1 &
+  mono bin/stubs/CloudServiceStub.exe 18080 example-org admin@example.test admin-secret bin/stubs/packages > bin/stubs/CloudServiceStub.log 2>&1 &
   STUBS+=($!)
   sleep 2
 fi

@@ -1,0 +1,754 @@
+// Stand-in for the cloud sync service (not the real service): its state and operations.
+// One organization and one admin account, both from the command line; everything else is kept in
+// memory from what the callers send (sessions, configuration, bound domains, sync control,
+// connectors and their credentials, log lines, DIT state, upgrade requests).
+// This file: sessions, configuration, domains, connectors, logs, DIT, attribute expressions,
+// upgrades and the SCIM "me" record. Commands, sync tasks and exchangeMessages are in Exchange.cs.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using Calranex.GarvaZo.Identity.CloudConnector.Common;
+using Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
+
+namespace Calranex.GarvaZo.Identity.Stubs.CloudService
+{
+    sealed class Connector
+    {
+        public byte[] Guid;
+        public string Name;
+        public ServiceType ServiceType;
+        public bool AutoUpgrade;
+        public string User;
+        public byte[] Secret;
+        public byte[] PendingSecret;      // issued by resetConnectorSecret, the secret once the two-phase commit ends
+        public string ResetTaskId;        // task of the TwoPCMessage exchange under way
+        public long? LastContact;
+        public string AppVersion;
+        public ConnectorStatus Status = ConnectorStatus.NEVER_CONNECTED;
+        public readonly Queue<ServiceMessageType> Outbox = new Queue<ServiceMessageType>();
+
+        public ConnectorType ToWeb()
+        {
+            return new ConnectorType { guid = Guid, name = Name, serviceType = ServiceType, autoUpgrade = AutoUpgrade };
+        }
+    }
+
+    sealed class Session
+    {
+        public string Id;
+        public string User;
+        public Connector Connector;       // null for the admin
+        public byte[] LoginGuid;          // the connector id the admin's program sent at login
+        public DateTime LastUse;
+    }
+
+    sealed partial class CloudService
+    {
+        private static readonly TimeSpan SessionIdle = TimeSpan.FromMinutes(10);
+        private const int MaxLogLines = 1000;
+
+        private readonly byte[] orgId;
+        private readonly string orgName;
+        private readonly string adminUser;
+        private readonly byte[] adminSecret;
+        private readonly string packageFolder;
+
+        private ConfigurationType config;
+        private int configVersion;
+        private SyncControl syncControl = new SyncControl();
+        private readonly Dictionary<string, Session> sessions = new Dictionary<string, Session>();
+        private readonly List<Connector> connectors = new List<Connector>();
+        private readonly List<LogMessage> logs = new List<LogMessage>();
+        private readonly Dictionary<string, DITConfigType> dits = new Dictionary<string, DITConfigType>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, RequestUpgradeResponseTypeResult> upgrades = new Dictionary<string, RequestUpgradeResponseTypeResult>();
+        private readonly RandomNumberGenerator random = RandomNumberGenerator.Create();
+
+        [ThreadStatic]
+        private static string self;       // this service's address as the current caller reached it
+
+        public CloudService(string organization, string adminUser, string adminSecret, string packageFolder)
+        {
+            orgId = Encoding.UTF8.GetBytes(organization);
+            orgName = organization;
+            this.adminUser = adminUser;
+            this.adminSecret = Encoding.UTF8.GetBytes(adminSecret);
+            this.packageFolder = packageFolder;
+            config = new ConfigurationType
+            {
+                serviceMode = ServiceMode.ENABLED,
+                logLevel = LogLevel.INFO,
+                Item = new DirSyncConfiguration()
+            };
+        }
+
+        public object Call(MethodInfo handler, object request, string selfUrl)
+        {
+            lock (this)
+            {
+                self = selfUrl;
+                try
+                {
+                    return handler.Invoke(this, new[] { request });
+                }
+                catch (TargetInvocationException e)
+                {
+                    throw e.InnerException;
+                }
+            }
+        }
+
+        #region helpers
+
+        private static ReturnInformationType Ok()
+        {
+            return new ReturnInformationType { code = ReturnCode.success };
+        }
+
+        private static ReturnInformationType Fail(ReturnCode code, string message)
+        {
+            return new ReturnInformationType { code = code, message = message };
+        }
+
+        private static long Now()
+        {
+            return ConnectorUtil.ConvertDateTimeToUtcTime(DateTime.Now);
+        }
+
+        private static bool Same(byte[] a, byte[] b)
+        {
+            return a != null && b != null && a.SequenceEqual(b);
+        }
+
+        private byte[] NewSecret()
+        {
+            byte[] secret = new byte[32];
+            random.GetBytes(secret);
+            return secret;
+        }
+
+        private void CheckOrg(byte[] organizationId)
+        {
+            if (organizationId != null && !Same(organizationId, orgId))
+            {
+                throw new FaultException(new NoSuchOrganizationFault(), ReturnCode.noSuchOrganization,
+                                         "No such organization: " + Encoding.UTF8.GetString(organizationId));
+            }
+        }
+
+        /// <summary>
+        /// The live session of this id (sessionExpired fault otherwise), in this organization, and the
+        /// admin's where the operation is the admin's (permissionDenied fault otherwise).
+        /// </summary>
+        private Session Use(string sessionId, byte[] organizationId, bool adminOnly)
+        {
+            Session s;
+            if (sessionId == null || !sessions.TryGetValue(sessionId, out s) || DateTime.Now - s.LastUse > SessionIdle)
+            {
+                if (sessionId != null)
+                {
+                    sessions.Remove(sessionId);
+                }
+                throw new FaultException(new SessionExpiredFault(), ReturnCode.sessionExpired, "Session expired");
+            }
+            CheckOrg(organizationId);
+            if (adminOnly && s.Connector != null)
+            {
+                throw new FaultException(new PermissionDeniedFault(), ReturnCode.permissionDenied,
+                                         "A connector may not do this");
+            }
+            s.LastUse = DateTime.Now;
+            return s;
+        }
+
+        private DirSyncConfiguration DirSync
+        {
+            get
+            {
+                if (!(config.Item is DirSyncConfiguration))
+                {
+                    config.Item = new DirSyncConfiguration();
+                }
+                return (DirSyncConfiguration)config.Item;
+            }
+        }
+
+        private List<SyncDomain> Domains
+        {
+            get { return DirSync.domain == null ? new List<SyncDomain>() : DirSync.domain.ToList(); }
+        }
+
+        private Connector FindConnector(byte[] guid)
+        {
+            return connectors.FirstOrDefault(c => Same(c.Guid, guid));
+        }
+
+        #endregion
+
+        #region sessions
+
+        public SSOInformationResponseType getSSOInformation(SSOInformationRequestType r)
+        {
+            CheckOrg(r.organizationId);
+            return new SSOInformationResponseType
+            {
+                returnInfo = Ok(),
+                federatedSSO = false,
+                syncServiceURL = self,
+                scimURLPath = new Uri(self).GetLeftPart(UriPartial.Authority) + Program.ScimMePath
+            };
+        }
+
+        /// <summary>
+        /// The admin's user and secret, or a connector's user and secret (either its secret or the
+        /// one a reset has issued and not yet committed).
+        /// </summary>
+        public LoginResponseType login(LoginRequestType r)
+        {
+            CheckOrg(r.organizationId);
+            Session s = null;
+            if (r.user == adminUser && Same(r.secret, adminSecret))
+            {
+                s = new Session { User = adminUser, LoginGuid = r.guid };
+            }
+            else
+            {
+                Connector c = connectors.FirstOrDefault(x => x.User == r.user);
+                if (c != null && (Same(r.secret, c.Secret) || Same(r.secret, c.PendingSecret)))
+                {
+                    s = new Session { User = c.User, Connector = c };
+                    ConnectorLoggedIn(c, r.version);
+                }
+                else if (c != null)
+                {
+                    c.Status = ConnectorStatus.FAIL_AUTHENTICATION;
+                }
+            }
+            if (s == null)
+            {
+                Program.Log("login refused for {0}", r.user);
+                return new LoginResponseType { returnInfo = Fail(ReturnCode.permissionDenied, "Wrong user or secret") };
+            }
+            s.Id = System.Guid.NewGuid().ToString("N");
+            s.LastUse = DateTime.Now;
+            sessions[s.Id] = s;
+            Program.Log("login {0}: session {1}", s.User, s.Id);
+            return new LoginResponseType { returnInfo = Ok(), sessionID = s.Id, userName = s.User, orgID = orgName };
+        }
+
+        public ReturnInformationType logout(LogoutRequestType r)
+        {
+            Use(r.sessionID, null, false);
+            sessions.Remove(r.sessionID);
+            return Ok();
+        }
+
+        public OrganizationResponseType getOrganizations(OrganizationRequestType r)
+        {
+            Use(r.sessionID, null, true);
+            return new OrganizationResponseType
+            {
+                returnInfo = Ok(),
+                organizations = new[] { new OrganizationType { name = orgName, organizationId = orgId } }
+            };
+        }
+
+        /// <summary>
+        /// The SCIM "me" record of the user whose session the token names, or null.
+        /// </summary>
+        public User GetMe(string token)
+        {
+            lock (this)
+            {
+                Session s;
+                if (!sessions.TryGetValue(token, out s) || DateTime.Now - s.LastUse > SessionIdle)
+                {
+                    return null;
+                }
+                return new User
+                {
+                    schemas = new List<string> { "urn:ietf:params:scim:schemas:core:2.0:User" },
+                    id = s.User,
+                    userName = s.User,
+                    displayName = s.User,
+                    active = true,
+                    emails = new List<Email> { new Email { primary = true, type = "work", value = s.User } },
+                    meta = new Meta { organizationID = orgName }
+                };
+            }
+        }
+
+        #endregion
+
+        #region configuration and domains
+
+        public ConfigurationResponseType getConfiguration(ConfigurationRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, false);
+            config.organizationId = orgId;
+            config.organizationName = orgName;
+            config.configurationVersion = configVersion.ToString();
+            config.connector = connectors.Count == 0 ? null : connectors.Select(c => new ConnectorConfigurationType
+            {
+                guid = c.Guid, name = c.Name, serviceType = c.ServiceType, autoUpgrade = c.AutoUpgrade
+            }).ToArray();
+            DirSyncConfiguration unused = DirSync;
+            return new ConfigurationResponseType { returnInfo = Ok(), configuration = config };
+        }
+
+        /// <summary>
+        /// Keeps the configuration as given; of its connector list only each registered connector's
+        /// autoUpgrade is taken (connectors come and go by registration).
+        /// </summary>
+        public ReturnInformationType setConfiguration(UpdateConfigurationRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, true);
+            if (r.configuration == null)
+            {
+                return Fail(ReturnCode.failure, "No configuration");
+            }
+            foreach (ConnectorConfigurationType given in r.configuration.connector ?? new ConnectorConfigurationType[0])
+            {
+                Connector c = FindConnector(given.guid);
+                if (c != null)
+                {
+                    c.AutoUpgrade = given.autoUpgrade;
+                }
+            }
+            config = r.configuration;
+            configVersion++;
+            return Ok();
+        }
+
+        public DomainResponseType getDomains(DomainRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, true);
+            List<SyncDomain> domains = Domains;
+            return new DomainResponseType
+            {
+                returnInfo = Ok(),
+                organizationId = orgId,
+                domains = domains.Count == 0 ? null : domains.ToArray()
+            };
+        }
+
+        /// <summary>
+        /// A new binding adds the domain, any other replaces the bound domain of that name.
+        /// </summary>
+        public BindResponseType bind(BindRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, true);
+            if (r.domain == null || string.IsNullOrEmpty(r.domain.domainName))
+            {
+                return new BindResponseType { returnInfo = Fail(ReturnCode.failure, "No domain name") };
+            }
+            List<SyncDomain> domains = Domains;
+            int at = domains.FindIndex(d => string.Equals(d.domainName, r.domain.domainName, StringComparison.OrdinalIgnoreCase));
+            if (r.newBinding && at >= 0)
+            {
+                return new BindResponseType { returnInfo = Fail(ReturnCode.failure, "Domain already bound: " + r.domain.domainName) };
+            }
+            if (!r.newBinding && at < 0)
+            {
+                return new BindResponseType { returnInfo = Fail(ReturnCode.failure, "Domain not bound: " + r.domain.domainName) };
+            }
+            if (at >= 0)
+            {
+                domains[at] = r.domain;
+            }
+            else
+            {
+                r.domain.priority = domains.Count + 1;
+                domains.Add(r.domain);
+            }
+            DirSync.domain = domains.ToArray();
+            configVersion++;
+            return new BindResponseType { returnInfo = Ok() };
+        }
+
+        /// <summary>
+        /// The order of the list given is the priority order (1 first); every name must be bound.
+        /// </summary>
+        public ReturnInformationType setDomainPriority(DomainPriorityRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, true);
+            List<SyncDomain> domains = Domains;
+            List<SyncDomain> ordered = new List<SyncDomain>();
+            foreach (SyncDomain given in r.domains ?? new SyncDomain[0])
+            {
+                SyncDomain d = domains.FirstOrDefault(x => string.Equals(x.domainName, given.domainName, StringComparison.OrdinalIgnoreCase));
+                if (d == null)
+                {
+                    return Fail(ReturnCode.failure, "Domain not bound: " + given.domainName);
+                }
+                domains.Remove(d);
+                ordered.Add(d);
+            }
+            ordered.AddRange(domains);
+            for (int i = 0; i < ordered.Count; i++)
+            {
+                ordered[i].priority = i + 1;
+            }
+            DirSync.domain = ordered.ToArray();
+            configVersion++;
+            return Ok();
+        }
+
+        public SyncControlResponseType getSyncControl(SyncControlRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, true);
+            return new SyncControlResponseType { returnInfo = Ok(), syncControl = syncControl };
+        }
+
+        public ReturnInformationType setSyncControl(updateSyncControlRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, true);
+            if (r.syncControl == null)
+            {
+                return Fail(ReturnCode.failure, "No sync control");
+            }
+            syncControl = r.syncControl;
+            return Ok();
+        }
+
+        #endregion
+
+        #region connectors
+
+        public RegisterConnectorResponseType registerConnector(RegisterConnectorRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, true);
+            if (r.connector == null || r.connector.guid == null || r.connector.guid.Length == 0)
+            {
+                return new RegisterConnectorResponseType { returnInfo = Fail(ReturnCode.failure, "No connector id") };
+            }
+            Connector c = FindConnector(r.connector.guid);
+            if (c == null)
+            {
+                c = new Connector
+                {
+                    Guid = r.connector.guid,
+                    User = "connector-" + BitConverter.ToString(r.connector.guid).Replace("-", "").ToLowerInvariant()
+                };
+                connectors.Add(c);
+            }
+            c.Name = r.connector.name;
+            c.ServiceType = r.connector.serviceType;
+            c.Secret = NewSecret();
+            c.PendingSecret = null;
+            c.ResetTaskId = null;
+            Program.Log("registered connector {0} ({1})", c.User, c.Name);
+            return new RegisterConnectorResponseType { returnInfo = Ok(), user = c.User, sharedSecret = c.Secret };
+        }
+
+        public ReturnInformationType unregisterConnector(UnregisterConnectorRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, true);
+            Connector c = r.connector == null ? null : FindConnector(r.connector.guid);
+            if (c == null || c.ServiceType != r.connector.serviceType)
+            {
+                return Fail(ReturnCode.failure, "No such connector");
+            }
+            connectors.Remove(c);
+            foreach (Session s in sessions.Values.Where(x => x.Connector == c).ToList())
+            {
+                sessions.Remove(s.Id);
+            }
+            AbandonTasksOf(c, "Connector unregistered");
+            Program.Log("unregistered connector {0}", c.User);
+            return Ok();
+        }
+
+        /// <summary>
+        /// Issues a new secret for the connector of the session (a connector's own, or the one whose
+        /// id the admin's program sent at login) and hands it back. The connector's secret becomes it
+        /// through the two-phase commit run over exchangeMessages: TwoPCMessage init carrying it,
+        /// the connector's ready, then commit. Until then both secrets log in.
+        /// </summary>
+        public ResetPasswordMessageResponseType resetConnectorSecret(ConnectorInitiatedResetPasswordMessageType r)
+        {
+            Session s = Use(r.sessionID, null, false);
+            Connector c = s.Connector;
+            if (c == null)
+            {
+                List<Connector> ofType = connectors.Where(x => x.ServiceType == r.serviceType).ToList();
+                c = ofType.FirstOrDefault(x => Same(x.Guid, s.LoginGuid)) ?? (ofType.Count == 1 ? ofType[0] : null);
+            }
+            if (c == null)
+            {
+                return new ResetPasswordMessageResponseType { returnInfo = Fail(ReturnCode.failure, "No connector registered for this session") };
+            }
+            c.PendingSecret = NewSecret();
+            QueueSecretReset(c);
+            return new ResetPasswordMessageResponseType
+            {
+                returnInfo = Ok(),
+                credentials = new ResetPasswordMessage { user = c.User, sharedSecret = c.PendingSecret }
+            };
+        }
+
+        #endregion
+
+        #region logs
+
+        public ReturnInformationType setLogMessages(ConnectorLogMessagesRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, false);
+            AddLogs(r.messages ?? new LogMessage[0]);
+            return Ok();
+        }
+
+        private void AddLogs(IEnumerable<LogMessage> lines)
+        {
+            logs.AddRange(lines);
+            if (logs.Count > MaxLogLines)
+            {
+                logs.RemoveRange(0, logs.Count - MaxLogLines);
+            }
+        }
+
+        /// <summary>
+        /// The newest numOfMessages lines kept (all when no number is given), oldest first.
+        /// </summary>
+        public LogMessagesResponseType getLogMessages(LogMessagesRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, false);
+            int n = r.numOfMessagesSpecified ? Math.Max(0, Math.Min(r.numOfMessages, logs.Count)) : logs.Count;
+            return new LogMessagesResponseType
+            {
+                returnInfo = Ok(),
+                messages = n == 0 ? null : logs.Skip(logs.Count - n).ToArray()
+            };
+        }
+
+        #endregion
+
+        #region DIT
+
+        /// <summary>
+        /// The DIT state last sent for the domain; for a domain never sent, a full DIT sync is asked
+        /// for, in the only forms the connector writes (md5, gzip), at no interval.
+        /// </summary>
+        public DITConfigResponseType getDITConfig(DITConfigRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, false);
+            DITConfigType dit;
+            if (r.domainName == null || !dits.TryGetValue(r.domainName, out dit))
+            {
+                dit = new DITConfigType { ditCheckSumType = "md5", ditCompressionType = "gzip", forceDitFullSync = 1 };
+            }
+            return new DITConfigResponseType { ditConfig = dit };
+        }
+
+        public DITReturnInformationType setDIT(UpdateDITRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, false);
+            if (string.IsNullOrEmpty(r.domainName) || r.ditConfig == null)
+            {
+                return new DITReturnInformationType { code = ReturnCode.failure, message = "No domain or DIT configuration" };
+            }
+            DITConfigType kept;
+            if (dits.TryGetValue(r.domainName, out kept))
+            {
+                // the interval is the service's to set; the connector does not send it
+                r.ditConfig.ditSyncInterval = kept.ditSyncInterval;
+            }
+            dits[r.domainName] = r.ditConfig;
+            Program.Log("DIT of {0}: {1} bytes, checksum {2}, sync {3}", r.domainName,
+                        r.dit == null || r.dit.origins == null ? 0 : r.dit.origins.Length, r.ditCheckSum, r.syncId);
+            return new DITReturnInformationType { code = ReturnCode.success };
+        }
+
+        #endregion
+
+        #region attribute expressions
+
+        private static readonly Regex Reference = new Regex(@"\{([^{}]*)\}");
+        private static readonly Regex AttributeName = new Regex(@"^[A-Za-z][A-Za-z0-9-]*$");
+
+        /// <summary>
+        /// An expression is text with {attribute} references; the reasons it is not valid, and the
+        /// attributes it names.
+        /// </summary>
+        private static List<string> Check(string expr, List<string> attrs)
+        {
+            List<string> reasons = new List<string>();
+            if (expr == null)
+            {
+                reasons.Add("No expression");
+                return reasons;
+            }
+            foreach (Match m in Reference.Matches(expr))
+            {
+                string name = m.Groups[1].Value;
+                if (!AttributeName.IsMatch(name))
+                {
+                    reasons.Add("Not an attribute name: '" + name + "' at " + m.Index);
+                }
+                else if (!attrs.Contains(name, StringComparer.OrdinalIgnoreCase))
+                {
+                    attrs.Add(name);
+                }
+            }
+            string rest = Reference.Replace(expr, "");
+            int brace = rest.IndexOfAny(new[] { '{', '}' });
+            if (brace >= 0)
+            {
+                reasons.Add("Unbalanced '" + rest[brace] + "'");
+            }
+            return reasons;
+        }
+
+        public VerifyAttrExprResponseType verifyAttrExpr(VerifyAttrExprRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, true);
+            List<string> attrs = new List<string>();
+            List<string> reasons = Check(r.expr, attrs);
+            return new VerifyAttrExprResponseType
+            {
+                returnInfo = Ok(),
+                result = new VerifyAttrExprResponseTypeResult
+                {
+                    valid = reasons.Count == 0,
+                    reasons = reasons.Count == 0 ? null : reasons.ToArray(),
+                    attr = attrs.Count == 0 ? null : attrs.ToArray()
+                }
+            };
+        }
+
+        /// <summary>
+        /// Each {attribute} replaced by its value among the sample entries; an attribute the sample
+        /// lacks makes the expression invalid.
+        /// </summary>
+        public SamplingAttrExprResponseType samplingAttrExpr(SamplingAttrExprRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, true);
+            List<string> attrs = new List<string>();
+            List<string> reasons = Check(r.expr, attrs);
+            Dictionary<string, string> sample = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (SamplingAttrExprRequestTypeEntry e in r.entries ?? new SamplingAttrExprRequestTypeEntry[0])
+            {
+                sample[e.key] = e.value;
+            }
+            reasons.AddRange(attrs.Where(a => !sample.ContainsKey(a)).Select(a => "No attribute '" + a + "' in the sample"));
+            string value = reasons.Count == 0 ? Reference.Replace(r.expr, m => sample[m.Groups[1].Value]) : null;
+            return new SamplingAttrExprResponseType
+            {
+                returnInfo = Ok(),
+                result = new SamplingAttrExprResponseTypeResult
+                {
+                    valid = reasons.Count == 0,
+                    evalValue = value,
+                    reasons = reasons.Count == 0 ? null : reasons.ToArray()
+                }
+            };
+        }
+
+        /// <summary>
+        /// What the expressions understand: the one {attribute} reference, no functions.
+        /// </summary>
+        public GetAttrExprMetaResponseType getAttrExprMeta(GetAttrExprMetaRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, true);
+            return new GetAttrExprMetaResponseType
+            {
+                returnInfo = Ok(),
+                ops = new[]
+                {
+                    new GetAttrExprMetaResponseTypeOP
+                    {
+                        name = "{}", desc = "{attribute} stands for the value of the attribute", level = 0,
+                        samples = new[] { "{givenName} {sn}" }
+                    }
+                }
+            };
+        }
+
+        #endregion
+
+        #region upgrades
+
+        private static readonly Regex PackageName = new Regex(@"-(\d+(\.\d+){1,3})\.zip$", RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// The file of a package in the package folder, or null.
+        /// </summary>
+        public string PackageFile(string name)
+        {
+            string file = Path.Combine(packageFolder, Path.GetFileName(name));
+            return PackageName.IsMatch(file) && File.Exists(file) ? file : null;
+        }
+
+        /// <summary>
+        /// Offers the newest package (NAME-VERSION.zip) of the package folder when it is newer than
+        /// the version the caller runs; automatic when the caller's connector is set to auto-upgrade.
+        /// </summary>
+        public RequestUpgradeResponseType requestUpgrade(RequestUpgradeRequestType r)
+        {
+            if (r.organizationId == null)
+            {
+                throw new FaultException(new NoSuchOrganizationFault(), ReturnCode.noSuchOrganization, "No organization");
+            }
+            CheckOrg(r.organizationId);
+            string newest = null;
+            Version newestVersion = null;
+            if (Directory.Exists(packageFolder))
+            {
+                foreach (string file in Directory.GetFiles(packageFolder, "*.zip"))
+                {
+                    Match m = PackageName.Match(file);
+                    Version v;
+                    if (m.Success && Version.TryParse(m.Groups[1].Value, out v) && (newestVersion == null || v > newestVersion))
+                    {
+                        newest = Path.GetFileName(file);
+                        newestVersion = v;
+                    }
+                }
+            }
+            Version current;
+            RequestUpgradeResponseTypeResult result = new RequestUpgradeResponseTypeResult();
+            if (newest != null && (!Version.TryParse(r.version, out current) || newestVersion > current))
+            {
+                Connector c = connectors.FirstOrDefault(x => x.User == r.clientId);
+                result.upgradable = true;
+                result.autoUpgradable = c != null && c.AutoUpgrade;
+                result.upgradableVersion = newestVersion.ToString();
+                result.downloadLink = new Uri(self).GetLeftPart(UriPartial.Authority) + Program.PackagesPath + Uri.EscapeDataString(newest);
+                result.approvedUpgradeRequestId = System.Guid.NewGuid().ToString("N");
+                upgrades[result.approvedUpgradeRequestId] = result;
+            }
+            Program.Log("requestUpgrade from {0} at {1}: {2}", r.clientId, r.version, result.upgradable ? result.upgradableVersion : "none");
+            return new RequestUpgradeResponseType { returnInfo = Ok(), result = result };
+        }
+
+        /// <summary>
+        /// Records how the approved upgrade ended; a successful one is the connector's version now.
+        /// </summary>
+        public CompleteUpgradeResponseType completeUpgrade(CompleteUpgradeRequestType r)
+        {
+            RequestUpgradeResponseTypeResult approved;
+            if (r.approvedUpgradeRequestId != null && upgrades.TryGetValue(r.approvedUpgradeRequestId, out approved))
+            {
+                upgrades.Remove(r.approvedUpgradeRequestId);
+                Connector c = connectors.FirstOrDefault(x => x.User == r.clientId);
+                if (r.successful && c != null)
+                {
+                    c.AppVersion = approved.upgradableVersion;
+                }
+                Program.Log("completeUpgrade {0} by {1}: {2} to {3}", r.approvedUpgradeRequestId, r.clientId,
+                            r.successful ? "installed" : "failed", approved.upgradableVersion);
+            }
+            else
+            {
+                Program.Log("completeUpgrade of unknown request {0}", r.approvedUpgradeRequestId);
+            }
+            return new CompleteUpgradeResponseType();
+        }
+
+        #endregion
+    }
+}
