@@ -1182,7 +1182,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.tabConfiguration.Controls.Add(this.toolStrip1);
             this.tabConfiguration.Controls.Add(this.mnConfiguration);
             this.tabConfiguration.Name = "tabConfiguration";
-            this.tabConfiguration.Text = "Configuration";
+            this.tabConfiguration.Text = Properties.Resources.Configuration;
             this.tabConfiguration.UseVisualStyleBackColor = true;
             // 
             // panel2
