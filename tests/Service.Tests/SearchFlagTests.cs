@@ -1,0 +1,46 @@
+using System.Reflection;
+using System.Runtime.Serialization;
+using Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
+using Calranex.GarvaZo.Identity.DirSync.Service;
+using Xunit;
+
+namespace Service.Tests
+{
+    public class SearchFlagTests
+    {
+        /// <summary>
+        /// A sync request from the cloud carries its operational flags (maybe none): it runs with
+        /// the DirSync control, and so with GUID presence and an upload; full or incremental
+        /// follows its cookie.
+        /// </summary>
+        [Fact]
+        public void TheFlagsTheCloudSendsDecideTheSearch()
+        {
+            var sync = Request(new[] { OperationalFlags.SyncObjectSecurity }, true);
+            Assert.True(Has(sync, SearchFlag.UseDirSyncControl));
+            Assert.True(Has(sync, SearchFlag.DirSyncObjectSecurity));
+            Assert.False(Has(sync, SearchFlag.DirSyncParentsFirst));
+            Assert.False(Has(sync, SearchFlag.TestRun));
+            Assert.True(Has(sync, SearchFlag.FullSync));
+
+            var incremental = Request(new OperationalFlags[0], false);
+            Assert.True(Has(incremental, SearchFlag.UseDirSyncControl));
+            Assert.False(Has(incremental, SearchFlag.DirSyncObjectSecurity));
+            Assert.False(Has(incremental, SearchFlag.FullSync));
+        }
+
+        private static ADRequest Request(OperationalFlags[] flags, bool fullSync)
+        {
+            var request = (ADRequest)FormatterServices.GetUninitializedObject(typeof(ADRequest));
+            ServiceSetup.Set(request, "queryMessage", new RunSynchronizationQueryMessage { flag = flags });
+            ServiceSetup.Set(request, "fullSync", fullSync);
+            return request;
+        }
+
+        private static bool Has(ADRequest request, SearchFlag flag)
+        {
+            return (bool)typeof(ADRequest).GetMethod("HasDirSyncFlag", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(request, new object[] { flag });
+        }
+    }
+}
