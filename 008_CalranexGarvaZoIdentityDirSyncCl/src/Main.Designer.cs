@@ -321,6 +321,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.cancelSyncJobMenuItem,
             this.toolStripSeparator1,
             this.miTestRun,
+            this.toolStripMenuItem13,
             this.miSyncMode,
             this.toolStripSeparator2,
             this.miResetSecret,
@@ -404,6 +405,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // 
             this.refreshF5ToolStripMenuItem.Name = "refreshF5ToolStripMenuItem";
             this.refreshF5ToolStripMenuItem.Text = Properties.Resources.RefreshF5;
+            this.refreshF5ToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F5;
             // 
             // toolStripSeparator4
             // 
@@ -1237,7 +1239,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // 
             this.mnConfiguration.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripMenuItem1,
-            this.toolStripMenuItem13});
+            this.configHelpDocumentatonToolStripMenuItem,
+            this.configfAQFrequentlyAskedQuestionsToolStripMenuItem,
+            this.configAboutToolStripMenuItem});
             this.mnConfiguration.Name = "mnConfiguration";
             this.mnConfiguration.Dock = System.Windows.Forms.DockStyle.Top;
             // 
@@ -1250,12 +1254,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // 
             // toolStripMenuItem13
             // 
-            this.toolStripMenuItem13.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.configHelpDocumentatonToolStripMenuItem,
-            this.configfAQFrequentlyAskedQuestionsToolStripMenuItem,
-            this.configAboutToolStripMenuItem});
             this.toolStripMenuItem13.Name = "toolStripMenuItem13";
-            this.toolStripMenuItem13.Text = Properties.Resources.AmpersandHelp;
+            this.toolStripMenuItem13.Text = Properties.Resources.AmpersandConfigure;
             // 
             // toolStripMenuItem14
             // 
@@ -2011,6 +2011,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.tbtnSchedSyncNow.Click += new System.EventHandler(this.MiSyncIncremental_Click);
             this.tbtnTestRun.Click += new System.EventHandler(this.MiTestRun_Click);
             this.tbtnEventViewer.Click += new System.EventHandler(this.MiEventViewer_Click);
+            this.toolStripMenuItem13.Click += new System.EventHandler(this.MiConfig_Click);
             this.toolStripMenuItem14.Click += new System.EventHandler(this.TbtnExit_Click);
             this.configHelpDocumentatonToolStripMenuItem.Click += new System.EventHandler(this.HelpDocumentatonToolStripMenuItem_Click);
             this.configfAQFrequentlyAskedQuestionsToolStripMenuItem.Click += new System.EventHandler(this.fAQFrequentlyAskedQuestionsToolStripMenuItem_Click);
