@@ -337,11 +337,12 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
         }
 
         /// <summary>
-        /// A new binding adds the domain, any other replaces the bound domain of that name.
+        /// A new binding adds the domain, any other replaces the bound domain of that name. The
+        /// connector whose id the admin's program sent at login is the one to sync it.
         /// </summary>
         public BindResponseType bind(BindRequestType r)
         {
-            Use(r.sessionID, r.organizationId, true);
+            Session s = Use(r.sessionID, r.organizationId, true);
             if (r.domain == null || string.IsNullOrEmpty(r.domain.domainName))
             {
                 return new BindResponseType { returnInfo = Fail(ReturnCode.failure, "No domain name") };
@@ -364,6 +365,10 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
             {
                 r.domain.priority = domains.Count + 1;
                 domains.Add(r.domain);
+            }
+            if (s.LoginGuid != null)
+            {
+                boundThrough[r.domain.domainName] = s.LoginGuid;
             }
             DirSync.domain = domains.ToArray();
             configVersion++;

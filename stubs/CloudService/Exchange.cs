@@ -1,9 +1,9 @@
 // Stand-in for the cloud sync service (not the real service): service commands, sync tasks and
 // the message exchange with connectors.
 // A full or incremental sync command queues one task per bound domain; exchangeMessages hands the
-// next one to a polling dirSync connector as a RunSynchronizationQueryMessage, acks each payload
-// chunk (QueryResponseMessage) the connector sends back, and ends the task with a
-// ResultCodeMessage. The end cookie of a finished sync starts the next incremental one.
+// next one to a polling dirSync connector (the one the domain was bound through, if any) as a
+// RunSynchronizationQueryMessage, acks each payload chunk (QueryResponseMessage) the connector
+// sends back, and ends the task with a ResultCodeMessage. The end cookie of a finished sync starts the next incremental one.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,6 +36,7 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
         private readonly Dictionary<string, SyncTask> running = new Dictionary<string, SyncTask>();
         private readonly List<EventInformationType> events = new List<EventInformationType>();
         private readonly Dictionary<string, SyncTask> lastSync = new Dictionary<string, SyncTask>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, byte[]> boundThrough = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
 
         private ServiceMessageType Message(string taskId, string inResponseTo, object item)
         {
@@ -241,15 +242,26 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
                 {
                     reply.Add(c.Outbox.Dequeue());
                 }
+                SyncTask next = queued.FirstOrDefault(t => BoundThrough(t.Domain, c));
                 if (c.ServiceType == ServiceType.dirSync && config.serviceMode == ServiceMode.ENABLED
-                    && queued.Count > 0 && !running.Values.Any(t => t.Connector == c))
+                    && next != null && !running.Values.Any(t => t.Connector == c))
                 {
-                    Deliver(queued[0], c, reply);
+                    Deliver(next, c, reply);
                 }
                 busy = c.ResetTaskId != null || running.Values.Any(t => t.Connector == c);
             }
             reply.Add(Message(null, null, new PollInMessage { pollIn = busy ? BusyPollIn : IdlePollIn, keepSession = busy }));
             return reply.ToArray();
+        }
+
+        /// <summary>
+        /// A domain bound from the admin's program on a connector's machine (the connector id it sent
+        /// at login) is synced by that connector; any other by the first dirSync connector to call.
+        /// </summary>
+        private bool BoundThrough(string domain, Connector c)
+        {
+            byte[] guid;
+            return !boundThrough.TryGetValue(domain, out guid) || Same(guid, c.Guid);
         }
 
         private void Take(Connector c, ConnectorMessageType m, List<ServiceMessageType> reply)
