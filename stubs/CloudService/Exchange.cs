@@ -466,6 +466,22 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
         #endregion
 
         /// <summary>
+        /// A connector that was in touch and has not called for two idle poll intervals missed once,
+        /// for four or more it missed several times.
+        /// </summary>
+        private static ConnectorStatus Missed(Connector c)
+        {
+            if (c.Status != ConnectorStatus.NORMAL || !c.LastContact.HasValue)
+            {
+                return c.Status;
+            }
+            long silent = (Now() - c.LastContact.Value) / 1000;
+            return silent > 4 * IdlePollIn ? ConnectorStatus.MISSED_MULTIPLE_TIMES
+                 : silent > 2 * IdlePollIn ? ConnectorStatus.MISSED_ONCE
+                 : ConnectorStatus.NORMAL;
+        }
+
+        /// <summary>
         /// The service mode, each connector with its last contact, the sync events (queued ones also
         /// as next events) and the change count of each domain's last finished sync.
         /// </summary>
@@ -478,7 +494,7 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
                 lastConnectionTime = c.LastContact ?? 0,
                 lastConnectionTimeSpecified = c.LastContact.HasValue,
                 appVersion = c.AppVersion,
-                status = c.Status
+                status = Missed(c)
             }).ToList();
             List<NextSchedule> next = queued.Select(t => new NextSchedule { type = t.Event.type, time = t.Event.startTime, issuer = t.Event.issuer }).ToList();
             List<object> statistics = lastSync.Values.Select(t => (object)new DirSyncDomainStatistics

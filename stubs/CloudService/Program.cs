@@ -4,7 +4,7 @@
 // This file: command line, the HttpListener, the SOAP envelope and faults, dispatch on the first
 // element of the SOAP body (the query string every call carries is ignored), and the plain HTTP
 // GETs (reachability of the base path, the SCIM "me" record, update package downloads).
-// The operations themselves are in CloudService.cs and Exchange.cs.
+// The operations themselves are in CloudService.cs, Exchange.cs and Tools.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
