@@ -239,10 +239,15 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
             return new LoginResponseType { returnInfo = Ok(), sessionID = s.Id, userName = s.User, orgID = orgName };
         }
 
+        /// <summary>
+        /// Ends the session; one already ended (or expired) stays ended.
+        /// </summary>
         public ReturnInformationType logout(LogoutRequestType r)
         {
-            Use(r.sessionID, null, false);
-            sessions.Remove(r.sessionID);
+            if (r.sessionID != null)
+            {
+                sessions.Remove(r.sessionID);
+            }
             return Ok();
         }
 
