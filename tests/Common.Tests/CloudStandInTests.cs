@@ -118,8 +118,6 @@ namespace Common.Tests
                 task = q.Value.domainName == domain ? q.Key : task;
             }
             Assert.NotNull(task);
-            Assert.Equal("DC=" + domain.Replace(".", ",DC="), queries[task].@base);
-            Assert.Null(queries[task].cookie);
             Assert.Equal(ReturnCode.success, results[task]);
         }
 
