@@ -419,7 +419,33 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal {
                         throw new NoSuchOrganizationException(message, returnInfo);
                     case ConnectorWebServiceV1.ReturnCode.notSupported:
                         throw new UnsupportedVersionException(message, returnInfo);
+                    case ConnectorWebServiceV1.ReturnCode.noSuchDomain:
+                        throw new NoSuchDomainException(message, returnInfo);
+                    case ConnectorWebServiceV1.ReturnCode.noSuchConnector:
+                        throw new NoSuchConnectorException(message, returnInfo);
+                    case ConnectorWebServiceV1.ReturnCode.noSuchCICluster:
+                        throw new NoSuchCIClusterExecption(message, returnInfo);
+                    case ConnectorWebServiceV1.ReturnCode.ciClusterMismatch:
+                        throw new CIClusterMismatchExecption(message, returnInfo);
 
+                        // codes that has not been handled yet
+                    case ConnectorWebServiceV1.ReturnCode.alreadyExist:
+                    case ConnectorWebServiceV1.ReturnCode.authenticationFailed:
+                    case ConnectorWebServiceV1.ReturnCode.invalid:
+                    case ConnectorWebServiceV1.ReturnCode.ioError:
+                    case ConnectorWebServiceV1.ReturnCode.licenseExpired:
+                    case ConnectorWebServiceV1.ReturnCode.noData:
+                    case ConnectorWebServiceV1.ReturnCode.noPendingResetPassword:
+                    case ConnectorWebServiceV1.ReturnCode.noSynchronizer:
+                    case ConnectorWebServiceV1.ReturnCode.pendingResetPassword:
+                    case ConnectorWebServiceV1.ReturnCode.tooMany:
+                    case ConnectorWebServiceV1.ReturnCode.unimplemented:
+                    case ConnectorWebServiceV1.ReturnCode.versionMismatch:
+                    case ConnectorWebServiceV1.ReturnCode.invalidWebexAccessToken:
+                    case ConnectorWebServiceV1.ReturnCode.noSuchIdStore:
+                    case ConnectorWebServiceV1.ReturnCode.connectorMaxVersionUnsupported:
+                    case ConnectorWebServiceV1.ReturnCode.connectorUserNotManager:
+                    case ConnectorWebServiceV1.ReturnCode.connectorDirectoryFilterNotDefined:
                     // Every code without a dedicated exception type, including authentication
                     // failures, surfaces as a plain ServiceException.
                     default:

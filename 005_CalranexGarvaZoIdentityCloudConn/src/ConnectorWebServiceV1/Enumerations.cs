@@ -118,7 +118,70 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1 
         noServersAvailable,
         
         /// <remarks/>
-        softwareError
+        softwareError,
+        
+        /// <remarks/>
+        noSuchDomain,
+        
+        /// <remarks/>
+        noSuchConnector,
+        
+        /// <remarks/>
+        noSuchCICluster,
+        
+        /// <remarks/>
+        ciClusterMismatch,
+        
+        /// <remarks/>
+        alreadyExist,
+        
+        /// <remarks/>
+        authenticationFailed,
+        
+        /// <remarks/>
+        invalid,
+        
+        /// <remarks/>
+        ioError,
+        
+        /// <remarks/>
+        licenseExpired,
+        
+        /// <remarks/>
+        noData,
+        
+        /// <remarks/>
+        noPendingResetPassword,
+        
+        /// <remarks/>
+        noSynchronizer,
+        
+        /// <remarks/>
+        pendingResetPassword,
+        
+        /// <remarks/>
+        tooMany,
+        
+        /// <remarks/>
+        unimplemented,
+        
+        /// <remarks/>
+        versionMismatch,
+        
+        /// <remarks/>
+        invalidWebexAccessToken,
+        
+        /// <remarks/>
+        noSuchIdStore,
+        
+        /// <remarks/>
+        connectorMaxVersionUnsupported,
+        
+        /// <remarks/>
+        connectorUserNotManager,
+        
+        /// <remarks/>
+        connectorDirectoryFilterNotDefined
     }
 
     [GeneratedCodeAttribute("System.Xml", "4.7.3221.0")]
