@@ -84,7 +84,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
                 if (!dataDir.Contains(":"))
                 {
                     String Path = ConnectorConfiguration.FilePath;
-                    int endIdx = Path.LastIndexOf("\\", StringComparison.Ordinal);
+                    int endIdx = Path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     dataDir = ConnectorConfiguration.FilePath.Substring(0, endIdx) + "\\" + dataDir;
                 }
 
@@ -115,7 +115,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
             {
                 // find out the path of the RestartTools
                 String Path = ConnectorConfiguration.FilePath;
-                int endIdx = Path.LastIndexOf("\\", StringComparison.Ordinal);
+                int endIdx = Path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                 return ConnectorConfiguration.FilePath.Substring(0, endIdx) + "\\" + RestartToolName;
             }
         }
