@@ -16,6 +16,6 @@ if [ -f stubs/ldap/start.sh ]; then bash stubs/ldap/start.sh; fi
 if [ -f bin/stubs/CloudServiceStub.exe ]; then
   mono bin/stubs/CloudServiceStub.exe 18080 example-org admin@example.test admin-secret bin/stubs/packages > bin/stubs/CloudServiceStub.log 2>&1 &
   STUBS+=($!)
-  sleep 2
+  for i in $(seq 60); do curl -s -o /dev/null http://127.0.0.1:18080/SynchronizationService-v1_0/ && break; sleep 0.5; done
 fi
 xvfb-run -a dotnet test DirSync.sln --no-build -nologo
