@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Text;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
 using Calranex.GarvaZo.Identity.DirSync.Update.Lib;
 using Xunit;
@@ -17,8 +18,12 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Tests
 
         static UpdateTests()
         {
-            // A registered connector has an organization id; without one no request is sent.
-            Config.OrganizationIdentifier = new byte[] { 1, 2, 3, 4 };
+            // Installed, the checker sits beside the service, whose settings file DSConfig reads
+            // (copied here); the configuration system wants the program itself to exist too.
+            File.WriteAllBytes(Path.Combine(BinDir, "DirSyncService.exe"), new byte[0]);
+            // A registered connector has an organization id, that of the cloud stand-in's organization
+            // (tests/run.sh starts it for "example-org"); without one no request is sent.
+            Config.OrganizationIdentifier = Encoding.UTF8.GetBytes("example-org");
             Config.Save();
         }
 
