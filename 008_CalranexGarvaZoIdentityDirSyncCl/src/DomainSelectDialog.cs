@@ -64,7 +64,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
                 if (SelectedDomain != null)
                 {
-                    // Active Directory and application directory domains show their name. Any
+                    // Active Directory and AD DS domains show their name. Any
                     // other store type is treated as an LDS partition: it shows host:port,
                     // disables binding a new domain and hides the LDAPS option.
                     if (SelectedDomain.IdentityStoreType == IdentityStoreType.ActiveDirectory || SelectedDomain.IdentityStoreType == IdentityStoreType.ADDS)

@@ -350,7 +350,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 return null;
             }
 
-            // For OpenLDAP, the LDS host and port are used, and the domain name itself serves as
+            // For AD LDS, the LDS host and port are used, and the domain name itself serves as
             // the base DN.
             if(domain.IdentityStoreType == IdentityStoreType.ADLDS)
             {

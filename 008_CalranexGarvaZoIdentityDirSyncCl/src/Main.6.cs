@@ -1002,7 +1002,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 this.miSyncNow.Enabled = this.IsDirSyncEnabled;
                 this.tbtnSchedSyncNow.Enabled = this.IsDirSyncEnabled;
                 this.miEnableSynchronization.Enabled = (this.curDsMode == Mode.Disabled);
-                // Only Normal shows Pause. Any other active mode offers Resume.
+                // Only Enabled shows Pause. Any other active mode offers Resume.
                 this.miPauseSync.Text = this.curDsMode == Mode.Enabled ? Properties.Resources.PauseDirectorySynchronization : Properties.Resources.ResumeDirectorySynchronization;
                 this.miPauseSync.Enabled = (this.curDsMode != Mode.Disabled);
                 this.miDisableSynchronization.Enabled = (this.curDsMode != Mode.Disabled);

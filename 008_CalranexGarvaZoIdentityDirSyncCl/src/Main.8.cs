@@ -724,7 +724,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         {
           StartDryRun(true, null);
 
-          // Automatically enable sync if in Manual mode
+          // Automatically enable sync if in Disabled mode
           if (curDsMode == Mode.Disabled)
           {
             if (ConfirmEnableDirSync())

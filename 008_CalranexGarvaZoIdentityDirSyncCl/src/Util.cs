@@ -1120,7 +1120,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         internal static bool BindDomain(IOrganization org, string domainName)
         {
             ISyncDomain domain = ConnectorManagerFactory.CreateObject<ISyncDomain>();
-            // Domains bound through this path are always stored as ActiveDirectory2008.
+            // Domains bound through this path are always stored as ADDS.
             domain.IdentityStoreType = IdentityStoreType.ADDS;
             domain.DomainName = domainName;
 
