@@ -6,7 +6,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 {
     /// <summary>
     /// Asks for the address of the cloud service when none is known, and saves it as the manager's
-    /// service address. Cancel leaves it unset.
+    /// service address, then opens the sign-in window that creates the session at that address.
+    /// Cancel leaves it unset.
     /// </summary>
     public partial class Discovery : Form
     {
@@ -28,7 +29,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 return;
             }
             Program.Manager.RestConfigServiceUri(uri);
-            DialogResult = DialogResult.OK;
+            FLSClusterGuideWnd clusterGuide = new FLSClusterGuideWnd();
+            DialogResult = clusterGuide.ShowDialog();
             Close();
         }
     }
