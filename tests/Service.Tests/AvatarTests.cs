@@ -55,5 +55,16 @@ namespace Service.Tests
             Assert.Equal("/avatars/alice.png", served.Result);
             Assert.Equal(image, datas.Single(d => d.Key == "___avatar___").Values.Cast<byte[]>().Single());
         }
+
+        [Fact]
+        public void SettingsPageGivesBackTheKeysThePluginReads()
+        {
+            var configuration = new Dictionary<string, string> { { "enabled", "YES" }, { "type", "AD" }, { "pattern", "thumbnailPhoto" } };
+            using (var page = new AvatarControl())
+            {
+                page.Init(configuration);
+                Assert.Equal(configuration.OrderBy(p => p.Key), page.GetCurrentConfiguration().OrderBy(p => p.Key));
+            }
+        }
     }
 }

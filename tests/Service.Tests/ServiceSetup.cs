@@ -12,9 +12,7 @@ namespace Service.Tests
     /// <summary>
     /// Runs the service's own start-up wiring (DirSync.InitDirSync, which hands the cloud message
     /// handlers to ConnectorWS) once, with the service's settings file beside DirSyncService.exe in
-    /// this bin folder. The folder goes to Config ending in a backslash, as the Windows path would,
-    /// because DSConfig finds the folder of its settings file by the last backslash
-    /// (MONO_IOMAP=all lets file calls take it). Builds the messages the cloud sends.
+    /// this bin folder, its data folder bin/Data. Builds the messages the cloud sends.
     /// </summary>
     internal static class ServiceSetup
     {
@@ -36,7 +34,6 @@ namespace Service.Tests
                 {
                     return;
                 }
-                Config.BasePathDelegate = () => Folder + "\\";
                 typeof(DirSyncService).Assembly.GetType("Calranex.GarvaZo.Identity.DirSync.Service.DirSync").GetMethod("InitDirSync", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
                 _started = true;
             }
