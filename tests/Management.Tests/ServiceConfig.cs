@@ -35,7 +35,7 @@ namespace Management.Tests
                     "    <add key=\"SaveTempFiles\" value=\"False\" />\n" +
                     "  </appSettings>\n" +
                     "</configuration>\n");
-                Config.BasePathDelegate = () => Folder + "\\";
+                Config.BasePathDelegate = () => Folder;
             }
         }
     }
