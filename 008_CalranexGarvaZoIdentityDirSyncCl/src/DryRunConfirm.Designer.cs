@@ -119,8 +119,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
         #endregion
 
-        private System.Windows.Forms.Label lblTitle;
-        private System.Windows.Forms.Label lblMessage;
+        protected System.Windows.Forms.Label lblTitle;
+        protected System.Windows.Forms.Label lblMessage;
         private System.Windows.Forms.Label lblProgress;
         private System.Windows.Forms.PictureBox pictBusy;
         private System.Windows.Forms.Button btnStart;

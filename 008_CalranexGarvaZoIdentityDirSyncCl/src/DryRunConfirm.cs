@@ -59,17 +59,26 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             pictBusy.Visible = true;
             try
             {
-                IDirSyncConfiguration config = _config ?? Program.ConnectorSession.GetDirSyncContext().GetConfiguration();
+                ISyncDomain domain = DomainToRun();
                 DryRun.ReportProgressMethod = ReportProgress;
                 DryRun.DryRunResultMethod = DryRunDone;
                 _running = true;
-                DryRun.RequestDryRun(config.Domains[0]);
+                DryRun.RequestDryRun(domain);
             }
             catch (Exception ex)
             {
                 _running = false;
                 Finish(DialogResult.Cancel, ex.Message);
             }
+        }
+
+        /// <summary>
+        /// The domain the dry run is requested for: the first domain of the configuration.
+        /// </summary>
+        protected virtual ISyncDomain DomainToRun()
+        {
+            IDirSyncConfiguration config = _config ?? Program.ConnectorSession.GetDirSyncContext().GetConfiguration();
+            return config.Domains[0];
         }
 
         private void ReportProgress(string message)
