@@ -30,7 +30,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 	/// </remarks>
 	public static int ADAuthLevel
 	{
-	    // The stored value is masked with 225, so only bits set in 225 survive; a stored 2 (bit
+	    // The stored value is masked with 225, so only bits set in 225 survive; a stored 1 (bit
 	    // not in 225) reads back as 0, and 257 reads back as 1.
 	    get { int authLevel = Conf.GetAppIntVal(ADAuthLevelTag, DefaultADAuthLevel);
 		// change to match the Authentication Types - filters out any non-standard bits

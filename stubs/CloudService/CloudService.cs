@@ -1,7 +1,7 @@
 // Stand-in for the cloud sync service (not the real service): its state and operations.
 // One organization and one admin account, both from the command line; everything else is kept in
 // memory from what the callers send (sessions, configuration, bound domains, sync control,
-// connectors and their credentials, log lines, DIT state, upgrade requests).
+// connectors and their credentials, DIT state, upgrade requests); log lines sent to it go to its output.
 // This file: sessions, configuration, domains, connectors, logs and the SCIM "me" record.
 // Commands, sync tasks and exchangeMessages are in Exchange.cs; DIT, attribute expressions and
 // upgrades in Tools.cs.
@@ -49,7 +49,6 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
     sealed partial class CloudService
     {
         private static readonly TimeSpan SessionIdle = TimeSpan.FromMinutes(10);
-        private const int MaxLogLines = 1000;
 
         private readonly byte[] orgId;
         private readonly string orgName;
@@ -62,7 +61,6 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
         private SyncControl syncControl = new SyncControl();
         private readonly Dictionary<string, Session> sessions = new Dictionary<string, Session>();
         private readonly List<Connector> connectors = new List<Connector>();
-        private readonly List<LogMessage> logs = new List<LogMessage>();
         private readonly Dictionary<string, DITConfigType> dits = new Dictionary<string, DITConfigType>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, RequestUpgradeResponseTypeResult> upgrades = new Dictionary<string, RequestUpgradeResponseTypeResult>();
         private readonly RandomNumberGenerator random = RandomNumberGenerator.Create();
@@ -273,16 +271,7 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
                 {
                     return null;
                 }
-                return new User
-                {
-                    schemas = new List<string> { "urn:ietf:params:scim:schemas:core:2.0:User" },
-                    id = s.User,
-                    userName = s.User,
-                    displayName = s.User,
-                    active = true,
-                    emails = new List<Email> { new Email { primary = true, type = "work", value = s.User } },
-                    meta = new Meta { organizationID = orgName }
-                };
+                return new User { userName = s.User, meta = new Meta { organizationID = orgName } };
             }
         }
 
@@ -506,32 +495,20 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
 
         public ReturnInformationType setLogMessages(ConnectorLogMessagesRequestType r)
         {
-            Use(r.sessionID, r.organizationId, false);
-            AddLogs(r.messages ?? new LogMessage[0]);
+            Session s = Use(r.sessionID, r.organizationId, false);
+            AddLogs(s.User, r.messages ?? new LogMessage[0]);
             return Ok();
         }
 
-        private void AddLogs(IEnumerable<LogMessage> lines)
-        {
-            logs.AddRange(lines);
-            if (logs.Count > MaxLogLines)
-            {
-                logs.RemoveRange(0, logs.Count - MaxLogLines);
-            }
-        }
-
         /// <summary>
-        /// The newest numOfMessages lines kept (all when no number is given), oldest first.
+        /// Log lines sent to the service go to this stand-in's own output, under the sender's name.
         /// </summary>
-        public LogMessagesResponseType getLogMessages(LogMessagesRequestType r)
+        private static void AddLogs(string user, IEnumerable<LogMessage> lines)
         {
-            Use(r.sessionID, r.organizationId, false);
-            int n = r.numOfMessagesSpecified ? Math.Max(0, Math.Min(r.numOfMessages, logs.Count)) : logs.Count;
-            return new LogMessagesResponseType
+            foreach (LogMessage line in lines)
             {
-                returnInfo = Ok(),
-                messages = n == 0 ? null : logs.Skip(logs.Count - n).ToArray()
-            };
+                Program.Log("log from {0}: {1} {2}", user, line.level, line.message);
+            }
         }
 
         #endregion

@@ -287,10 +287,7 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
             }
             else if (m.Item is LocalizableLogMessages)
             {
-                AddLogs((((LocalizableLogMessages)m.Item).message ?? new LocalizableLogMessage[0]).Select(x => new LogMessage
-                {
-                    level = x.level, message = x.defaultMessage, time = x.time, timeSpecified = x.timeSpecified
-                }));
+                AddLogs(c == null ? null : c.User, (((LocalizableLogMessages)m.Item).message ?? new LocalizableLogMessage[0]).Select(x => new LogMessage { level = x.level, message = x.defaultMessage }));
             }
             else if (m.Item is AbandonMessage)
             {

@@ -150,7 +150,7 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
         {
             string path = ctx.Request.Url.AbsolutePath;
             Log("GET {0}", path);
-            if (path == "/" || path == ServicePath || path + "/" == ServicePath)
+            if (path == "/" || path == ServicePath)
             {
                 Write(ctx, 200, "text/plain", "Cloud sync service stand-in\n");
             }

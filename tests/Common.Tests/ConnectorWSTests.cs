@@ -82,7 +82,7 @@ namespace Common.Tests
                     return true;
                 };
 
-                Assert.ThrowsAny<Exception>(() => ConnectorWS.Instance.GetLogMessages(ServiceType.dirSync, 5));
+                Assert.ThrowsAny<Exception>(() => ConnectorWS.Instance.GetConfiguration(ServiceType.dirSync));
 
                 Assert.Equal(retried ? 2 : 1, server.Requests.Count);
                 Assert.Equal("sess-old", Child(BodyElement(server.Requests[0]), "sessionID"));
