@@ -17,21 +17,27 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
         private const string ReplicaLocationsAttr = "msDS-NC-Replica-Locations";
 
         /// <summary>
-        /// True when the partition is one of the rootDSE namingContexts of the instance. Bind
-        /// errors reach the caller.
+        /// True when the partition is one of the rootDSE namingContexts of the instance; an
+        /// instance that cannot be reached gives false.
         /// </summary>
         public static bool IsAccessable(string host, int port, string partitionDn)
         {
-            using (DirectoryEntry de = new DirectoryEntry(BasePath(host, port) + "rootDSE"))
+            try
             {
-                string partitionStr = partitionDn.ToUpperInvariant();
-                foreach (string namingContext in de.Properties["namingContexts"])
+                using (DirectoryEntry de = new DirectoryEntry(BasePath(host, port) + "rootDSE"))
                 {
-                    if (namingContext.ToUpperInvariant().Equals(partitionStr))
+                    string partitionStr = partitionDn.ToUpperInvariant();
+                    foreach (string namingContext in de.Properties["namingContexts"])
                     {
-                        return true;
+                        if (namingContext.ToUpperInvariant().Equals(partitionStr))
+                        {
+                            return true;
+                        }
                     }
                 }
+            }
+            catch (Exception)
+            {
             }
             return false;
         }

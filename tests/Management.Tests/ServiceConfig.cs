@@ -6,9 +6,7 @@ namespace Management.Tests
     /// <summary>
     /// Lays out the service's files where DSConfig looks for them, beside CloudConnectorCommon.dll:
     /// its settings file DirSyncService.exe.config, and an empty DirSyncService.exe in place of the
-    /// program, which the configuration system requires to exist. The folder is handed to Config
-    /// ending in a backslash, as a Windows path would, because DSConfig finds the folder of its
-    /// settings file by the last backslash (MONO_IOMAP=all lets file calls take it).
+    /// program, which the configuration system requires to exist.
     /// </summary>
     internal static class ServiceConfig
     {

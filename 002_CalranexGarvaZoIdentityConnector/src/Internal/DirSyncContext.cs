@@ -118,7 +118,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal
         }
 
         /// <summary>
-        /// Every message gets the same INF level and the time it is sent; a HashSet input means
+        /// Every message gets the same INFO level and the time it is sent; a HashSet input means
         /// duplicates were dropped before this point.
         /// </summary>
         public void SetInfoLogsToCloud(System.Collections.Generic.HashSet<string> logMsgs)
