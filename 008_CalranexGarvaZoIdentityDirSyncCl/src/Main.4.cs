@@ -91,7 +91,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             List<string> expr = new List<string>();
             foreach (AdReplica replica in replicas)
             {
-                // Non-global-catalog replicas are listed as "host:port" and the rest as the bare
+                // AD LDS replicas are listed as "host:port" and the rest as the bare
                 // host name. These strings must match the stored preferred-host entries exactly,
                 // because they are compared with Contains below.
                 string ipPortPair = (replica.Type == AdReplicaType.ADLDS) ? replica.Hostname + ":" + replica.LdapPort : replica.Hostname;
@@ -789,7 +789,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.miSyncNow.Enabled = this.IsDirSyncEnabled;
             this.tbtnSchedSyncNow.Enabled = this.IsDirSyncEnabled;
             // Enable is offered only while paused. Pause/Resume is enabled in every mode except
-            // Pause, and its text reads Resume in any mode other than Enable.
+            // Paused, and its text reads Resume in any mode other than Enabled.
             this.miEnableSynchronization.Enabled = this.curDsMode == Mode.Paused;
             this.miPauseSync.Text = this.curDsMode == Mode.Enabled ?
                 Properties.Resources.PauseDirectorySynchronization :
@@ -837,8 +837,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             }
             else if (status == Status.FailedAuthentication)
             {
-                // Running is shown with the same red bullet as Failed, and any status not listed
-                // falls back to red.
+                // FailedAuthentication is shown with the same red bullet as MissedMultipleTimes, and
+                // any status not listed falls back to red.
                 return this.imgList.Images["bullet_red.gif"];
             }
             else if (status == Status.NeverConnected)

@@ -447,8 +447,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
       {
         foreach (IEventInformation ei in info.EventInformation)
         {
-          // Only a task still in Processing that belongs to this connector's GUID blocks the
-          // switch. Other connectors' tasks are ignored.
+          // Only a task still in OperationInProgress that belongs to this connector's GUID blocks
+          // the switch. Other connectors' tasks are ignored.
           if (ei.Result.ReturnCode == ReturnCode.OperationInProgress && ei.ConnectorType != null && Util.IsEqual(ei.ConnectorType.Guid, ConnectorUtil.ConnectorGUID))
           {
             MessageBox.Show("There is a running sync task. You can switch domain after this sync task is finished.", "Directory Connector", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -40,6 +40,20 @@ namespace Manager.Tests
         }
 
         /// <summary>
+        /// The cloud address typed in discovery: a bare host gets https and the service's default
+        /// path, a given path is kept, a scheme other than http(s) is refused.
+        /// </summary>
+        [Theory]
+        [InlineData("cloud.example.com", "https://cloud.example.com/SynchronizationService-v1_0/")]
+        [InlineData("http://127.0.0.1:18080/Other/", "http://127.0.0.1:18080/Other/")]
+        [InlineData("ftp://cloud.example.com", null)]
+        public void DiscoveryAddress_MadeIntoServiceUri(string typed, string expected)
+        {
+            System.Uri uri = Util.MakeUri(typed);
+            Assert.Equal(expected, uri == null ? null : uri.ToString());
+        }
+
+        /// <summary>
         /// Apply asks before saving and Cancel warns of unsaved changes whenever any of the three
         /// kinds of change was found; a validation error alone is not a change.
         /// </summary>
