@@ -39,6 +39,19 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Tests
         }
 
         [Fact]
+        public void AutoUpdate_DownloadsAndUnpacksTheOfferedPackage()
+        {
+            UpdateUtil util = new UpdateUtil();
+            util.DownloadUrl_ = util.RequestForNewVersion(false).DownloadUrl;
+
+            // The phases after the unpacking stop the service, which ends in Mono's NotImplementedException.
+            Record.Exception(() => new AutoUpdateExecutor { UpdateUtil = util }.StartAutoUpdate());
+
+            string executor = Assert.Single(Directory.GetFiles(Path.Combine(Path.GetTempPath(), "DirectoryConnector-update"), "*.exe", SearchOption.AllDirectories));
+            Assert.EndsWith(Path.Combine("update", "DirSyncUpdateExecutor.exe"), executor);
+        }
+
+        [Fact]
         public void UpdateRecord_IsSavedToAndReadBackFromUpdateLibConfig()
         {
             UpdateUtil util = new UpdateUtil();
