@@ -712,7 +712,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.DirSyncDiagnosticTool {
             }            
 
             computerGUIDPath = "LDAP://" + Domain2DN(currentDomain.Name);
-            Log("Path for ComputerGUID: {0}" + computerGUIDPath);
+            Log("Path for ComputerGUID: " + computerGUIDPath);
             try {
                 using (DirectorySearcher ds = new DirectorySearcher()) {
                     ds.ReferralChasing = ReferralChasingOption.All;
