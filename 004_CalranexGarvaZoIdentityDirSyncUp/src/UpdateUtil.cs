@@ -583,7 +583,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Lib
                 }
                 catch (Exception e)
                 {
-                    gLog.WarnFormat("Kill app [" + app + "] failed", e);
+                    gLog.Warn("Kill app [" + app + "] failed", e);
                 }
             }
             return true;
