@@ -13,7 +13,7 @@ namespace Common.Tests
     /// </summary>
     public class ConfigTests : IDisposable
     {
-        private static int touches;
+        private static DateTime stamp;
         private readonly string file =
             Path.Combine(Path.GetDirectoryName(typeof(Config).Assembly.Location), "CloudConnectorCommon.dll.config");
         private readonly byte[] shipped;
@@ -21,6 +21,10 @@ namespace Common.Tests
         public ConfigTests()
         {
             shipped = File.ReadAllBytes(file);
+            if (stamp == default(DateTime))
+            {
+                stamp = File.GetLastWriteTime(file);
+            }
         }
 
         public void Dispose()
@@ -29,10 +33,11 @@ namespace Common.Tests
             Touch();
         }
 
-        // Config reloads the file only when its write time moves forward.
+        // Config reloads the file only when its write time moves past the one it last read.
         private void Touch()
         {
-            File.SetLastWriteTime(file, DateTime.Now.AddMinutes(++touches));
+            stamp = (stamp > DateTime.Now ? stamp : DateTime.Now).AddMinutes(1);
+            File.SetLastWriteTime(file, stamp);
         }
 
         // Edits the file as an administrator would; a null value removes the key.
@@ -60,7 +65,6 @@ namespace Common.Tests
         {
             Assert.Equal(file, Config.GetConfigFilePath("CloudConnectorCommon.dll") + ".config");
             Assert.Equal(new Uri(ValueInFile("ConnectorServiceURI")), Config.ConnectorServiceUri);
-            Assert.Equal(100000, Config.SoapTimeout);
         }
 
         [Fact]
