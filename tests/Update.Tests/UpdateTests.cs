@@ -1,8 +1,12 @@
 using System;
+using System.ComponentModel;
 using System.Configuration;
 using System.IO;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
+using Calranex.GarvaZo.Identity.DirSync.Update.Checker;
 using Calranex.GarvaZo.Identity.DirSync.Update.Lib;
 using Xunit;
 
@@ -51,6 +55,20 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Tests
             Assert.EndsWith(Path.Combine("update", "DirSyncUpdateExecutor.exe"), executor);
         }
 
+        // The checker's periodic check: an update on offer turns its tray icon to the update notice.
+        [Fact]
+        public void CheckerTimerCheck_ShowsTheOfferedUpdateInTheTray()
+        {
+            using (MainGUI checker = new MainGUI())
+            {
+                ((IDisposable)Field(checker, "mTimer")).Dispose();
+                typeof(MainGUI).GetMethod("DoAutomaticCheck", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(checker, new object[] { null, new DoWorkEventArgs(new UpdateUtil()) });
+
+                Assert.Equal("New Calranex Directory Connector is available", ((NotifyIcon)Field(checker, "notifyIcon")).Text);
+            }
+        }
+
         [Fact]
         public void UpdateRecord_IsSavedToAndReadBackFromUpdateLibConfig()
         {
@@ -81,6 +99,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Tests
 
             Assert.Equal(upgraded, Config.NeedRecommandAutoUpdate);
             Assert.Equal(string.Empty, UpdateConfig.TargetVersion);
+        }
+
+        static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
     }
 }
