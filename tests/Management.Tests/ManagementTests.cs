@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
 using Calranex.GarvaZo.Identity.ConnectorService.Management;
+using Calranex.GarvaZo.Identity.ConnectorService.Management.DryRun;
 using Xunit;
 using Web = Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
 
@@ -159,6 +161,29 @@ namespace Management.Tests
             {
                 Config.OrganizationIdentifier = saved;
                 Config.Save();
+            }
+        }
+
+        /// <summary>
+        /// A dry run starts on its worker and ends with a completed event; here it stops at the
+        /// Windows service, which Mono's service controller cannot see, as not installed.
+        /// </summary>
+        [Fact]
+        public void DryRunEndsInTheCompletedEventWithTheServiceError()
+        {
+            ISyncDomain domain = ConnectorManagerFactory.CreateObject<ISyncDomain>();
+            domain.DomainName = "example.test";
+            using (IDryRunManager dryRun = context.CreateDryRunManager(domain))
+            using (var completed = new ManualResetEvent(false))
+            {
+                IDryRunStatus status = null;
+                dryRun.Completed += (sender, e) => { status = e.Status; completed.Set(); };
+                dryRun.Start();
+
+                Assert.True(completed.WaitOne(TimeSpan.FromSeconds(30)));
+                Assert.Equal(DryRunState.Error, status.State);
+                Assert.Contains("not installed", status.Message);
+                Assert.Same(status, dryRun.Status);
             }
         }
     }

@@ -1,6 +1,10 @@
 using System.IO;
+using System.IO.Compression;
 using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 using System.Xml.Serialization;
+using Calranex.GarvaZo.Identity.CloudConnector.Common;
 using Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
 using Calranex.GarvaZo.Identity.DirSync.Common;
 using Xunit;
@@ -9,7 +13,8 @@ namespace Management.Tests
 {
     /// <summary>
     /// The manager hands the cloud's dry-run query to the service in the file testrun.req of the
-    /// data folder; the service (DirSyncTestRun) reads it back with an XmlSerializer.
+    /// data folder; the service (DirSyncTestRun) reads it back with an XmlSerializer. The cloud's
+    /// report comes back into testrun.result.
     /// </summary>
     public class TestRunTests
     {
@@ -60,6 +65,52 @@ namespace Management.Tests
                 Assert.Equal("example.com", read.domain.domainName);
             }
             Assert.False(File.Exists(TestRun.TestRunRequestFile));
+        }
+
+        /// <summary>
+        /// The report arrives gzipped with the digest of its plain text (TestRunWS hands it to
+        /// DSSyncWS.DownloadFile); it is unpacked in place, and a digest that does not match fails.
+        /// </summary>
+        [Fact]
+        public void ReportIsUnpackedIntoTheResultFileAndCheckedAgainstItsDigest()
+        {
+            byte[] key = { 3, 1, 4, 1, 5 };
+            byte[] report = Encoding.UTF8.GetBytes("Users: 2 added, 1 changed\nGroups: 1 added\n");
+            byte[] packed;
+            using (var ms = new MemoryStream())
+            {
+                using (var gzip = new GZipStream(ms, CompressionMode.Compress))
+                {
+                    gzip.Write(report, 0, report.Length);
+                }
+                packed = ms.ToArray();
+            }
+            Directory.CreateDirectory(DSConfig.DataDirectory);
+            try
+            {
+                Assert.False(DSSyncWS.DownloadFile(Report(new HMACSHA256(key).ComputeHash(report), key), packed));
+                Assert.Equal(report, File.ReadAllBytes(TestRun.TestRunResultFile));
+
+                byte[] otherDigest = new HMACSHA256(key).ComputeHash(packed);
+                Assert.Throws<CloudConnectorException>(() => DSSyncWS.DownloadFile(Report(otherDigest, key), packed));
+            }
+            finally
+            {
+                File.Delete(TestRun.TestRunResultFile);
+            }
+        }
+
+        private static DirSyncDownloadInfo Report(byte[] digest, byte[] key)
+        {
+            return new DirSyncDownloadInfo
+            {
+                FileName = TestRun.TestRunResultFile,
+                CompressionAlgorithm = CompressionType.gzip,
+                Digest = digest,
+                DigestAlgorithm = "HMACSHA256",
+                DigestKey = key,
+                More = false
+            };
         }
     }
 }
