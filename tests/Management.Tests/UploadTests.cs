@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 using System.Text;
 using Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
@@ -34,6 +36,10 @@ namespace Management.Tests
             Directory.Delete(folder, true);
         }
 
+        /// <summary>
+        /// A dry run's upload is built by the service and handed to the manager in testrun.meta
+        /// (BinaryFormatter, DirSyncTestRun); the manager's TestRunWS reads it back and sends it.
+        /// </summary>
         [Fact]
         public void WholeFileIsSplitIntoChunksThatReadBackToTheSource()
         {
@@ -41,11 +47,18 @@ namespace Management.Tests
             byte[] source = Encoding.UTF8.GetBytes(Ldif(60));
             File.WriteAllBytes(file, source);
 
+            var built = new DirSyncUploadInfo4ZipAll(file, Algorithm, Key) { ChunkSize = 500 };
+            Assert.False(File.Exists(file));
+            using (var fs = File.Open(TestRun.TestRunLdifMetaFile, FileMode.Create, FileAccess.Write, FileShare.Read))
+            {
+                new BinaryFormatter().Serialize(fs, built);
+            }
+
             var compressed = new MemoryStream();
             uint packageNo = 0;
-            using (var upload = new DirSyncUploadInfo4ZipAll(file, Algorithm, Key) { ChunkSize = 500 })
+            using (var upload = (DirSyncUploadInfo)typeof(TestRunWS).GetMethod("DeSerialize", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null))
             {
-                Assert.False(File.Exists(file));
+                File.Delete(TestRun.TestRunLdifMetaFile);
                 while (upload.HasNextPayloadInfo())
                 {
                     DirSyncPayloadInfo payload = upload.NextPayloadInfo();
