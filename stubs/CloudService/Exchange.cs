@@ -480,7 +480,8 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
 
         /// <summary>
         /// The service mode, each connector with its last contact, the sync events (queued ones also
-        /// as next events) and the change count of each domain's last finished sync.
+        /// as next events) and each domain with a finished sync (this stand-in does not count the
+        /// objects in the payloads, so no object counts).
         /// </summary>
         public ServiceInformationResponseType getServiceInformation(ServiceInformationRequestType r)
         {
@@ -494,11 +495,7 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
                 status = Missed(c)
             }).ToList();
             List<NextSchedule> next = queued.Select(t => new NextSchedule { type = t.Event.type, time = t.Event.startTime, issuer = t.Event.issuer }).ToList();
-            List<object> statistics = lastSync.Values.Select(t => (object)new DirSyncDomainStatistics
-            {
-                domainName = t.Domain,
-                objectCount = new[] { new ObjectCount { objectType = "change", count = t.ChangeCount } }
-            }).ToList();
+            List<object> statistics = lastSync.Values.Select(t => (object)new DirSyncDomainStatistics { domainName = t.Domain }).ToList();
             return new ServiceInformationResponseType
             {
                 returnInfo = Ok(),
