@@ -1,7 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Configuration;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -67,6 +69,42 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Tests
 
                 Assert.Equal("New Calranex Directory Connector is available", ((NotifyIcon)Field(checker, "notifyIcon")).Text);
             }
+        }
+
+        // Before an automatic update closes a running Connector Manager, the user is warned; OK goes on
+        // and has the Manager restarted after the upgrade. A native program under that name stands for it.
+        [Fact]
+        public void CheckGUIProcess_RunningManager_GoesOnWhenTheUserAgrees()
+        {
+            string manager = Path.Combine(Path.GetTempPath(), "CloudConnectorManager");
+            File.Copy("/bin/sleep", manager, true);
+            using (Process running = Process.Start(manager, "60"))
+            using (Timer answer = new Timer { Interval = 200 })
+            {
+                int clicks = 0;
+                answer.Tick += delegate
+                {
+                    // OK; a dialog that stays open on it is closed unanswered after a few clicks.
+                    foreach (WarningDialog dialog in Application.OpenForms.OfType<WarningDialog>().ToList())
+                    {
+                        if (++clicks < 10) dialog.AcceptButton.PerformClick(); else dialog.Close();
+                    }
+                };
+                answer.Start();
+                bool? goesOn = null;
+                try
+                {
+                    new UpdateUtil().CheckGUIProcess((success, message) => goesOn = success);
+                }
+                finally
+                {
+                    running.Kill();
+                }
+
+                Assert.True(goesOn);
+                Assert.True(UpdateConfig.NeedRestartGUI);
+            }
+            new UpdateUtil().DeleteLatestUpdateInfo();
         }
 
         [Fact]
