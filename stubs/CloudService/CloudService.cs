@@ -1,7 +1,7 @@
 // Stand-in for the cloud sync service (not the real service): its state and operations.
 // One organization and one admin account, both from the command line; everything else is kept in
 // memory from what the callers send (sessions, configuration, bound domains, sync control,
-// connectors and their credentials, DIT state, upgrade requests); log lines sent to it go to its output.
+// connectors and their credentials, log lines, DIT state, upgrade requests).
 // This file: sessions, configuration, domains, connectors, logs and the SCIM "me" record.
 // Commands, sync tasks and exchangeMessages are in Exchange.cs; DIT, attribute expressions and
 // upgrades in Tools.cs.
@@ -61,6 +61,7 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
         private SyncControl syncControl = new SyncControl();
         private readonly Dictionary<string, Session> sessions = new Dictionary<string, Session>();
         private readonly List<Connector> connectors = new List<Connector>();
+        private readonly List<LogMessage> logs = new List<LogMessage>();
         private readonly Dictionary<string, DITConfigType> dits = new Dictionary<string, DITConfigType>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, RequestUpgradeResponseTypeResult> upgrades = new Dictionary<string, RequestUpgradeResponseTypeResult>();
         private readonly RandomNumberGenerator random = RandomNumberGenerator.Create();
@@ -501,12 +502,28 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
         }
 
         /// <summary>
-        /// Log lines sent to the service go to this stand-in's own output, under the sender's name.
+        /// The newest numOfMessages lines kept (all when no number is given), oldest first.
         /// </summary>
-        private static void AddLogs(string user, IEnumerable<LogMessage> lines)
+        public LogMessagesResponseType getLogMessages(LogMessagesRequestType r)
+        {
+            Use(r.sessionID, r.organizationId, false);
+            int n = r.numOfMessagesSpecified ? Math.Max(0, Math.Min(r.numOfMessages, logs.Count)) : logs.Count;
+            return new LogMessagesResponseType
+            {
+                returnInfo = Ok(),
+                messages = n == 0 ? null : logs.Skip(logs.Count - n).ToArray()
+            };
+        }
+
+        /// <summary>
+        /// Log lines sent to the service are kept for getLogMessages and go to this stand-in's own
+        /// output, under the sender's name.
+        /// </summary>
+        private void AddLogs(string user, IEnumerable<LogMessage> lines)
         {
             foreach (LogMessage line in lines)
             {
+                logs.Add(line);
                 Program.Log("log from {0}: {1} {2}", user, line.level, line.message);
             }
         }

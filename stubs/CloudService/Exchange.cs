@@ -198,7 +198,8 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
                         type = full ? EventType.LDS_FULL_SYNC : EventType.LDS_INCR_SYNC,
                         startTime = Now(),
                         issuer = new Issuer { issuerType = IssuerType.ADMIN, issuerId = s.User },
-                        eventState = new EventStateType { phase = "queued" }
+                        eventState = new EventStateType { phase = "queued" },
+                        result = new ReturnInformationType { code = ReturnCode.scheduled }
                     }
                 };
                 queued.Add(t);
@@ -395,6 +396,7 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
             t.Connector = c;
             t.Event.connector = c.ToWeb();
             t.Event.eventState.phase = "running";
+            t.Event.result = new ReturnInformationType { code = ReturnCode.operationInProgress };
 
             DirSyncConfiguration dirSync = DirSync;
             string[] bases = d.domainSyncPolicy != null && d.domainSyncPolicy.@base != null && d.domainSyncPolicy.@base.Length > 0
