@@ -355,7 +355,6 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             queryMessage.filter = qm.filter;
             queryMessage.numBytesPerFragment = qm.numBytesPerFragment;
             queryMessage.scope = qm.scope;
-            queryMessage.reportProgressIn = qm.reportProgressIn;
             queryMessage.version = qm.version;
             queryMessage.digestAlgorithm = qm.digestAlgorithm;
             queryMessage.flag = new ConnectorWebServiceV1.OperationalFlags[0];
@@ -1964,7 +1963,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             }
             else
             {
-                return flag == SearchFlag.FullSync ? fullSync : queryMessage.flag != null;
+                return flag == SearchFlag.UseDirSyncControl && queryMessage.flag != null;
             }
 
             foreach (var f in queryMessage.flag)

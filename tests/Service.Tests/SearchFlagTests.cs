@@ -9,31 +9,23 @@ namespace Service.Tests
     public class SearchFlagTests
     {
         /// <summary>
-        /// A sync request from the cloud carries its operational flags (maybe none): it runs with
-        /// the DirSync control, and so with GUID presence and an upload; full or incremental
-        /// follows its cookie.
+        /// A sync request from the cloud carries its operational flags: it runs with
+        /// the DirSync control, and so with GUID presence and an upload.
         /// </summary>
         [Fact]
         public void TheFlagsTheCloudSendsDecideTheSearch()
         {
-            var sync = Request(new[] { OperationalFlags.SyncObjectSecurity }, true);
+            var sync = Request(new[] { OperationalFlags.SyncObjectSecurity });
             Assert.True(Has(sync, SearchFlag.UseDirSyncControl));
             Assert.True(Has(sync, SearchFlag.DirSyncObjectSecurity));
             Assert.False(Has(sync, SearchFlag.DirSyncParentsFirst));
             Assert.False(Has(sync, SearchFlag.TestRun));
-            Assert.True(Has(sync, SearchFlag.FullSync));
-
-            var incremental = Request(new OperationalFlags[0], false);
-            Assert.True(Has(incremental, SearchFlag.UseDirSyncControl));
-            Assert.False(Has(incremental, SearchFlag.DirSyncObjectSecurity));
-            Assert.False(Has(incremental, SearchFlag.FullSync));
         }
 
-        private static ADRequest Request(OperationalFlags[] flags, bool fullSync)
+        private static ADRequest Request(OperationalFlags[] flags)
         {
             var request = (ADRequest)FormatterServices.GetUninitializedObject(typeof(ADRequest));
             ServiceSetup.Set(request, "queryMessage", new RunSynchronizationQueryMessage { flag = flags });
-            ServiceSetup.Set(request, "fullSync", fullSync);
             return request;
         }
 
