@@ -1,5 +1,4 @@
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
 
@@ -12,5 +11,3 @@ using Calranex.GarvaZo.Identity.CloudConnector.Common;
 [assembly: AssemblyVersion(ProductInfo.AssemblyVersion)]
 [assembly: AssemblyFileVersion(ProductInfo.FileVersion)]
 [assembly: AssemblyInformationalVersion(ProductInfo.AssemblyInformationalVersion)]
-// The tests fetch an image through the plugin as the service does.
-[assembly: InternalsVisibleTo("Service.Tests")]
