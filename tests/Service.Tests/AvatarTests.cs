@@ -15,7 +15,6 @@ namespace Service.Tests
         [Fact]
         public void AvatarIsFetchedFromTheWebAddressItsPatternBuildsFromTheEntry()
         {
-            ServiceSetup.Ensure();
             var image = new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 };
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();

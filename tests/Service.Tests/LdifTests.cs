@@ -14,7 +14,6 @@ namespace Service.Tests
         [Fact]
         public void ChangedEntryAndDeletedObjectAreWrittenAsLdifModifyAndDelete()
         {
-            ServiceSetup.Ensure();
             SearchResult alice;
             using (var root = new DirectoryEntry(ServiceSetup.LdapRoot + "CN=Users,DC=dirsync,DC=test"))
             using (var searcher = new DirectorySearcher(root, "(sAMAccountName=alice)", new[] { "distinguishedName", "mail", "givenName" }))
