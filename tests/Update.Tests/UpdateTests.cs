@@ -15,8 +15,9 @@ using Xunit;
 namespace Calranex.GarvaZo.Identity.DirSync.Update.Tests
 {
     /// <summary>
-    /// Update.Lib's jobs: ask the cloud for a newer version, keep the update record in its own
-    /// .config, and compare the target version with its assembly version after an upgrade.
+    /// Update.Lib's jobs: ask the cloud for a newer version, download and unpack its package, warn
+    /// before closing the Manager, keep the update record in its own .config, and compare the target
+    /// version with its assembly version after an upgrade; and the checker's (009) timed check.
     /// </summary>
     public class UpdateTests
     {
