@@ -19,7 +19,8 @@ if [ -f bin/stubs/CloudServiceStub.exe ]; then
   for i in $(seq 60); do curl -s -o /dev/null http://127.0.0.1:18080/SynchronizationService-v1_0/ && break; sleep 0.5; done
 fi
 set -o pipefail
-xvfb-run -a dotnet test DirSync.sln --no-build -nologo 2>&1 | tee bin/test-output.txt
+# -noreset: the X server must not reset between test processes (a reset refuses connections meanwhile).
+xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" dotnet test DirSync.sln --no-build -nologo 2>&1 | tee bin/test-output.txt
 # One plain closing line over all test projects.
 grep -oE "(Passed|Failed)! +- Failed: +[0-9]+, Passed: +[0-9]+" bin/test-output.txt | sed -E 's/.*Failed: *([0-9]+), Passed: *([0-9]+).*/\2 \1/' \
   | awk '{p+=$1; f+=$2} END {print p " passed, " f " failed"}'
