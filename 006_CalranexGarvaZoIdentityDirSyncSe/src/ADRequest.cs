@@ -119,7 +119,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             }
 
 
-            foreach (var item in qm.flag)
+            foreach (var item in qm.flag ?? new ConnectorWebServiceV1.OperationalFlags[0])
             {
                 if (item == ConnectorWebServiceV1.OperationalFlags.SyncContainers)
                 {
@@ -357,7 +357,6 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             queryMessage.scope = qm.scope;
             queryMessage.version = qm.version;
             queryMessage.digestAlgorithm = qm.digestAlgorithm;
-            queryMessage.flag = new ConnectorWebServiceV1.OperationalFlags[0];
             queryMessage.domain = ((ConnectorWebServiceV1.DirSyncConfiguration)ConnectorWS.Instance.GetConfiguration(ConnectorWebServiceV1.ServiceType.dirSync).configuration.Item).domain[0];
             queryMessage.domainName = queryMessage.domain.domainName;
 
@@ -1966,7 +1965,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 return flag == SearchFlag.UseDirSyncControl && queryMessage.flag != null;
             }
 
-            foreach (var f in queryMessage.flag)
+            foreach (var f in queryMessage.flag ?? new ConnectorWebServiceV1.OperationalFlags[0])
             {
                 if (f == opFlag)
                 {

@@ -7,10 +7,12 @@
 // upgrades in Tools.cs.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using System.Xml.Serialization;
 using Calranex.GarvaZo.Identity.CloudConnector.Common;
 using Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
 
@@ -120,6 +122,23 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
         private static bool Same(byte[] a, byte[] b)
         {
             return a != null && b != null && a.SequenceEqual(b);
+        }
+
+        /// <summary>
+        /// Plug-in settings as the connector and the manager read them from the cloud: each value
+        /// as Base64 of its UTF-8. The settings themselves are kept as the manager sent them.
+        /// </summary>
+        private static PluginConfiguration[] Encoded(PluginConfiguration[] plugins)
+        {
+            return plugins == null ? null : plugins.Select(p => new PluginConfiguration
+            {
+                id = p.id,
+                configurations = p.configurations == null ? null : p.configurations.Select(i => new PluginConfigurationItem
+                {
+                    key = i.key,
+                    value = i.value == null ? null : Convert.ToBase64String(Encoding.UTF8.GetBytes(i.value))
+                }).ToArray()
+            }).ToArray();
         }
 
         private byte[] NewSecret()
@@ -291,7 +310,14 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
                 guid = c.Guid, name = c.Name, serviceType = c.ServiceType, autoUpgrade = c.AutoUpgrade
             }).ToArray();
             DirSyncConfiguration unused = DirSync;
-            return new ConfigurationResponseType { returnInfo = Ok(), configuration = config };
+            XmlSerializer serializer = new XmlSerializer(typeof(ConfigurationType));
+            MemoryStream copy = new MemoryStream();
+            serializer.Serialize(copy, config);
+            copy.Position = 0;
+            ConfigurationType answer = (ConfigurationType)serializer.Deserialize(copy);
+            DirSyncConfiguration dirSync = (DirSyncConfiguration)answer.Item;
+            dirSync.pluginConfigurations = Encoded(dirSync.pluginConfigurations);
+            return new ConfigurationResponseType { returnInfo = Ok(), configuration = answer };
         }
 
         /// <summary>

@@ -450,7 +450,7 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
                 lastHost = previous == null ? null : previous.LastHost,
                 flag = new[] { OperationalFlags.OrderByTreeStructure },
                 preferredHost = hosts.Count == 0 ? null : hosts.ToArray(),
-                pluginConfigurations = dirSync.pluginConfigurations,
+                pluginConfigurations = Encoded(dirSync.pluginConfigurations),
                 deleteThreshold = dirSync.deleteThreshold,
                 deleteThresholdSpecified = dirSync.deleteEnabled && dirSync.deleteThresholdSpecified,
                 numBytesPerFragment = 512 * 1024,

@@ -10,7 +10,8 @@ namespace Service.Tests
     {
         /// <summary>
         /// A sync request from the cloud carries its operational flags: it runs with
-        /// the DirSync control, and so with GUID presence and an upload.
+        /// the DirSync control, and so with GUID presence and an upload. A generic query carries
+        /// none: a plain search, which leaves the domain's GUID cache alone.
         /// </summary>
         [Fact]
         public void TheFlagsTheCloudSendsDecideTheSearch()
@@ -20,6 +21,10 @@ namespace Service.Tests
             Assert.True(Has(sync, SearchFlag.DirSyncObjectSecurity));
             Assert.False(Has(sync, SearchFlag.DirSyncParentsFirst));
             Assert.False(Has(sync, SearchFlag.TestRun));
+
+            var query = Request(null);
+            Assert.False(Has(query, SearchFlag.UseDirSyncControl));
+            Assert.False(Has(query, SearchFlag.TestRun));
         }
 
         private static ADRequest Request(OperationalFlags[] flags)
