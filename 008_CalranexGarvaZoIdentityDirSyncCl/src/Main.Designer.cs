@@ -390,6 +390,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.pnlDSSync.Controls.Add(this.roundedPanel2);
             this.pnlDSSync.Controls.Add(this.pnlDSNextSync);
             this.pnlDSSync.Controls.Add(this.pnlDSCurrentStatus);
+            this.pnlDSSync.Controls.Add(this.lbSyncScheduleTip);
             this.pnlDSSync.Controls.Add(this.pnlDSSyncSchedule);
             this.pnlDSSync.Controls.Add(this.pnlDSCurrentStats);
             this.pnlDSSync.Controls.Add(this.pnlDSConnectors);
@@ -580,7 +581,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // 
             this.lstDSConfig.Name = "lstDSConfig";
             this.lstDSConfig.Location = new System.Drawing.Point(16, 36);
-            this.lstDSConfig.Size = new System.Drawing.Size(360, 100);
+            this.lstDSConfig.Size = new System.Drawing.Size(360, 76);
             // 
             // lblDSLastSync
             // 
@@ -631,7 +632,6 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.pnlDSSyncInProgress.Controls.Add(this.lblDSSipPhase);
             this.pnlDSSyncInProgress.Controls.Add(this.lblDSSipPhaseTask);
             this.pnlDSSyncInProgress.Controls.Add(this.pbDSSipProgress);
-            this.pnlDSSyncInProgress.Controls.Add(this.tblDSProgressDetail);
             this.pnlDSSyncInProgress.Name = "pnlDSSyncInProgress";
             this.pnlDSSyncInProgress.Location = new System.Drawing.Point(8, 24);
             this.pnlDSSyncInProgress.Size = new System.Drawing.Size(410, 120);
@@ -639,7 +639,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // pbDSSipProgress
             // 
             this.pbDSSipProgress.Name = "pbDSSipProgress";
-            this.pbDSSipProgress.Location = new System.Drawing.Point(16, 288);
+            this.pbDSSipProgress.Location = new System.Drawing.Point(176, 8);
+            this.pbDSSipProgress.Size = new System.Drawing.Size(16, 16);
             // 
             // lblDSSipPhaseTask
             // 
@@ -679,6 +680,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // roundedPanel1
             // 
             this.roundedPanel1.Controls.Add(this.lblDSCSStatus);
+            this.roundedPanel1.Controls.Add(this.tblDSProgressDetail);
             this.roundedPanel1.Name = "roundedPanel1";
             this.roundedPanel1.Location = new System.Drawing.Point(428, 24);
             this.roundedPanel1.Size = new System.Drawing.Size(410, 120);
@@ -776,13 +778,13 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.lblDSLisStatusLabel.Name = "lblDSLisStatusLabel";
             this.lblDSLisStatusLabel.Text = Properties.Resources.Status;
             this.lblDSLisStatusLabel.AutoSize = true;
-            this.lblDSLisStatusLabel.Location = new System.Drawing.Point(16, 108);
+            this.lblDSLisStatusLabel.Location = new System.Drawing.Point(16, 104);
             // 
             // lblDSLisStatus
             // 
             this.lblDSLisStatus.Name = "lblDSLisStatus";
             this.lblDSLisStatus.AutoSize = true;
-            this.lblDSLisStatus.Location = new System.Drawing.Point(16, 128);
+            this.lblDSLisStatus.Location = new System.Drawing.Point(216, 104);
             // 
             // lblDSLfsType
             // 
@@ -800,7 +802,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // 
             this.lblDSLfsStatus.Name = "lblDSLfsStatus";
             this.lblDSLfsStatus.AutoSize = true;
-            this.lblDSLfsStatus.Location = new System.Drawing.Point(16, 128);
+            this.lblDSLfsStatus.Location = new System.Drawing.Point(216, 104);
             // 
             // lblDSLisFinishTime
             // 
@@ -829,12 +831,14 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // pbDSLisBullet
             // 
             this.pbDSLisBullet.Name = "pbDSLisBullet";
-            this.pbDSLisBullet.Location = new System.Drawing.Point(16, 316);
+            this.pbDSLisBullet.Location = new System.Drawing.Point(196, 104);
+            this.pbDSLisBullet.Size = new System.Drawing.Size(16, 16);
             // 
             // pbDSLfsBullet
             // 
             this.pbDSLfsBullet.Name = "pbDSLfsBullet";
-            this.pbDSLfsBullet.Location = new System.Drawing.Point(16, 316);
+            this.pbDSLfsBullet.Location = new System.Drawing.Point(196, 104);
+            this.pbDSLfsBullet.Size = new System.Drawing.Size(16, 16);
             // 
             // lblDSLfsConnectorName
             // 
@@ -919,7 +923,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // 
             this.btnDSLisOverride.Name = "btnDSLisOverride";
             this.btnDSLisOverride.Text = Properties.Resources.OverrideThreshold;
-            this.btnDSLisOverride.Location = new System.Drawing.Point(16, 372);
+            this.btnDSLisOverride.Location = new System.Drawing.Point(16, 4);
+            this.btnDSLisOverride.Size = new System.Drawing.Size(110, 23);
             // 
             // lblDSCssStatusLabel
             // 
@@ -998,7 +1003,6 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.pnlDSSyncSchedule.Controls.Add(this.lblDSSsIncremental);
             this.pnlDSSyncSchedule.Controls.Add(this.lblDSSsfLabel);
             this.pnlDSSyncSchedule.Controls.Add(this.lblDSSsFull);
-            this.pnlDSSyncSchedule.Controls.Add(this.lbSyncScheduleTip);
             this.pnlDSSyncSchedule.Name = "pnlDSSyncSchedule";
             this.pnlDSSyncSchedule.Location = new System.Drawing.Point(8, 414);
             this.pnlDSSyncSchedule.Size = new System.Drawing.Size(410, 120);
@@ -1111,7 +1115,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.lblDSLfsStatusLabel.Name = "lblDSLfsStatusLabel";
             this.lblDSLfsStatusLabel.Text = Properties.Resources.Status;
             this.lblDSLfsStatusLabel.AutoSize = true;
-            this.lblDSLfsStatusLabel.Location = new System.Drawing.Point(16, 108);
+            this.lblDSLfsStatusLabel.Location = new System.Drawing.Point(16, 104);
             // 
             // colImg
             // 
@@ -1154,6 +1158,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // 
             // pnlConfig
             // 
+            this.pnlConfig.Size = new System.Drawing.Size(856, 467);
             this.pnlConfig.Controls.Add(this.tabCtlDSConfiguration);
             this.pnlConfig.Controls.Add(this.btnApply);
             this.pnlConfig.Controls.Add(this.btnCancel);
@@ -1328,26 +1333,26 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.gbDSDomainControllerAddress.Controls.Add(this.btnDSRemove);
             this.gbDSDomainControllerAddress.Name = "gbDSDomainControllerAddress";
             this.gbDSDomainControllerAddress.Text = Properties.Resources.PreferDCs;
-            this.gbDSDomainControllerAddress.Location = new System.Drawing.Point(16, 176);
+            this.gbDSDomainControllerAddress.Location = new System.Drawing.Point(200, 8);
             this.gbDSDomainControllerAddress.Size = new System.Drawing.Size(520, 200);
             // 
             // btnDSRemove
             // 
             this.btnDSRemove.Name = "btnDSRemove";
             this.btnDSRemove.Text = Properties.Resources.Remove;
-            this.btnDSRemove.Location = new System.Drawing.Point(16, 148);
+            this.btnDSRemove.Location = new System.Drawing.Point(384, 120);
             // 
             // btnDSDown
             // 
             this.btnDSDown.Name = "btnDSDown";
             this.btnDSDown.Text = Properties.Resources.Down;
-            this.btnDSDown.Location = new System.Drawing.Point(16, 120);
+            this.btnDSDown.Location = new System.Drawing.Point(384, 92);
             // 
             // btnDSUp
             // 
             this.btnDSUp.Name = "btnDSUp";
             this.btnDSUp.Text = Properties.Resources.Up;
-            this.btnDSUp.Location = new System.Drawing.Point(16, 92);
+            this.btnDSUp.Location = new System.Drawing.Point(384, 64);
             // 
             // btnDSDCAdd
             // 
@@ -1407,7 +1412,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.gbDSBaseDN.Controls.Add(this.btnDSSelectBaseDns);
             this.gbDSBaseDN.Name = "gbDSBaseDN";
             this.gbDSBaseDN.Text = Properties.Resources.DistinguishedName;
-            this.gbDSBaseDN.Location = new System.Drawing.Point(16, 260);
+            this.gbDSBaseDN.Location = new System.Drawing.Point(200, 8);
             this.gbDSBaseDN.Size = new System.Drawing.Size(520, 200);
             // 
             // lstDSBaseDN
@@ -1420,7 +1425,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // 
             this.btnDSSelectBaseDns.Name = "btnDSSelectBaseDns";
             this.btnDSSelectBaseDns.Text = Properties.Resources.Select;
-            this.btnDSSelectBaseDns.Location = new System.Drawing.Point(16, 36);
+            this.btnDSSelectBaseDns.Location = new System.Drawing.Point(384, 8);
             // 
             // txtDSFilterUserProxies
             // 
@@ -1474,6 +1479,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // 
             // tabDSPolicy
             // 
+            this.tabDSPolicy.Controls.Add(this.chkDSDeleteThreshold);
             this.tabDSPolicy.Controls.Add(this.gbxDSDeleteThreshold);
             this.tabDSPolicy.Name = "tabDSPolicy";
             this.tabDSPolicy.Text = Properties.Resources.Policy;
@@ -1483,7 +1489,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.chkDSDeleteThreshold.Name = "chkDSDeleteThreshold";
             this.chkDSDeleteThreshold.Text = Properties.Resources.EnableDeleteTrriger;
             this.chkDSDeleteThreshold.AutoSize = true;
-            this.chkDSDeleteThreshold.Location = new System.Drawing.Point(16, 8);
+            this.chkDSDeleteThreshold.Location = new System.Drawing.Point(24, 8);
             // 
             // txtDSObjectsToDelete
             // 
@@ -1492,7 +1498,6 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // 
             // gbxDSDeleteThreshold
             // 
-            this.gbxDSDeleteThreshold.Controls.Add(this.chkDSDeleteThreshold);
             this.gbxDSDeleteThreshold.Controls.Add(this.lblDSDeleteObjectsBegin);
             this.gbxDSDeleteThreshold.Controls.Add(this.txtDSObjectsToDelete);
             this.gbxDSDeleteThreshold.Controls.Add(this.lblDSDeletedObjects);
@@ -1527,6 +1532,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.tabDSSchedule.Controls.Add(this.lbDSFailoverInterval);
             this.tabDSSchedule.Controls.Add(this.nudDSFailoverInterval);
             this.tabDSSchedule.Controls.Add(this.lbDSFailoverUnits);
+            this.tabDSSchedule.Controls.Add(this.cbDSEnableFullSync);
             this.tabDSSchedule.Controls.Add(this.gbDSFullSync);
             this.tabDSSchedule.Name = "tabDSSchedule";
             this.tabDSSchedule.Text = Properties.Resources.Schedule;
@@ -1534,26 +1540,25 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // lbDSFailoverUnits
             // 
             this.lbDSFailoverUnits.Name = "lbDSFailoverUnits";
-            this.lbDSFailoverUnits.Text = "sec";
+            this.lbDSFailoverUnits.Text = "min";
             this.lbDSFailoverUnits.AutoSize = true;
-            this.lbDSFailoverUnits.Location = new System.Drawing.Point(16, 260);
+            this.lbDSFailoverUnits.Location = new System.Drawing.Point(328, 107);
             // 
             // nudDSFailoverInterval
             // 
             this.nudDSFailoverInterval.Name = "nudDSFailoverInterval";
             this.nudDSFailoverInterval.Maximum = new decimal(new int[] { 86400, 0, 0, 0 });
-            this.nudDSFailoverInterval.Location = new System.Drawing.Point(200, 80);
+            this.nudDSFailoverInterval.Location = new System.Drawing.Point(200, 104);
             // 
             // lbDSFailoverInterval
             // 
             this.lbDSFailoverInterval.Name = "lbDSFailoverInterval";
             this.lbDSFailoverInterval.Text = "Failover interval";
             this.lbDSFailoverInterval.AutoSize = true;
-            this.lbDSFailoverInterval.Location = new System.Drawing.Point(16, 204);
+            this.lbDSFailoverInterval.Location = new System.Drawing.Point(16, 107);
             // 
             // gbDSFullSync
             // 
-            this.gbDSFullSync.Controls.Add(this.cbDSEnableFullSync);
             this.gbDSFullSync.Controls.Add(this.lblDSOn);
             this.gbDSFullSync.Controls.Add(this.cbDSAll);
             this.gbDSFullSync.Controls.Add(this.cbDSSun);
@@ -1567,14 +1572,14 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.gbDSFullSync.Controls.Add(this.cboDSFullSync);
             this.gbDSFullSync.Name = "gbDSFullSync";
             this.gbDSFullSync.Text = "Full Synchronization";
-            this.gbDSFullSync.Location = new System.Drawing.Point(16, 288);
+            this.gbDSFullSync.Location = new System.Drawing.Point(16, 136);
             this.gbDSFullSync.Size = new System.Drawing.Size(520, 200);
             // 
             // cboDSFullSync
             // 
             this.cboDSFullSync.Name = "cboDSFullSync";
             this.cboDSFullSync.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cboDSFullSync.Location = new System.Drawing.Point(16, 316);
+            this.cboDSFullSync.Location = new System.Drawing.Point(264, 90);
             // 
             // cbDSSun
             // 
@@ -1609,21 +1614,21 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.cbDSThu.Name = "cbDSThu";
             this.cbDSThu.Text = "Thu";
             this.cbDSThu.AutoSize = true;
-            this.cbDSThu.Location = new System.Drawing.Point(16, 204);
+            this.cbDSThu.Location = new System.Drawing.Point(120, 92);
             // 
             // cbDSFri
             // 
             this.cbDSFri.Name = "cbDSFri";
             this.cbDSFri.Text = "Fri";
             this.cbDSFri.AutoSize = true;
-            this.cbDSFri.Location = new System.Drawing.Point(16, 232);
+            this.cbDSFri.Location = new System.Drawing.Point(120, 120);
             // 
             // cbDSSat
             // 
             this.cbDSSat.Name = "cbDSSat";
             this.cbDSSat.Text = "Sat";
             this.cbDSSat.AutoSize = true;
-            this.cbDSSat.Location = new System.Drawing.Point(16, 260);
+            this.cbDSSat.Location = new System.Drawing.Point(120, 148);
             // 
             // cbDSAll
             // 
@@ -1644,14 +1649,14 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.cbDSEnableFullSync.Name = "cbDSEnableFullSync";
             this.cbDSEnableFullSync.Text = Properties.Resources.EnableFulSyncSchedule;
             this.cbDSEnableFullSync.AutoSize = true;
-            this.cbDSEnableFullSync.Location = new System.Drawing.Point(16, 8);
+            this.cbDSEnableFullSync.Location = new System.Drawing.Point(24, 136);
             // 
             // lblDSIncrementalSyncUnits
             // 
             this.lblDSIncrementalSyncUnits.Name = "lblDSIncrementalSyncUnits";
             this.lblDSIncrementalSyncUnits.Text = Properties.Resources.Miniutes;
             this.lblDSIncrementalSyncUnits.AutoSize = true;
-            this.lblDSIncrementalSyncUnits.Location = new System.Drawing.Point(16, 64);
+            this.lblDSIncrementalSyncUnits.Location = new System.Drawing.Point(328, 19);
             // 
             // nudDSIncrementalSyncInterval
             // 
@@ -1664,7 +1669,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.lblDSIncrementalSync.Name = "lblDSIncrementalSync";
             this.lblDSIncrementalSync.Text = Properties.Resources.IncrementalSyncInterval;
             this.lblDSIncrementalSync.AutoSize = true;
-            this.lblDSIncrementalSync.Location = new System.Drawing.Point(16, 8);
+            this.lblDSIncrementalSync.Location = new System.Drawing.Point(16, 19);
             // 
             // tabDSAttributeMapping
             // 
@@ -1699,8 +1704,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.tblDSProgressDetail.Name = "tblDSProgressDetail";
             this.tblDSProgressDetail.ColumnCount = 2;
             this.tblDSProgressDetail.RowCount = 3;
-            this.tblDSProgressDetail.Location = new System.Drawing.Point(8, 96);
-            this.tblDSProgressDetail.Size = new System.Drawing.Size(300, 60);
+            this.tblDSProgressDetail.Location = new System.Drawing.Point(16, 28);
+            this.tblDSProgressDetail.Size = new System.Drawing.Size(212, 87);
             // 
             // lblDSProgressDetailMainTitle
             // 
@@ -1733,21 +1738,21 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.label1.Name = "label1";
             this.label1.Text = "at";
             this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(16, 288);
+            this.label1.Location = new System.Drawing.Point(240, 94);
             // 
             // label4
             // 
             this.label4.Name = "label4";
             this.label4.Text = "Report interval";
             this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(16, 92);
+            this.label4.Location = new System.Drawing.Point(16, 51);
             // 
             // label5
             // 
             this.label5.Name = "label5";
             this.label5.Text = "min";
             this.label5.AutoSize = true;
-            this.label5.Location = new System.Drawing.Point(16, 148);
+            this.label5.Location = new System.Drawing.Point(328, 51);
             // 
             // nudDSIncrementalSyncReportInterval
             // 
@@ -1760,7 +1765,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.label6.Name = "label6";
             this.label6.Text = "Failover";
             this.label6.AutoSize = true;
-            this.label6.Location = new System.Drawing.Point(16, 176);
+            this.label6.Location = new System.Drawing.Point(16, 83);
             // 
             // troubleShootingMenuItem
             // 
@@ -1845,8 +1850,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // lbSyncScheduleTip
             // 
             this.lbSyncScheduleTip.Name = "lbSyncScheduleTip";
+            this.lbSyncScheduleTip.Text = "Synchronization is in manual mode: it runs only when you start it with Sync Now.";
             this.lbSyncScheduleTip.AutoSize = true;
-            this.lbSyncScheduleTip.Location = new System.Drawing.Point(16, 68);
+            this.lbSyncScheduleTip.Location = new System.Drawing.Point(16, 422);
             // 
             // lblDSCsSyncMode
             // 
@@ -1924,13 +1930,13 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // 
             this.Btn_RemoveNotify.Name = "Btn_RemoveNotify";
             this.Btn_RemoveNotify.Text = Properties.Resources.Remove;
-            this.Btn_RemoveNotify.Location = new System.Drawing.Point(16, 120);
+            this.Btn_RemoveNotify.Location = new System.Drawing.Point(504, 92);
             // 
             // Btn_AddNotify
             // 
             this.Btn_AddNotify.Name = "Btn_AddNotify";
             this.Btn_AddNotify.Text = Properties.Resources.Add;
-            this.Btn_AddNotify.Location = new System.Drawing.Point(16, 92);
+            this.Btn_AddNotify.Location = new System.Drawing.Point(504, 64);
             // 
             // label8
             // 
@@ -1942,13 +1948,14 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // PB_NotifyMails
             // 
             this.PB_NotifyMails.Name = "PB_NotifyMails";
-            this.PB_NotifyMails.Location = new System.Drawing.Point(16, 148);
+            this.PB_NotifyMails.Location = new System.Drawing.Point(16, 312);
+            this.PB_NotifyMails.Size = new System.Drawing.Size(16, 16);
             // 
             // Lbl_NotifyStatusMsg
             // 
             this.Lbl_NotifyStatusMsg.Name = "Lbl_NotifyStatusMsg";
             this.Lbl_NotifyStatusMsg.AutoSize = true;
-            this.Lbl_NotifyStatusMsg.Location = new System.Drawing.Point(16, 176);
+            this.Lbl_NotifyStatusMsg.Location = new System.Drawing.Point(36, 314);
             // 
             // DGV_NotifyMails
             // 
