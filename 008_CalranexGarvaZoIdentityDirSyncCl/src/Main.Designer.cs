@@ -676,6 +676,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // 
             this.pbDSSipBullet.Name = "pbDSSipBullet";
             this.pbDSSipBullet.Location = new System.Drawing.Point(16, 8);
+            this.pbDSSipBullet.Size = new System.Drawing.Size(16, 16);
             // 
             // roundedPanel1
             // 
