@@ -476,7 +476,7 @@ namespace Calranex.GarvaZo.Identity.Stubs.CloudService
             Connector c = r.connector == null ? null : FindConnector(r.connector.guid);
             if (c == null || c.ServiceType != r.connector.serviceType)
             {
-                return Fail(ReturnCode.failure, "No such connector");
+                return Fail(ReturnCode.noSuchConnector, "No such connector");
             }
             connectors.Remove(c);
             foreach (Session s in sessions.Values.Where(x => x.Connector == c).ToList())

@@ -102,7 +102,7 @@ namespace Management.Tests
 
         /// <summary>
         /// A connector registered in the organization shows in the service information until it is
-        /// unregistered; unregistering it again fails.
+        /// unregistered.
         /// </summary>
         [Fact]
         public void UnregisteredConnectorLeavesTheServiceInformation()
@@ -125,7 +125,16 @@ namespace Management.Tests
 
             IServiceInformation after = context.GetServiceInformation();
             Assert.DoesNotContain(after.ConnectorStatus ?? new IConnectorStatus[0], s => s.ConnectorType.Guid.SequenceEqual(guid));
-            Assert.Throws<ServiceFailureException>(() => context.UnregisterConnector(guid));
+        }
+
+        /// <summary>
+        /// Unregistering a connector that was never registered raises NoSuchConnectorException,
+        /// which the manager's first bind passes over as nothing to unregister.
+        /// </summary>
+        [Fact]
+        public void UnregisteringAConnectorNeverRegisteredRaisesNoSuchConnector()
+        {
+            Assert.Throws<NoSuchConnectorException>(() => context.UnregisterConnector(Guid.NewGuid().ToByteArray()));
         }
 
         /// <summary>
