@@ -132,7 +132,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal
             string[] strings = url.Split(separators);
             foreach (string str in strings)
             {
-                if (str.ToUpper().StartsWith("ORGID"))
+                if (str.ToUpperInvariant().StartsWith("ORGID", StringComparison.Ordinal))
                 {
                     ret = str.ToUpper().EndsWith("GLOBAL");
                     break;
