@@ -67,21 +67,25 @@ namespace Management.Tests
             IDirSyncConfiguration configuration = context.GetConfiguration();
             uint threshold = configuration.DeleteThreshold;
             LogLevel level = configuration.LogLevel;
+            LogLevel toCloud = configuration.LogLevelToCloud;
             try
             {
                 configuration.DeleteThreshold = threshold + 17;
                 configuration.LogLevel = LogLevel.Debug;
+                configuration.LogLevelToCloud = LogLevel.Error;
                 context.SetConfiguration(configuration);
 
                 IDirSyncConfiguration read = context.GetConfiguration();
                 Assert.Equal(threshold + 17, read.DeleteThreshold);
                 Assert.Equal(LogLevel.Debug, read.LogLevel);
+                Assert.Equal(LogLevel.Error, read.LogLevelToCloud);
             }
             finally
             {
                 configuration = context.GetConfiguration();
                 configuration.DeleteThreshold = threshold;
                 configuration.LogLevel = level;
+                configuration.LogLevelToCloud = toCloud;
                 context.SetConfiguration(configuration);
             }
         }

@@ -146,11 +146,11 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal
                 return EnumConverter.ToApi(configuration.logLevelToCloud);
             }
 
-            // The setter does not set logLevelToCloudSpecified, so the value may not be serialized
-            // unless the flag was already true.
+            // The setter also sets logLevelToCloudSpecified, so the value is serialized.
             set
             {
                 configuration.logLevelToCloud = EnumConverter.ToWebService(value);
+                configuration.logLevelToCloudSpecified = true;
             }
         }
 
