@@ -193,10 +193,15 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.DirSyncDiagnosticTool {
             // stays empty when tbCookie is null.
             if (tbCookie != null && (cookie = tbCookie.Text.Trim()).Any()) {
                 searcher.DirectorySynchronization.Option |= DirectorySynchronizationOptions.IncrementalValues;
-                // The box holds the cookie as Base64. Text that is not valid Base64 throws here,
-                // before the try block, so the error is not caught by this method's handler and
-                // the status label is not set to FAILURE.
-                searcher.DirectorySynchronization.ResetDirectorySynchronizationCookie(Convert.FromBase64String(cookie));
+                // The box holds the cookie as Base64. Text that is not valid Base64 is reported as
+                // invalid input and the status label is set to FAILURE.
+                try {
+                    searcher.DirectorySynchronization.ResetDirectorySynchronizationCookie(Convert.FromBase64String(cookie));
+                } catch (FormatException ex) {
+                    PopupInvalidInputDialog("The cookie is not valid Base64.", ex);
+                    lblStatus.Text = "FAILURE";
+                    return;
+                }
 
                 Log("Increment search with cookie: " + cookie);                   
 
@@ -706,9 +711,16 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.DirSyncDiagnosticTool {
                 Log("Failed to get computer GUID from GC. " + ex.Message);
             }
 
-            Domain currentDomain = Domain.GetComputerDomain();
+            Domain currentDomain = null;
+            try {
+                currentDomain = Domain.GetComputerDomain();
+            }
+            catch (Exception ex) {
+                Log("Failed to get computer domain. " + ex.Message);
+            }
             if (currentDomain == null) {
                 Log("Could not determine the machine domain");
+                return null;
             }            
 
             computerGUIDPath = "LDAP://" + Domain2DN(currentDomain.Name);
