@@ -50,6 +50,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Lib
             // replaces it.
             Thread.Sleep(1000);
             CurManager = CheckUpdateUtil.RequestForNewVersion(true);
+            if (IsDisposed)
+            {
+                return;
+            }
             // StartUpdate shows dialogs and opens a form, so it must run on the UI thread.
             if (this.InvokeRequired)
             {
@@ -57,10 +61,23 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Lib
                 {
                     mi = () =>
                     {                        
-                        StartUpdate(CurManager);
+                        if (!IsDisposed)
+                        {
+                            StartUpdate(CurManager);
+                        }
                     };
                 }
-                Invoke(mi);
+                try
+                {
+                    Invoke(mi);
+                }
+                catch (InvalidOperationException)
+                {
+                    if (!IsDisposed)
+                    {
+                        throw;
+                    }
+                }
             }
             else
             {
