@@ -69,7 +69,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Lib
             {
                 Last = true,
                 Phase = Resources.StartUpgrade,
-                Action = () => InvokeMethodInGuiThread(StartFinalStep4SuccessIGT)
+                Action = () => InvokeMethodInGuiThread(StartFinalStep4SuccessIGT),
+                Cancel = () => UpdateUtil.StartService(),
+                CancelDetail = Resources.RestartService
             };
 
             UpdateFlow CleanFlow = new UpdateFlow
@@ -120,6 +122,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Lib
                 Phase = Resources.KillRunningApps,
                 Duration = DURATION_KILL_APPS,
                 Action = () => ExecutorUpdateUtil.KillApps(WrapPhaseDoneHandler(null)),
+                Cancel = () => UpdateUtil.StartService(),
+                CancelDetail = Resources.RestartService
             };
 
             CleanFlow.Next = downloadFlow;
