@@ -121,9 +121,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Lib
 		{
 			lock (fileCheckLock)
 			{
-				var fileInfo = new FileInfo(ConfigFilePath);
+				var fileInfo = new FileInfo(ConfigFilePath + ".config");
 				long ticks = fileInfo.LastWriteTime.Ticks;
-				if (_config == null || !fileInfo.Exists || ticks > lastModifiedTicks)
+				if (_config == null || ticks != lastModifiedTicks)
 				{
 					_config = ConfigurationManager.OpenExeConfiguration(ConfigFilePath);
 					lastModifiedTicks = ticks;

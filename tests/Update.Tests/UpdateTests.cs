@@ -120,6 +120,12 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Tests
             Assert.Equal("0.2.0.0", UpdateConfig.TargetVersion);
             Assert.Equal("request-7", UpdateConfig.RequestId);
 
+            // A record another process saves afterwards is read, not the one held before.
+            var other = ConfigurationManager.OpenExeConfiguration(Path.Combine(BinDir, "Update.Lib.dll"));
+            other.AppSettings.Settings["TargetVersion"].Value = "0.3.0.0";
+            other.Save(ConfigurationSaveMode.Modified);
+            Assert.Equal("0.3.0.0", UpdateConfig.TargetVersion);
+
             util.DeleteLatestUpdateInfo();
             Assert.Equal(string.Empty, UpdateConfig.TargetVersion);
             Assert.Equal(string.Empty, UpdateConfig.RequestId);
