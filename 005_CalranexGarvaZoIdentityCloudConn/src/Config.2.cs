@@ -96,7 +96,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 		{
 		    string wpAddr = WebProxyAddress;
 		    wp = String.IsNullOrEmpty(wpAddr)
-			? new WebProxy()        // default - uses configured IE proxy settings of service user
+			? WebProxy.GetDefaultProxy()        // default - uses configured IE proxy settings of service user
 			: new WebProxy("http://" + wpAddr);
 		}
 		return wp;
