@@ -6,7 +6,7 @@ ROOT=$PWD
 dotnet build DirSync.sln -nologo -v q
 export MONO_IOMAP=all
 export MONO_EVENTLOG_TYPE=local:$ROOT/bin/eventlog
-mkdir -p "$ROOT/bin/eventlog"
+mkdir -p "$ROOT/bin/eventlog/Calranex Directory Connector"
 STUBS=()
 cleanup() { for p in "${STUBS[@]}"; do kill "$p" 2>/dev/null || true; done; [ -f stubs/ldap/stop.sh ] && bash stubs/ldap/stop.sh || true; }
 trap cleanup EXIT

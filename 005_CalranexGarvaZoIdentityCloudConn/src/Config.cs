@@ -545,7 +545,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common {
                 do {
                     System.Threading.Thread.Sleep(100);
                 } while(!EventLog.SourceExists(eventLogSource));
-                logCreated = !EventLog.SourceExists(eventLogSource);
+                logCreated = logCreated && EventLog.Exists(EventLogName);
             }
 
             EventLog eventLog = new EventLog(EventLogName);
