@@ -670,7 +670,17 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
             }
 
             // Try to use default domain name.
-            Domain domain = Domain.GetComputerDomain();
+            Domain domain = null;
+            try
+            {
+                domain = Domain.GetComputerDomain();
+            }
+            catch (Exception ex)
+            {
+                Logger.Instance.Info(MessageId.DsAdNoAccess,
+                        "Failed to get the computer domain.\r\nError: {0}\r\nTrace: {1}",
+                        ex.Message, ex.StackTrace);
+            }
             if (domain != null)
             {
                 ipDoaminName = domain.Name;
@@ -758,8 +768,18 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 
         private static Byte[] GetComputerGUIDbyGCinRoot(String samAccountName)
         {
-            String rootDomainNamingContext = GetRootNamingContextbyGC();
-            return GetComputerGUIDByGC(rootDomainNamingContext, samAccountName);
+            try
+            {
+                String rootDomainNamingContext = GetRootNamingContextbyGC();
+                return GetComputerGUIDByGC(rootDomainNamingContext, samAccountName);
+            }
+            catch (Exception ex)
+            {
+                Logger.Instance.Info(MessageId.DsAdNoAccess,
+                        "Failed to get computer GUID from root domain by global catalog.\r\nError: {0}\r\nTrace: {1}",
+                        ex.Message, ex.StackTrace);
+            }
+            return null;
         }
 
         /// <summary>
