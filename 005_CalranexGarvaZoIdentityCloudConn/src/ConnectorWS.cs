@@ -1354,6 +1354,8 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
                     {
                         NotifyUnsupportedVersionDelegate();
                     }
+
+                    return MessageId.Unsupported;
                 }
                 else if (badAuth)
                 {
@@ -1833,7 +1835,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 
         private bool RetryOperation(Exception e)
         {
-            return HandleSessionExpired() && IsSessionExpired(e);
+            return IsSessionExpired(e) && HandleSessionExpired();
         }
 
         public HttpStatusCode GetHttpStatusCodeFromException(Exception e)

@@ -62,7 +62,8 @@ namespace Common.Tests
 
         /// <summary>
         /// A call failing with an expired session (fault code sessionExpired or HTTP 401) is sent once
-        /// more, under the session the SessionExpired handler set up; any other fault is not.
+        /// more, under the session the SessionExpired handler set up; any other fault is not, and
+        /// does not call the handler.
         /// </summary>
         [Theory]
         [InlineData(500, ExpiredDetail, true)]
@@ -85,6 +86,8 @@ namespace Common.Tests
                 Assert.ThrowsAny<Exception>(() => ConnectorWS.Instance.GetConfiguration(ServiceType.dirSync));
 
                 Assert.Equal(retried ? 2 : 1, server.Requests.Count);
+                // Any other fault leaves the live session alone.
+                Assert.Equal(retried ? "sess-new" : "sess-old", ConnectorWS.Instance.SessionId);
                 Assert.Equal("sess-old", Child(BodyElement(server.Requests[0]), "sessionID"));
                 if (retried)
                 {
