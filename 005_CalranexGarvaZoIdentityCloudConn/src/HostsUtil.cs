@@ -28,7 +28,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
             // ping hostUrl to get ip address
             var ip = GetIp(host);
 
-            if (!CheckIpConnected(ip))
+            if (string.IsNullOrEmpty(ip) || !CheckIpConnected(ip))
             {
                 Logger.Instance.Warn(MessageId.DirSyncBase, "{0} is not accessiable!!!", ip);
                 return;
@@ -207,7 +207,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
             // send ping request to server to resolve the ip
             var pingSender = new Ping();
             var reply = pingSender.Send(host, 3000);
-            if (reply == null)
+            if (reply == null || reply.Status != IPStatus.Success || reply.Address == null)
             {
                 Logger.Instance.Warn(MessageId.DirSyncBase, "Can't not ping host {0}", host);
                 return string.Empty;
