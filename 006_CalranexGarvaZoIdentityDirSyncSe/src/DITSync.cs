@@ -302,6 +302,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
 
       private void Sync()
       {
+        bool passCompleted = false;
         try
         {
           // Ticks divided by 10000 gives milliseconds. For example, 1 s is 10,000,000 ticks, which
@@ -417,6 +418,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
               if(r.code == ReturnCode.success)
               {
                 long updateEnd = DateTime.Now.Ticks / 10000;
+                passCompleted = true;
 
                 Logger.Instance.Info(MessageId.DirSyncDitSync, "Sync : {0}, Total: {1} Cost time: {2} sec package size  {3}", _syncId.ToString(), _SyncNum, (updateEnd - scanStop) / 1000, _PackageSize);
               }
@@ -429,15 +431,21 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             else
             {
               Logger.Instance.Info(MessageId.DirSyncDitSync, " Skip sync {0} ", _syncId.ToString());
+              passCompleted = true;
             }
           }
 
         }
         finally
         {
-          // ClearState runs even when the pass throws. After the first attempt _isFirstRun is
+          // ClearState runs even when the pass throws. After the first completed pass _isFirstRun is
           // false, so later passes are full syncs only when forced.
+          bool wasFirstRun = _isFirstRun;
           ClearState();
+          if (!passCompleted)
+          {
+            _isFirstRun = wasFirstRun;
+          }
         }
       }
 
