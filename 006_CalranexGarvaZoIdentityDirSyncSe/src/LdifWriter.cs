@@ -187,7 +187,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             OutputLine("dn", dn, true);
             OutputLine("changetype", "modify");
             // A failure record is a modify that carries only the attributes supplied by plugins.
+            var prevModify = modify;
+            modify = true;
             OutAttributes4Plugins(result, null, dn);
+            modify = prevModify;
             tw.WriteLine();
             tw.Flush();
         }
