@@ -86,7 +86,14 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
         /// </summary>
         private void DirectorySyncDoWork(object sender, DoWorkEventArgs e)
         {
-            GenerateOnPremAuditLogEvent(OnPremAuditEvent.eventSubtypeStarted, OnPremAuditEvent.testUniqueServerId);
+            try
+            {
+                GenerateOnPremAuditLogEvent(OnPremAuditEvent.eventSubtypeStarted, OnPremAuditEvent.testUniqueServerId);
+            }
+            catch (Exception ex)
+            {
+                Logger.Instance.Error(MessageId.GenericServiceException, "Exception while generating audit event: " + ex);
+            }
 
             Logger.Instance.Debug("In Service.DirectorySyncDoWork");
             e.Result = this;
