@@ -132,11 +132,15 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                             }
                             else
                             {
-                                // The LDAPS flag is saved only after the domain answered over
-                                // LDAPS, and only the value true is written here.
+                                // When LDAPS is requested, the flag is saved only after the
+                                // domain answered over LDAPS.
                                 Util.SaveLDAPSFLag(true);
                                 ldapsVerified = true;
                             }
+                        }
+                        else
+                        {
+                            Util.SaveLDAPSFLag(false);
                         }
                     }
 
