@@ -52,6 +52,11 @@ namespace GradientPanel
         {
             Graphics g = e.Graphics;
             Rectangle rect = new Rectangle(0, 0, this.Width, this.Height);
+            if (rect.Width <= 0 || rect.Height <= 0)
+            {
+                base.OnPaint(e);
+                return;
+            }
             // The brush is sized to the panel's current bounds on every paint, so resizing keeps
             // the gradient covering the whole surface.
             LinearGradientBrush gradientBrush = new LinearGradientBrush(rect,
