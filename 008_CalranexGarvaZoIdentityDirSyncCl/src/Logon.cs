@@ -526,7 +526,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             try
             {
                 // Succeeded in the login, so update the configuration and close the dialog.
-                Program.UserName = txtUserName.Text;
+                Program.UserName = loginInfo.User;
                 Properties.Settings.Default.Save();
 
                 if (loginInfo.Url != null)
