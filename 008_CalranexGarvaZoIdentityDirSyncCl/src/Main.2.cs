@@ -131,9 +131,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
         private void Form_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Closing goes ahead only when UnsavedChanges returns true. In every other case,
-            // including an error while checking, the close is cancelled.
-            e.Cancel = !UnsavedChanges();
+            // Closing is cancelled only when UnsavedChanges returns true. In every other case,
+            // including an error while checking, the close goes ahead.
+            e.Cancel = UnsavedChanges();
         }
 
         /// <summary>
@@ -335,6 +335,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             {
                 msg = string.Format(CultureInfo.CurrentCulture, Resources.LoadContainerWindowFailed, ex.Message);
                 Logger.Instance.Error(MessageId.Unknown, "Failed to load container window.\r\nMessage: {0}\r\nTrace: {1}", ex.Message, ex.StackTrace);
+                btnDSSelectBaseDns.Enabled = true;
                 MessageBox.Show(msg, Program.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
