@@ -174,7 +174,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                             string subDisplay = string.Empty;
                             // This handles a run that reaches the last box, because the loop only
                             // closes a run when it meets an unchecked day. If no day is checked,
-                            // the list stays empty and the cron day field is blank.
+                            // the list stays empty and is reported as an error below.
                             if (subFirst != subLast)
                             {
                                 subDisplay = FullSyncSchedule.GetDisplayDayOfWeek(((subFirst + 7) - nOffsetInDays) % 7) + "-";
@@ -193,7 +193,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                     // the invariant culture so the string does not depend on the local culture.
                     string cronIs = "0 " + fullSyncTimeUTC.Minute + " " + fullSyncTimeUTC.Hour + " ? * " + fullSyncDOWListLocalDisplay.ToUpper(System.Globalization.CultureInfo.InvariantCulture) + " *";
 
-                    if (config.FullSyncCronSchedule != cronIs)
+                    if (fullSyncDOWListLocalDisplay.Length == 0)
+                    {
+                        result.ErrorString = "You cannot enable full sync without selecting at least one day. Please select a day or disable full sync.";
+                    }
+                    else if (config.FullSyncCronSchedule != cronIs)
                     {
                         config.FullSyncCronSchedule = cronIs;
                         result.CloudConfigChanged = true;
@@ -636,8 +640,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             catch (SessionExpiredException)
             {
                 // The main form is hidden while the logon dialog is open. If the logon is
-                // cancelled, the form is closed and the method still returns true even though
-                // nothing was saved.
+                // cancelled, the form is closed and the method returns false.
                 this.Hide();
 
                 DialogResult result;
@@ -696,6 +699,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                     isLoggedIn = false;
 
                     this.Close();
+
+                    return false;
                 }
             }
             catch (ServiceException ex)
