@@ -460,7 +460,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                     this.EnableDisableSync(false, sender, e);
                     return;
                 case UIAction.Configure:
-                    this.miConfigActions.SelectedTab = (TabPage)this.miConfigActions.TabPages["tabConfiguration"];
+                    this.Invoke(new MethodInvoker(() => this.miConfigActions.SelectedTab = (TabPage)this.miConfigActions.TabPages["tabConfiguration"]));
                     return;
                 case UIAction.ResetSecret:
                     this.ResetSecret(sender, e);
@@ -679,17 +679,25 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                     // plain one is used.
                     if (syncControl.DeleteIsolated)
                     {
-                        EnableSyncConfirm confirm = new EnableSyncConfirm();
-                        if (confirm.ShowDialog() == DialogResult.Cancel)
+                        DialogResult confirmResult = (DialogResult)this.Invoke(new Func<DialogResult>(() =>
+                        {
+                            EnableSyncConfirm confirm = new EnableSyncConfirm();
+                            return confirm.ShowDialog();
+                        }));
+                        if (confirmResult == DialogResult.Cancel)
                         {
                             return;
                         }
                     }
                     else
                     {
-                        EnableSyncConfirm enableSyncConfirm = new EnableSyncConfirm();
-                        enableSyncConfirm.EnableManualSync();
-                        if (enableSyncConfirm.ShowDialog() == DialogResult.Cancel)
+                        DialogResult confirmResult = (DialogResult)this.Invoke(new Func<DialogResult>(() =>
+                        {
+                            EnableSyncConfirm enableSyncConfirm = new EnableSyncConfirm();
+                            enableSyncConfirm.EnableManualSync();
+                            return enableSyncConfirm.ShowDialog();
+                        }));
+                        if (confirmResult == DialogResult.Cancel)
                         {
                             return;
                         }
@@ -697,8 +705,12 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 }
                 else
                 {
-                    EnableSyncConfirm confirm = new EnableSyncConfirm();
-                    if (confirm.ShowDialog() == DialogResult.Cancel)
+                    DialogResult confirmResult = (DialogResult)this.Invoke(new Func<DialogResult>(() =>
+                    {
+                        EnableSyncConfirm confirm = new EnableSyncConfirm();
+                        return confirm.ShowDialog();
+                    }));
+                    if (confirmResult == DialogResult.Cancel)
                     {
                         return;
                     }
