@@ -26,6 +26,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
   /// </summary>
   public partial class Main : Form
   {
+     private bool sessionCheckFailed;
+
      private void ShowRoomSyncFeature()
      {
         chkDSIncldRoom.Visible = true;
@@ -132,6 +134,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
     /// </summary>
     private void CheckForSession()
     {
+      sessionCheckFailed = false;
       // With no service URI there is nothing to probe for a session, so discovery is the only way
       // forward.
       if (Program.Manager.ServiceUri == null)
@@ -139,6 +142,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         LaunchDiscovery();
         return;
       }
+      sessionCheckFailed = true;
       try
       {
         // Verify that we have a cluster
@@ -155,6 +159,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // begin the discovery wizard
             LaunchDiscovery();
           }
+          sessionCheckFailed = false;
         }
         else
         {
@@ -226,6 +231,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
     {
       // Check to see if a session already exists
       CheckForSession();
+      if (sessionCheckFailed)
+      {
+        return;
+      }
 
       try
       {
