@@ -51,8 +51,8 @@ using Calranex.GarvaZo.Identity.CloudConnector.Common;
                 return;
             }
 
-            // The LDAPS flag is saved only after the domain answers over LDAPS. A failed check
-            // returns before anything is persisted.
+            // When LDAPS is requested, the flag is saved only after the domain answers over
+            // LDAPS. A failed check returns before anything is persisted.
             if (this.chBldaps.Checked == true)
             {
                 if (!Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorUtil.CanAccessDomainwithLDAPS(domain))
@@ -62,6 +62,10 @@ using Calranex.GarvaZo.Identity.CloudConnector.Common;
                     return;
                 }
                 Util.SaveLDAPSFLag(true);
+            }
+            else
+            {
+                Util.SaveLDAPSFLag(false);
             }
 
             NewDomain = ConnectorManagerFactory.CreateObject<ISyncDomain>();
@@ -138,6 +142,8 @@ using Calranex.GarvaZo.Identity.CloudConnector.Common;
         /// </summary>
         private bool BindDomain()
         {
+            NewDomain = null;
+
             if (rbtnAdDs.Checked)
             {
                 this.CreateADdsDomain();
@@ -349,10 +355,21 @@ using Calranex.GarvaZo.Identity.CloudConnector.Common;
             }
             else
             {
-                Forest currentForest = Forest.GetCurrentForest();
+                DomainCollection ds;
+                try
+                {
+                    Forest currentForest = Forest.GetCurrentForest();
 
-                // List all domains of the current forest.
-                DomainCollection ds = currentForest.Domains;
+                    // List all domains of the current forest.
+                    ds = currentForest.Domains;
+                }
+                catch (Exception ex)
+                {
+                    Logger.Instance.Error(MessageId.NW_LDAP_CONNECT_FAILURE, "Failed to get the domain list of the current forest. Error: {0}\r\nTrace: {1}",
+                        ex.Message, ex.StackTrace);
+                    MessageBox.Show(ex.Message, Properties.Resources.Warnings, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
                 if (ds != null)
                 {
                     // Items cannot be edited while a DataSource is bound, so it is cleared before
