@@ -123,13 +123,14 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 					var cookies = keyvalue.Split(new Char[] { '=' },2, StringSplitOptions.RemoveEmptyEntries);
 					if (!String.IsNullOrEmpty(cookies[0]) && string.Compare(cookies[0], Program.ConnectorSession.SSOCookieName, true) == 0 && cookies.Length == 2)
 					{
-						break;
+						SSOTokenFound(cookies[1]);
+						return;
 					}
 				}
 			}
 
 			string path = webBrowser1.Document.Url.AbsolutePath;
-			string body = webBrowser1.Document.Body.InnerText;
+			string body = (webBrowser1.Document.Body != null ? webBrowser1.Document.Body.InnerText : null) ?? string.Empty;
 
 			if (body.StartsWith("code=") && path.EndsWith("authorize"))
 			{
@@ -253,6 +254,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 			result.Ok = true;
 			result.Exit = false;
 			result.Unauthorized = false;
+			string orgId = null;
 			try {
 				// A token takes priority over an auth code when both are set.
 				if (!string.IsNullOrEmpty(Program.Token)) {
@@ -260,12 +262,14 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 					Program.ConnectorSession.SSOLogin(Program.Token, Program.SessionCookie);
 				} else if (!String.IsNullOrEmpty(Program.Code)) {
 					Logger.Instance.Debug ("SSO login with auth code");
-					Program.ConnectorSession.OAuthCodeLogin(Program.Code, Program.SessionCookie);
+					orgId = Program.ConnectorSession.OAuthCodeLogin(Program.Code, Program.SessionCookie);
 				} else {
 					throw new Exception ("Can not find SSOToken or OAuth Code");
 				}
 
-				Program.Manager.NeedGlobalLogin();
+				if (Program.Manager.NeedGlobalLogin()) {
+					SetServiceUriAfterGlobalLogin(orgId);
+				}
 			} catch (PermissionDeniedException) {
 				result.Msg = Properties.Resources.YouDoNotHaveSufficientPrivleges;
 				result.Ok = false;
