@@ -274,6 +274,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
             RefreshMainUploadProgress(pi);
             if (!HasPlugins)
             {
+                if (!HasNextPayloadInfo() && NeedHandleFailureFile())
+                {
+                    StartFailure();
+                }
                 return;
             }
             // While the main file is still being read, each non-empty package is saved for the
