@@ -59,8 +59,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common.Plugins
 			{
 				foreach (var considerType in considerAssembly.GetTypes())
 				{
-					// Abstract types and interfaces that match T will also reach CreateInstance.
-					if (typeof(T).IsAssignableFrom(considerType))
+					// Abstract types and interfaces that match T are skipped.
+					if (typeof(T).IsAssignableFrom(considerType) && !considerType.IsAbstract && !considerType.IsInterface)
 					{
 						var theT = (T)System.Activator.CreateInstance(considerType);
 						theTs.Add(theT);
@@ -105,7 +105,15 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common.Plugins
 						{
 							continue;
 						}
-						var considerAssembly = Assembly.LoadFrom(considerFile.FullName);
+						Assembly considerAssembly;
+						try
+						{
+							considerAssembly = Assembly.LoadFrom(considerFile.FullName);
+						}
+						catch (BadImageFormatException)
+						{
+							continue;
+						}
 						_loadedAssemblies.Add(considerAssembly);
 					}
 				}
