@@ -88,7 +88,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
                         {
                             bw.ReportProgress(0, "Connector: Data collection complete");
                         }
-                        else if (status.StartsWith("status=", StringComparison.Ordinal))
+                        else if (status != null && status.StartsWith("status=", StringComparison.Ordinal))
                         {
                             bw.ReportProgress(0, "Connector: " + status.Substring(7));
                         }
@@ -114,7 +114,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
                 using (FileStream stream = File.Open(TestRunStatusFile, FileMode.Open, FileAccess.Read))
                 {
                     var sr = new StreamReader(stream);
-                    string status = sr.ReadLine();
+                    string status = sr.ReadLine() ?? string.Empty;
                     return status != DoneString && !status.StartsWith(CanceledString, StringComparison.Ordinal) &&
                            !status.StartsWith(ErrorString, StringComparison.Ordinal);
                 }
