@@ -220,9 +220,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service.Plugins.Avatar
                     // Record this mapping, used when failure entries found, while the guid maybe changed. 
                     _cache.GuidDns[guid.ToLowerInvariant()] = dn;
 
-                    // Removed with the GUID as extracted, not lower-cased, so it only clears a
-                    // failure recorded under the same spelling.
+                    // Removed with the GUID as extracted and lower-cased, so it clears a failure
+                    // recorded under either spelling.
                     _failures.Remove(guid);
+                    _failures.Remove(guid.ToLowerInvariant());
                 }
 
                 if (_cache.DnHashes.ContainsKey(dn))
@@ -319,9 +320,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service.Plugins.Avatar
                     string dn;
                     if (_cache.GuidDns.TryGetValue(guid, out dn) && dn != null)
                     {
-                        // Add throws if the GUID is already in _failures, for example when it was
-                        // recorded twice in a run.
-                        _failures.Add(guid, dn);
+                        // A GUID already in _failures, for example when it was recorded twice in
+                        // a run, is overwritten with the current DN.
+                        _failures[guid] = dn;
                         _cache.GuidDns.Remove(guid);
                         // Dropping the hash forces the next run to send the image again even when
                         // it has not changed.
@@ -343,9 +344,13 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service.Plugins.Avatar
 
         private void RecordFailure(string dn)
         {
-            // Returns null when the DN holds no '<GUID=' part; a null key makes the dictionary
-            // indexer throw.
+            // Returns null when the DN holds no '<GUID=' part; such a DN cannot be keyed and is
+            // not recorded.
             var guid = AvatarUtils.ExtractGuid(dn);
+            if (guid == null)
+            {
+                return;
+            }
             lock (_locker)
             {
                 _failures[guid] = dn;

@@ -53,6 +53,11 @@ namespace Service.Tests
 
             Assert.Equal("/avatars/alice.png", served.Result);
             Assert.Equal(image, datas.Single(d => d.Key == "___avatar___").Values.Cast<byte[]>().Single());
+
+            // With the server gone the load fails; this directory's DNs carry no GUID part, so the
+            // failure is not recorded and no data is given.
+            plugin.FetchDatas(dn, alice);
+            Assert.Null(plugin.FetchDatas(dn));
         }
 
         [Fact]
