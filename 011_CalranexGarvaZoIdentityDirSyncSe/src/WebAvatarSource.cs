@@ -19,8 +19,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service.Plugins.Avatar
             get
             {
                 // _pattern is null when the constructor caught an invalid pattern, and this
-                // property then throws.
-                if (string.IsNullOrEmpty(_pattern.Attr))
+                // property then returns no attributes.
+                if (_pattern == null || string.IsNullOrEmpty(_pattern.Attr))
                 {
                     return new string[0];
                 }
@@ -45,6 +45,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service.Plugins.Avatar
 
         public string GetAvatarLink(SearchResult result) 
         {
+            if (_pattern == null)
+            {
+                return null;
+            }
+
             if (!_pattern.IsReg)
             {
                 return _pattern.OriginalPattern;
