@@ -1,10 +1,12 @@
 using System;
+using System.Xml.Serialization;
 using Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1;
 using Calranex.GarvaZo.Identity.ConnectorService.Management.Internal;
 
 namespace Calranex.GarvaZo.Identity.ConnectorService.Management
 {
     /// <summary>
+    /// Binds a domain to a connector; LdsHost and LdsPort go with the ADLDS store type.
     /// Setting IdentityStoreType or LdsPort marks the field as sent. DomainSyncPolicy must be a
     /// factory-made instance or null.
     /// </summary>
@@ -13,7 +15,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management
         /// <summary>_
         /// DomainName
         /// </summary>
-        String DomainName { get; set; }
+        string DomainName { get; set; }
 
         /// <summary>_
         /// Identity Store Type
@@ -23,7 +25,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management
         /// <summary>_
         /// LDSHost
         /// </summary>
-        String LdsHost { get; set; }
+        string LdsHost { get; set; }
 
         /// <summary>_
         /// LDSPort
