@@ -5,9 +5,9 @@ using Xunit;
 namespace Management.Tests
 {
     /// <summary>
-    /// The manager makes the service's local log level follow the cloud's (Main.4): it writes the
-    /// cloud level's name through DirSyncConfig into the service's settings file, where the
-    /// service reads it by its own names.
+    /// The manager makes the service's local log level follow the cloud's
+    /// (Main.ConfigurationTabs.cs): it writes the cloud level's name through DirSyncConfig into the
+    /// service's settings file, where the service reads it by its own names.
     /// </summary>
     public class LocalSettingsTests
     {

@@ -5,8 +5,9 @@ using Xunit;
 namespace Manager.Tests
 {
     /// <summary>
-    /// The full-sync schedule is saved as the cron string Main.3 builds ("0 min hour ? * days *", UTC)
-    /// and read back by FullSyncSchedule for the schedule tab and the dashboard.
+    /// The full-sync schedule is saved as the cron string Main.ConfigurationReadSave.cs builds
+    /// ("0 min hour ? * days *", UTC) and read back by FullSyncSchedule for the schedule tab and
+    /// the dashboard.
     /// </summary>
     public class ScheduleTests
     {
