@@ -23,7 +23,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management
         [Obsolete("Login is deprecated, please use CreateSession instead.", false)]
         IConnectorSession Login(string userid, byte[] secret);
 
-        IConnectorSession CreateSession(string emailHash);
+        IConnectorSession CreateSession(string email);
 
         bool NeedGlobalLogin();
 

@@ -423,13 +423,13 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.DirSyncDiagnosticTool {
                 partitionContainerDS.Filter = "(&(objectClass=crossRef)(nCName=" + partitionDn + "))";
                 String replicaLocactions = "msDS-NC-Replica-Locations";
                 partitionContainerDS.PropertiesToLoad.Add(replicaLocactions);
-                SearchResult resultRootDSE = partitionContainerDS.FindOne();
+                SearchResult crossRefResult = partitionContainerDS.FindOne();
 
-                if (resultRootDSE == null || resultRootDSE.Properties[replicaLocactions] == null) {
+                if (crossRefResult == null || crossRefResult.Properties[replicaLocactions] == null) {
                     return allReplicas;
                 }
 
-                IEnumerator enumRessLocactions = resultRootDSE.Properties[replicaLocactions].GetEnumerator();
+                IEnumerator enumRessLocactions = crossRefResult.Properties[replicaLocactions].GetEnumerator();
                 while (enumRessLocactions.MoveNext()) {
                     dsas.Add(enumRessLocactions.Current.ToString());
                 }
@@ -452,7 +452,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.DirSyncDiagnosticTool {
                     continue;
                 }
 
-                allReplicas.Add((String)serverComputer.Properties["dNSHostName"][0].ToString());
+                allReplicas.Add(serverComputer.Properties["dNSHostName"][0].ToString());
             }
             return allReplicas;
         }
@@ -582,10 +582,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.DirSyncDiagnosticTool {
                         using (SearchResultCollection srcs = ds.FindAll()) {
                             foreach (SearchResult src in srcs) {
                                 DirectoryEntry de = new DirectoryEntry(src.Path);                            
-                                DirectoryEntry ntdsDsaNode = new DirectoryEntry( de.Parent.Path);
-                                String dcMachine = (String)ntdsDsaNode.Properties[DnsHostNameAttr].Value;
+                                DirectoryEntry serverEntry = new DirectoryEntry( de.Parent.Path);
+                                String dcMachine = (String)serverEntry.Properties[DnsHostNameAttr].Value;
 
-                                String dcDn = (String)ntdsDsaNode.Properties[ServerReferenceAttr].Value;
+                                String dcDn = (String)serverEntry.Properties[ServerReferenceAttr].Value;
                                 if (dcMachine == null && dcDn != null) {
                                     DirectoryEntry dcDe = new DirectoryEntry(Dn2Path(dcDn));
                                     dcMachine = (String)dcDe.Properties[DnsHostNameAttr].Value;
@@ -623,8 +623,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.DirSyncDiagnosticTool {
                 searcher.SearchScope = SearchScope.OneLevel;
                 searcher.PropertiesToLoad.Add("distinguishedName");
                 SearchResult result = searcher.FindOne();
-                Object obj = result.Properties["distinguishedName"][0];
-                return obj.ToString();
+                return result.Properties["distinguishedName"][0].ToString();
             }
             catch (Exception) {
                 throw;
@@ -642,9 +641,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.DirSyncDiagnosticTool {
             String nc = "nCName";
             String systemFlags = "systemFlags";
 
-            DirectoryEntry temp = new DirectoryEntry(baseQuery + partitionContainer);
+            DirectoryEntry partitionContainerEntry = new DirectoryEntry(baseQuery + partitionContainer);
             String filter = "(objectClass=crossRef)";
-            DirectorySearcher searcher = new DirectorySearcher(temp, filter, new[] { nc, systemFlags }, SearchScope.OneLevel);
+            DirectorySearcher searcher = new DirectorySearcher(partitionContainerEntry, filter, new[] { nc, systemFlags }, SearchScope.OneLevel);
             List<String> rs = new List<String>();
             using (searcher) {
                 using (SearchResultCollection results = searcher.FindAll()) {
@@ -656,11 +655,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.DirSyncDiagnosticTool {
                             continue;
                         }
 
-                        Int32 tempFlag = Convert.ToInt32(result.Properties[systemFlags][0]);
+                        Int32 systemFlagsValue = Convert.ToInt32(result.Properties[systemFlags][0]);
                         // Keeps crossRefs that have systemFlags bit 1 set and bit 2 clear. A
                         // crossRef without systemFlags throws on the index and fails the whole
                         // listing.
-                        if ((tempFlag & 1) != 0 && (tempFlag & 2) == 0) {
+                        if ((systemFlagsValue & 1) != 0 && (systemFlagsValue & 2) == 0) {
                             rs.Add(dn);
                         }
                     }

@@ -34,7 +34,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.RestartDirsyncServiceTool
         {
             // Stays true only if the service process is still present when the one-minute wait
             // runs out; that is what triggers the kill.
-            Boolean flag = true;
+            Boolean processStillRunning = true;
             try
             {
                 // GetService returns null when no service matches, and the Status read that
@@ -65,12 +65,12 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.RestartDirsyncServiceTool
                         {
                             if (Process.GetProcessesByName(ServiceProcessName).Length <= 0)
                             {
-                                flag = false;
+                                processStillRunning = false;
                                 break;
                             }
                             Thread.Sleep(500);
                         }
-                        if (flag)
+                        if (processStillRunning)
                         {
                             var processList = Process.GetProcessesByName(ServiceProcessName);
                             foreach (var pro in processList)

@@ -19,44 +19,44 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Lib
             // The phases are chained as one multicast delegate, and their order in the chain is
             // the run order. Stopping the service and waiting for it to exit must come before the
             // installer is started.
-            Action downloadSeq = () =>
+            Action updatePhases = () =>
             {
                 UpdateUtil.Clean(WrapPhaseDoneHandler());
             };
-            downloadSeq += () =>
+            updatePhases += () =>
             {
                 UpdateUtil.Download(null, WrapPhaseDoneHandler());
             };
 
-            downloadSeq += () =>
+            updatePhases += () =>
             {
                 UpdateUtil.ExtractPackage(WrapPhaseDoneHandler());
             };
-            downloadSeq += () =>
+            updatePhases += () =>
             {
                 UpdateUtil.CheckGUIProcess(WrapPhaseDoneHandler());
             };
-            downloadSeq += () =>
+            updatePhases += () =>
             {
                 UpdateUtil.KillApps(WrapPhaseDoneHandler());
             };
 
-            downloadSeq += () =>
+            updatePhases += () =>
             {
                 UpdateUtil.StopService(WrapPhaseDoneHandler());
             };
-            downloadSeq += () =>
+            updatePhases += () =>
             {
                 UpdateUtil.WaitServiceExit(WrapPhaseDoneHandler(), null, 0);
             };
-            downloadSeq += () =>
+            updatePhases += () =>
             {
                 StartFinalStep(WrapPhaseDoneHandler());
             };
 
             // The delegate is split into its invocation list so the flag can be checked between
-            // phases. Invoking downloadSeq directly would run every phase, even after a failure.
-            foreach (Action _phaseTaskWithState in downloadSeq.GetInvocationList())
+            // phases. Invoking updatePhases directly would run every phase, even after a failure.
+            foreach (Action _phaseTaskWithState in updatePhases.GetInvocationList())
             {
                 // This relies on each phase calling its handler before it returns. A phase that
                 // reports later would let the next phase start anyway.

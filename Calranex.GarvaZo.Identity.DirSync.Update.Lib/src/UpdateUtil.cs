@@ -532,9 +532,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Update.Lib
 
         public void CheckGUIProcess(OperationDoneHandler aWarningHandler)
         {
-            var ret = Process.GetProcessesByName(CCM_EXE);
+            var managerProcesses = Process.GetProcessesByName(CCM_EXE);
 
-            if (ret.Length == 0)
+            if (managerProcesses.Length == 0)
             {
                 gLog.InfoFormat("app [{0}] is not running, nothing need to do", CCM_EXE);
                 SaveForceCloseGUIStatus(false);

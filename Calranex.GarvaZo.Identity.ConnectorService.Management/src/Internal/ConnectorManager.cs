@@ -95,8 +95,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal
         /// </summary>
         public IConnectorSession Login(String userid, byte[] secret)
         {
-            ConnectorSession session = new ConnectorSession(this, userid, secret);
-            return session;
+            return new ConnectorSession(this, userid, secret);
         }
 
 
@@ -106,8 +105,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal
         public IConnectorSession CreateSession(string email)
         {
             UserEmail = email;
-            ConnectorSession session = new ConnectorSession(this);
-            return session;
+            return new ConnectorSession(this);
         }
 
         /// <summary>

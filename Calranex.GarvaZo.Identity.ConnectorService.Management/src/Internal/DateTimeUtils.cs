@@ -18,9 +18,9 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal
         {
             DateTime today = DateTime.Now;
 
-			long OffsetMillisecond = (today.Ticks - DateTime.UtcNow.Ticks)/10000000;
+			long offsetSeconds = (today.Ticks - DateTime.UtcNow.Ticks)/TimeSpan.TicksPerSecond;
 
-            return Epoch.AddSeconds(milliSeconds/OneSecond + OffsetMillisecond);
+            return Epoch.AddSeconds(milliSeconds/OneSecond + offsetSeconds);
         }
     }
 

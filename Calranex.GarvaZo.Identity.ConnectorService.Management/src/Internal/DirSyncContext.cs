@@ -27,16 +27,14 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal
 
         public IDirSyncConfiguration GetConfiguration()
         {
-            // With "as", an unexpected response type gives null and fails on the next line with
-            // NullReferenceException.
-            ConfigurationResponseType responseType = this.session.GetConfiguration(serviceType) as ConfigurationResponseType;
+            ConfigurationResponseType responseType = this.session.GetConfiguration(serviceType);
 
             return new DirSyncConfiguration(responseType.configuration);
         }
 
         public ISyncControl GetSyncControl()
         {
-            SyncControlResponseType sType = this.session.GetSyncControl() as SyncControlResponseType;
+            SyncControlResponseType sType = this.session.GetSyncControl();
             return new SyncControl(sType.syncControl);
         }
 
@@ -62,7 +60,7 @@ namespace Calranex.GarvaZo.Identity.ConnectorService.Management.Internal
 
         public IList<ISyncDomain> GetDomains()
         {
-            DomainResponseType domainResponse = session.GetDomains() as DomainResponseType;
+            DomainResponseType domainResponse = session.GetDomains();
 
             IList<ISyncDomain> syncDomains = new List<ISyncDomain>();
             // A null domain array means no domains, so an empty list is returned.
