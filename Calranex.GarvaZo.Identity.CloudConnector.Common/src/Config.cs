@@ -30,7 +30,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 	/// </remarks>
 	public static int ADAuthLevel
 	{
-	    // The stored value is masked with 225, so only bits set in 225 survive; a stored 1 (bit
+	    // The stored value is masked with 225, so only bits set in 225 survive; a stored 2 (bit
 	    // not in 225) reads back as 0, and 257 reads back as 1.
 	    get { int authLevel = Conf.GetAppIntVal(ADAuthLevelTag, DefaultADAuthLevel);
 		// change to match the Authentication Types - filters out any non-standard bits
@@ -110,8 +110,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 		// Returns null when the service key is absent; callers must check before reading values.
 		RegistryKey regKey = Registry.LocalMachine;
 		// if this key changes or is removed, garvazo-launcher will break, be graceful!
-		RegistryKey subKey = regKey.OpenSubKey("System\\CurrentControlSet\\Services\\CalranexDirSync");
-		return subKey;
+		return regKey.OpenSubKey("System\\CurrentControlSet\\Services\\CalranexDirSync");
 	    }
 	}
 
@@ -228,7 +227,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
         /// through.
         /// </summary>
         private static object fileCheckLock = new object();
-        private static string exePath = null;
+        private static string configFilePath = null;
 	private static BasePath basePathDelegate;
 
 	/// <summary>
@@ -281,13 +280,13 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 	{
 	    get
 	    {
-		if (exePath == null)
+		if (configFilePath == null)
 		{
 		    // Cached after the first call; a BasePathDelegate set later does not change the
 		    // resolved path.
-		    exePath = GetConfigFilePath(ExeFile) + ".config";
+		    configFilePath = GetConfigFilePath(ExeFile) + ".config";
 		}
-		return exePath;
+		return configFilePath;
 	    }
 	}
 

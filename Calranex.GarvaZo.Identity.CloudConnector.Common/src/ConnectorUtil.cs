@@ -865,8 +865,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
         public static List<String> GetSourceAttributesForUser()
         {
             List<String> classList = new List<String>() { "user", "organizationalPerson", "person", "securityPrincipal", "top" };
-            var returnList = GetAttributesList(classList, true);
-            return returnList;
+            return GetAttributesList(classList, true);
         }
 
         /// <summary>

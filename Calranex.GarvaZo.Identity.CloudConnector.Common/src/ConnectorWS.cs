@@ -19,6 +19,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
         private const string ProtocolVersionString = "1.1";
         private const string ApiVersionString = "D.1.1";
         private const int MaxDebugLog = 10;
+        private const int MaxExchangeRetries = 10;
 
         private static WrappedSynchronizationServicev1 syncService = null;
         private static ConnectorWS syncWS = new ConnectorWS();
@@ -910,7 +911,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
             if (m.Item is PollMessage)
             {
                 PollMessage pm = (PollMessage) m.Item;
-                type = pm.GetType().ToString().ToString();
+                type = pm.GetType().ToString();
                 if (pm.taskInformation != null)
                 {
                     foreach (TaskInformationType taskInformation in pm.taskInformation)
@@ -1387,7 +1388,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
             ReportEvent(ServiceLogLevel.Debug, MessageId.Debug, "Attempting to authenticate to the {0}",
                         Config.ConnectorServiceUri);
             CredentialConfig creds = GetCredsDelegate();
-            string p = creds.Name;
+            string principal = creds.Name;
             byte[] pw = Convert.FromBase64String(creds.Secret);
 
             ReturnInformationType response = null;
@@ -1401,7 +1402,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 
             try
             {
-                response = Login(p, pw);
+                response = Login(principal, pw);
                 if (ConnectorUtil.LoginOK(response))
                 {
                     if (!String.IsNullOrEmpty(creds.NewSecret))
@@ -1413,7 +1414,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
                 else if (response.code == ReturnCode.permissionDenied && !String.IsNullOrEmpty(creds.NewSecret))
                 {
                     pw = Convert.FromBase64String(creds.NewSecret);
-                    response = Login(p, pw);
+                    response = Login(principal, pw);
                     if (ConnectorUtil.LoginOK(response))
                     {
                         ReportEvent(ServiceLogLevel.Info, MessageId.Debug, "Connector secret reset");
@@ -1520,7 +1521,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
                 if (shouldRetry(e))
                 {
                     retryExchangeMessages = () => { return ConnectorService.exchangeMessages(gmt); };
-                    return RetryN(retryExchangeMessages, shouldRetry, 0, MaxDebugLog, 30000);
+                    return RetryN(retryExchangeMessages, shouldRetry, 0, MaxExchangeRetries, 30000);
                 }
 
                 throw;
@@ -1667,10 +1668,10 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 
         private void LogConnectorMessages(ConnectorMessagesType gmt)
         {
-            bool b = false;
+            bool verbose = false;
             foreach (ConnectorMessageType m in gmt.messages)
             {
-                ReportEvent(ServiceLogLevel.Debug, MessageId.Debug, "{0}", ConnectorMessageTypeToString(m, b));
+                ReportEvent(ServiceLogLevel.Debug, MessageId.Debug, "{0}", ConnectorMessageTypeToString(m, verbose));
             }
         }
 
@@ -1720,10 +1721,10 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 
         private void LogServiceMessages(ServiceMessageType[] smt)
         {
-            bool b = false;
+            bool verbose = false;
             foreach (ServiceMessageType m in smt)
             {
-                ReportEvent(ServiceLogLevel.Debug, MessageId.Debug, "{0}", ServiceMessageTypeToString(m, b));
+                ReportEvent(ServiceLogLevel.Debug, MessageId.Debug, "{0}", ServiceMessageTypeToString(m, verbose));
             }
         }
 

@@ -78,14 +78,12 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 
         private static AesCryptoServiceProvider CreateCryptProvider()
         {
-            var cryptoProvider = new AesCryptoServiceProvider()
+            return new AesCryptoServiceProvider()
             {
                 Key = GetAesKey(EncryptKey),
                 Mode = CipherMode.ECB,
                 Padding = PaddingMode.PKCS7
             };
-
-            return cryptoProvider;
         }
 
         private static byte[] GetAesKey(string key)

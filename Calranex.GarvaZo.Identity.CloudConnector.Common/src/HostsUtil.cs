@@ -198,8 +198,8 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 
         private static string GetHostsFilePath()
         {
-            var windir = System.Environment.SystemDirectory;
-            return Path.Combine(Path.Combine(Path.Combine(windir, "drivers"), "etc"), "hosts");
+            var systemDir = System.Environment.SystemDirectory;
+            return Path.Combine(Path.Combine(Path.Combine(systemDir, "drivers"), "etc"), "hosts");
         }
 
         private static string GetIp(string host)
@@ -219,7 +219,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
         private static string GetHost(string url)
         {
             Uri uri = new Uri(url);
-            var result = string.Format("{0}", uri.Host);
+            var result = uri.Host;
             Logger.Instance.Debug("{0}'s host is {1}", url, result);
             return result;
         }

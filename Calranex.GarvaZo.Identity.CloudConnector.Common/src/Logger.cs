@@ -309,7 +309,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common {
                     // A full event log ends the whole process; any other Win32 failure is rethrown
                     // to the caller.
                     if (e.NativeErrorCode == (int)Win32ErrorCode.ERROR_LOG_FILE_FULL) {
-                        ReportEventLogFull();
+                        ExitOnEventLogFull();
                     } else {
                         throw;
                     }
@@ -394,10 +394,8 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common {
             // The prefix comes from the thread name, which may be null.
             System.Diagnostics.StackFrame invokeFrame = new System.Diagnostics.StackFrame(2, true);
             var methodName = invokeFrame.GetMethod().Name;
-            var className = System.Threading.Thread.CurrentThread.Name;
-            var embedMsg = string.Format(CultureInfo.InvariantCulture, "[{0} {1}] {2}", className, methodName, message);
-
-            return embedMsg;
+            var threadName = System.Threading.Thread.CurrentThread.Name;
+            return string.Format(CultureInfo.InvariantCulture, "[{0} {1}] {2}", threadName, methodName, message);
         }
 
         public void Info(MessageId msgId,
@@ -494,7 +492,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common {
         /// <summary>
         /// Exits with -1 rather than keep running without the event log.
         /// </summary>
-        static void ReportEventLogFull() {
+        static void ExitOnEventLogFull() {
              Environment.Exit(-1);
         }
 
@@ -666,9 +664,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common {
             }           
 
             string date_str = System.DateTime.Now.ToString("yyyyMMdd");
-            string fileName = System.IO.Path.Combine(BaseFolder, string.Format("{0}.{1}.{2}.log", date_str, fileCategory, System.Diagnostics.Process.GetCurrentProcess().MainModule.ModuleName));          
-
-            return fileName;
+            return System.IO.Path.Combine(BaseFolder, string.Format("{0}.{1}.{2}.log", date_str, fileCategory, System.Diagnostics.Process.GetCurrentProcess().MainModule.ModuleName));          
         }
 
         public System.IO.TextWriter Writer {

@@ -30,8 +30,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
         /// name or password is empty.
         /// </summary>
         public static ICredentials GetAvatarCredential () {
-            bool needAvatarUser = Config.NeedAvatarUser;
-            if (!needAvatarUser) {
+            if (!Config.NeedAvatarUser) {
                 return null;
             }
 
