@@ -2,8 +2,7 @@ namespace Calranex.GarvaZo.Identity.CloudConnector.Common
 {
     /// <summary>
     /// Event ids of the log entries (written as the event id, so every value stays below 65536).
-    /// Each area starts at its own base; 010/TestRun.cs casts DirSyncBase (8192) and
-    /// DirSyncError (8393) from their numbers.
+    /// Each area starts at its own base.
     /// </summary>
     public enum MessageId
     {

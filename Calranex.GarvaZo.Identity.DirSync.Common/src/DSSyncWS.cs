@@ -100,29 +100,29 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 				{
 					// Decompresses into FileName + ".tmp" and then replaces the original, so
 					// FileName always ends up holding the uncompressed payload.
-					string text = downloadInfo.FileName + ".tmp";
+					string tempFile = downloadInfo.FileName + ".tmp";
 					using (FileStream fileStream = File.OpenRead(downloadInfo.FileName))
 					{
-						DSUtil.RemoveFile(text);
-						using (FileStream fileStream2 = new FileStream(text, FileMode.Create))
+						DSUtil.RemoveFile(tempFile);
+						using (FileStream decompressedStream = new FileStream(tempFile, FileMode.Create))
 						{
 							GZipStream gZipStream = new GZipStream(fileStream, CompressionMode.Decompress);
-							byte[] array = new byte[4096];
+							byte[] buffer = new byte[4096];
 							int count;
-							while ((count = gZipStream.Read(array, 0, 4096)) > 0)
+							while ((count = gZipStream.Read(buffer, 0, 4096)) > 0)
 							{
-								fileStream2.Write(array, 0, count);
+								decompressedStream.Write(buffer, 0, count);
 							}
 						}
 					}
 					DSUtil.RemoveFile(downloadInfo.FileName);
-					DSUtil.RenameFile(text, downloadInfo.FileName);
+					DSUtil.RenameFile(tempFile, downloadInfo.FileName);
 				}
 				// The digest is computed over the uncompressed content, after the gzip step.
-				using (FileStream fileStream3 = File.OpenRead(downloadInfo.FileName))
+				using (FileStream downloadedStream = File.OpenRead(downloadInfo.FileName))
 				{
-					byte[] array2 = DirSyncDigest.Compute(fileStream3, downloadInfo.DigestAlgorithm, downloadInfo.DigestKey);
-					if (!ConnectorUtil.IsEqual(array2, downloadInfo.Digest))
+					byte[] computedDigest = DirSyncDigest.Compute(downloadedStream, downloadInfo.DigestAlgorithm, downloadInfo.DigestKey);
+					if (!ConnectorUtil.IsEqual(computedDigest, downloadInfo.Digest))
 					{
 						// A mismatch throws here; the file stays on disk and First is not reset.
 						throw new CloudConnectorException("Bad checksum");
@@ -150,14 +150,13 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 			{
 				result = false;
 				ConfigurationResponseType configuration = ConnectorWS.Instance.GetConfiguration(ServiceType.dirSync);
-				ConfigurationType configuration2 = configuration.configuration;
-				ConnectorConfigurationType[] connector = configuration2.connector;
+				ConfigurationType dirSyncConfiguration = configuration.configuration;
+				ConnectorConfigurationType[] connector = dirSyncConfiguration.connector;
 				if (connector != null)
 				{
-					ConnectorConfigurationType[] array = connector;
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < connector.Length; i++)
 					{
-						ConnectorConfigurationType connectorConfigurationType = array[i];
+						ConnectorConfigurationType connectorConfigurationType = connector[i];
 						if (ConnectorUtil.IsEqual(connectorConfigurationType.guid, ConnectorUtil.ConnectorGUID))
 						{
 							result = true;

@@ -474,7 +474,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 
         private bool PushToInProgressList(ReadedAdEntry entry)
         {
-            string dn;
+            string errorMessage;
             try
             {
                 lock (_entryLocker)
@@ -497,8 +497,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
             }
             catch (Exception e)
             {
-                dn = string.Format("Can't add entry: {0}. Error: {1}", entry.Dn, e.Message);
-                Logger.Instance.Error(MessageId.AdReadError, dn);
+                errorMessage = string.Format("Can't add entry: {0}. Error: {1}", entry.Dn, e.Message);
+                Logger.Instance.Error(MessageId.AdReadError, errorMessage);
                 throw;
             }
         }
@@ -747,11 +747,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
                     val = LdifUtils.GenLdifAttribute("replace", key, false);
                     AddContentLine(val);
                 }
-                var valardIt = at.Values.GetEnumerator();
-                if (valardIt.MoveNext())
+                var valueEnumerator = at.Values.GetEnumerator();
+                if (valueEnumerator.MoveNext())
                 {
                     //只要第一个值，忽略剩余值
-                    val = LdifUtils.GenLdifAttribute(key, valardIt.Current, false);
+                    val = LdifUtils.GenLdifAttribute(key, valueEnumerator.Current, false);
                     AddContentLine(val);
                     HasOtherAttributes = true;
                 }

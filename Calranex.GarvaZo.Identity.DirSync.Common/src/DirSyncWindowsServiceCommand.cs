@@ -51,7 +51,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 			{
 				// Custom service commands must be in the 128 to 255 range, which all the codes
 				// here use.
-				this.sc.ExecuteCommand(133);
+				this.sc.ExecuteCommand((int)DirSyncServiceCommand.StartNetworkSniffer);
 				result = true;
 			}
 			catch (Exception)
@@ -65,7 +65,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 			bool result = false;
 			try
 			{
-				this.sc.ExecuteCommand(134);
+				this.sc.ExecuteCommand((int)DirSyncServiceCommand.StopNetworkSniffer);
 				result = true;
 			}
 			catch (Exception)
@@ -79,7 +79,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 			bool result = false;
 			try
 			{
-				this.sc.ExecuteCommand(132);
+				this.sc.ExecuteCommand((int)DirSyncServiceCommand.CancelTestRunRequest);
 				result = true;
 			}
 			catch (Exception)
@@ -93,7 +93,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 			bool result = false;
 			try
 			{
-				this.sc.ExecuteCommand(128);
+				this.sc.ExecuteCommand((int)DirSyncServiceCommand.CheckWork);
 				result = true;
 			}
 			catch (Exception)
@@ -107,7 +107,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 			bool result = false;
 			try
 			{
-				this.sc.ExecuteCommand(130);
+				this.sc.ExecuteCommand((int)DirSyncServiceCommand.ConfigChanged);
 				result = true;
 			}
 			catch (Exception)
@@ -130,7 +130,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 			bool result = false;
 			try
 			{
-				this.sc.ExecuteCommand(131);
+				this.sc.ExecuteCommand((int)DirSyncServiceCommand.ProcessTestRunRequest);
 				result = true;
 			}
 			catch (Exception)

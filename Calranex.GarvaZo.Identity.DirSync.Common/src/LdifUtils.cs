@@ -11,41 +11,41 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 		/// </summary>
 		public static string GenLdifAttribute(string key, object val, bool full)
 		{
-			string empty;
+			string value;
 			if (val == null)
 			{
-				empty = key + ":";
-				return empty;
+				value = key + ":";
+				return value;
 			}
 			byte[] array = val as byte[];
 			if (array != null)
 			{
-				empty = Convert.ToBase64String(array);
+				value = Convert.ToBase64String(array);
 				return string.Concat(new[]
 				{
 					key,
 					":: ",
-					empty
+					value
 				});
 			}
-			bool? flag = val as bool?;
-			if (flag.HasValue)
+			bool? boolValue = val as bool?;
+			if (boolValue.HasValue)
 			{
-				empty = (flag.Value ? "TRUE" : "FALSE");
-				return key + ": " + empty;
+				value = (boolValue.Value ? "TRUE" : "FALSE");
+				return key + ": " + value;
 			}
 			string text = val as string;
 			// Only strings are checked. Other values are written as plain text.
 			if (text != null && !LdifUtils.IsLDIFPrintable(text, full))
 			{
-				UTF8Encoding uTF8Encoding = new UTF8Encoding();
-				byte[] bytes = uTF8Encoding.GetBytes(text);
-				string text2 = Convert.ToBase64String(bytes);
+				UTF8Encoding utf8 = new UTF8Encoding();
+				byte[] bytes = utf8.GetBytes(text);
+				string base64 = Convert.ToBase64String(bytes);
 				return string.Concat(new[]
 				{
 					key,
 					":: ",
-					text2
+					base64
 				});
 			}
 			return string.Concat(new object[]
@@ -70,12 +70,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 		/// </summary>
 		private static bool IsLDIFPrintable(string val, bool full)
 		{
-			bool flag = true;
-			string text = val;
-			for (int i = 0; i < text.Length; i++)
+			bool isFirst = true;
+			for (int i = 0; i < val.Length; i++)
 			{
-				char c = text[i];
-				if (flag)
+				char c = val[i];
+				if (isFirst)
 				{
 					if (!LdifUtils.IsPrint(c))
 					{
@@ -92,7 +91,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
 							return false;
 						}
 					}
-					flag = false;
+					isFirst = false;
 				}
 				if (!LdifUtils.IsGraph(c))
 				{

@@ -25,7 +25,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
         public const string ErrorString = @"status=Error:";
 
         private const int PollInterval = 1000;
-        private const MessageId DirSyncErrorMessageId = (MessageId)8393;
+        private const MessageId DirSyncErrorMessageId = MessageId.DirSyncError;
         private static object locker = new object();
         private static object sleepLocker = new object();
 
@@ -345,7 +345,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common
     [System.Diagnostics.DebuggerNonUserCode]
     public sealed class TestRunWS : IDisposable
     {
-        private const MessageId UploadInfoErrorMessageId = (MessageId)8192;
+        private const MessageId UploadInfoErrorMessageId = MessageId.DirSyncBase;
 
         private readonly SyncDomain domain;
         private DirSyncDownloadInfo downloadInfo;

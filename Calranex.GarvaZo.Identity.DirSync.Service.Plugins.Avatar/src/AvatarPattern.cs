@@ -55,12 +55,12 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service.Plugins.Avatar
             }
 
             _isReg = true;
-            var point = match.Value;
-            var index = pattern.IndexOf(point, System.StringComparison.Ordinal);
+            var attrReference = match.Value;
+            var index = pattern.IndexOf(attrReference, System.StringComparison.Ordinal);
             _prefix = pattern.Substring(0, index);
-            _postfix = pattern.Substring(index + point.Length);
+            _postfix = pattern.Substring(index + attrReference.Length);
             // Strips the braces; "{mail:^(.*?)@x$}" gives "mail:^(.*?)@x$".
-            var value = point.Substring(1, point.Length - 2);
+            var value = attrReference.Substring(1, attrReference.Length - 2);
             // Splits at the first ':' only, so the regular expression part may itself contain
             // colons.
             index = value.IndexOf(':');
@@ -96,8 +96,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service.Plugins.Avatar
             }
             // The whole match is used, not a capture group; for "^(.*?)@x$" and "a@x" the inserted
             // text is "a@x".
-            var res = _prefix + match.Value + _postfix;
-            return res;
+            return _prefix + match.Value + _postfix;
         }
         
     }

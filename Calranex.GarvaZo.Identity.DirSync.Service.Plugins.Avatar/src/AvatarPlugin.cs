@@ -309,7 +309,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service.Plugins.Avatar
         /// </summary>
         public void HandleResultFailedEntries(IEnumerable<byte[]> guids)
         {
-            var c = 0;
+            var removedCount = 0;
             lock (_locker)
             {
                 foreach (var bytes in guids)
@@ -326,10 +326,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service.Plugins.Avatar
                         _cache.GuidDns.Remove(guid);
                         // Dropping the hash forces the next run to send the image again even when
                         // it has not changed.
-                        var res = _cache.DnHashes.Remove(dn);
-                        if (res)
+                        if (_cache.DnHashes.Remove(dn))
                         {
-                            c++;
+                            removedCount++;
                         }
                     }
                     else
@@ -338,7 +337,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service.Plugins.Avatar
                     }
                 }
 
-                Logger.Instance.Info(MessageId.CannotConvertDirSyncAttr, LOG_PREFIX + "Remove {0} cached avatar images.", c);
+                Logger.Instance.Info(MessageId.CannotConvertDirSyncAttr, LOG_PREFIX + "Remove {0} cached avatar images.", removedCount);
             }
         }
 

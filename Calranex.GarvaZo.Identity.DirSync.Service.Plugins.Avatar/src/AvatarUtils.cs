@@ -98,15 +98,15 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service.Plugins.Avatar
                             {
                                 using (var bufStream = new System.IO.BufferedStream(res))
                                 {
-                                    int c;
-                                    using (var sr = new System.IO.MemoryStream())
+                                    int bytesRead;
+                                    using (var imageStream = new System.IO.MemoryStream())
                                     {
-                                        while ((c = bufStream.Read(bs, 0, BUFFER_SIZE)) > 0)
+                                        while ((bytesRead = bufStream.Read(bs, 0, BUFFER_SIZE)) > 0)
                                         {
-                                            sr.Write(bs, 0, c);
+                                            imageStream.Write(bs, 0, bytesRead);
                                         }
 
-                                        return sr.ToArray();
+                                        return imageStream.ToArray();
                                     }
                                 }
                             }

@@ -69,7 +69,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
         string currentDC;
         Guid topGuid;
         List<Guid> newContainerGuids = new List<Guid>();
-        private ManualResetEvent _timeOutEvent = new ManualResetEvent(false);
+        private ManualResetEvent _searchDoneEvent = new ManualResetEvent(false);
         private ManualResetEvent _firstResultEvent = new ManualResetEvent(false);
         DirSyncSearcherResult searchResult;        
 
@@ -1239,7 +1239,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
         void WakeUpBlockEvent()
         {
             _firstResultEvent.Set();
-            _timeOutEvent.Set();
+            _searchDoneEvent.Set();
         }
 
         /// <summary>
@@ -1254,7 +1254,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             // Both events are reset before the thread starts. Otherwise a Set left over from an
             // earlier search on this object would release the waits at once.
             _firstResultEvent.Reset();
-            _timeOutEvent.Reset();
+            _searchDoneEvent.Reset();
 
             Thread searchThread = new Thread(LdapSearch);
             // A background thread does not keep the process alive if the service stops while the
@@ -1288,10 +1288,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             }
 
             Logger.Instance.Debug("Wait for ldap search finish.");
-            // _timeOutEvent is only set by WakeUpBlockEvent, after the search thread has finished
+            // _searchDoneEvent is only set by WakeUpBlockEvent, after the search thread has finished
             // or failed. A false return therefore means the search was still running at the
             // deadline.
-            if (!_timeOutEvent.WaitOne(SearchTimeOut))
+            if (!_searchDoneEvent.WaitOne(SearchTimeOut))
             {
                 searchThread.Abort();
                 searchResult.IsTimeout = true;
@@ -1605,7 +1605,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 {
                     Logger.Instance.Warn(MessageId.Dirsync_Err_HostUnavailable, 
                         "Search failed with current domain controller: {0}. Retry with next domain controller. \r\nError: {1}\r\nTrace: {2}",
-                        ((object)selectedReplica).ToString(), e.Message,e.StackTrace);
+                        selectedReplica.ToString(), e.Message,e.StackTrace);
                     // Retrying starts the whole attempt again, including the cleanup of LDIF
                     // files, so that partial output from the failed replica is not uploaded.
                     HandleADSearch(contLdifFile, out totNumObjects, out endCookie, out overThreshold);
@@ -1677,27 +1677,27 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
         void StartUploadLdifFile(int totNumObjects, byte[] endCookie, string contLdifFile)
         {
             string digestAlgorithm;
-            string xdigestAlgo = ((ConnectorWebServiceV1.RunQueryMessage)queryMessage).digestAlgorithm;
+            string requestedDigestAlgorithm = queryMessage.digestAlgorithm;
             // An unsupported digest algorithm in the request falls back to the default algorithm
             // rather than failing.
-            if (DirSyncDigest.IsSupported(xdigestAlgo))
+            if (DirSyncDigest.IsSupported(requestedDigestAlgorithm))
             {
-                digestAlgorithm = xdigestAlgo;
+                digestAlgorithm = requestedDigestAlgorithm;
             }
             else
             {
                 digestAlgorithm = DirSyncDigest.DefaultDigestAlgorithm;
             }
 
-            byte[] cab = ConnectorUtil.ConnectorGUID;
+            byte[] digestKey = ConnectorUtil.ConnectorGUID;
 
             uploadInfo = DirSyncFile.GenUpload(
-                (queryMessage as ConnectorWebServiceV1.RunQueryMessage).version,
+                queryMessage.version,
                 _mainLdifFile,
                 contLdifFile,
                 _failureLdifFile,
                 digestAlgorithm,
-                cab,
+                digestKey,
                 IsDryRun());
            
             uploadInfo.TaskHandle = taskHandle;
@@ -1712,9 +1712,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 uploadInfo.EndCookie = endCookie;
 
                 {
-                    DirSyncUploadInfo4ZipSingle dirSyncUslInfoZip = uploadInfo as DirSyncUploadInfo4ZipSingle;
-                    if (dirSyncUslInfoZip != null) {
-                        dirSyncUslInfoZip.Plugins = ToBases(EnabledDirSyncPlugins);
+                    DirSyncUploadInfo4ZipSingle zipSingleUploadInfo = uploadInfo as DirSyncUploadInfo4ZipSingle;
+                    if (zipSingleUploadInfo != null) {
+                        zipSingleUploadInfo.Plugins = ToBases(EnabledDirSyncPlugins);
                     }                    
                 }
 
@@ -1864,7 +1864,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             List<IDirSyncPlugin> bases = new List<IDirSyncPlugin>(pluginsAds.Count());
             foreach (var p in pluginsAds)
             {
-                bases.Add((IDirSyncPlugin)p);
+                bases.Add(p);
             }
             return bases;
         }
@@ -1877,7 +1877,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
         /// </summary>
         void OutputRemainingLargeGroupMembers(string groupPath, int beginRange)
         {
-            using (DirectoryEntry uEntry = new DirSyncEntry(groupPath))
+            using (DirectoryEntry groupEntry = new DirSyncEntry(groupPath))
             {
                 // Default value is 1500 (MaxValRange in NTDS settings LDAP Policies).
                 int increment = 1500;  // as per MS protocol specified sample
@@ -1885,7 +1885,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 int endRange = startRange + (increment - 1);
                 using (DirSyncSearcher searcher = new DirSyncSearcher())
                 {
-                    searcher.SearchRoot = uEntry;
+                    searcher.SearchRoot = groupEntry;
                     searcher.Filter = "(objectClass=*)";
                     searcher.CacheResults = false;
                     while (true)
@@ -1900,8 +1900,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                         if (p.Contains(memberRange))
                         {
                             // we hit a MemberRange!!
-                            ResultPropertyValueCollection c = p[memberRange];
-                            foreach (string s in c)
+                            ResultPropertyValueCollection members = p[memberRange];
+                            foreach (string s in members)
                             {
                                 ldifWriter.OutputLargeGroupMember(s);
                             }
@@ -1909,8 +1909,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                         else if (p.Contains("member"))
                         {
                             // this is the last MemberRange
-                            ResultPropertyValueCollection d = p["member"];
-                            foreach (string s in d)
+                            ResultPropertyValueCollection members = p["member"];
+                            foreach (string s in members)
                             {
                                 ldifWriter.OutputLargeGroupMember(s);
                             }
@@ -1919,8 +1919,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                         else if (p.Contains(memberRangeAsterisk))
                         {
                             // this is the last MemberRange
-                            ResultPropertyValueCollection e = p[memberRangeAsterisk];
-                            foreach (string s in e)
+                            ResultPropertyValueCollection members = p[memberRangeAsterisk];
+                            foreach (string s in members)
                             {
                                 ldifWriter.OutputLargeGroupMember(s);
                             }
@@ -2079,19 +2079,19 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                         continue;
                     }
 
-                    ResultPropertyValueCollection cx = p["objectGUID"];
+                    ResultPropertyValueCollection objectGuids = p["objectGUID"];
                     // Only objects with exactly one GUID value are processed. A missing GUID or
                     // several GUIDs are logged and skipped, never treated as an error.
-                    if (cx.Count != 1)
+                    if (objectGuids.Count != 1)
                     {
                         Logger.Instance.Warn(
                             MessageId.Dirsync_Warn_NoGuidFromDirectory,
                             "{0} GUIDs for {1}",
-                            cx.Count, result.Path
+                            objectGuids.Count, result.Path
                             );
                         continue;
                     }
-                    Guid guid = new Guid((byte[])cx[0]);
+                    Guid guid = new Guid((byte[])objectGuids[0]);
                     if (IsIncrementalSync())
                     {
                         //We don't need to handle the new guid added after we stared the dirsync reason
@@ -2128,13 +2128,12 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                             HashSet<string> addAttrs = GetAdditionalAttrs(result);
                             if (addAttrs.Count == 0)
                             {
-                                Guid copyGuid = guid;
                                 handle = delegate(SearchResult integralSearchResult)
                                 {
                                     ldifWriter.OutputEntry(result, integralSearchResult, fullSync);
                                 };
 
-                                HandleBusinessWithIntegralSearchResult(copyGuid, handle);
+                                HandleBusinessWithIntegralSearchResult(guid, handle);
                             }
                             else
                             {
@@ -2145,13 +2144,12 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                                 }
 
                                 Logger.Instance.Debug(addAttrsStr);
-                                Guid copyGuid = guid;
                                 handle = delegate(SearchResult integralSearchResult)
                                 {
                                     ldifWriter.OutputEntry(result, integralSearchResult, addAttrs, fullSync);
                                 };
 
-                                HandleBusinessWithIntegralSearchResult(copyGuid, handle);
+                                HandleBusinessWithIntegralSearchResult(guid, handle);
                             }
 
                         }

@@ -53,7 +53,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
       // Held here for access to the collections
       private readonly DITLdifHandler _ldifHandler = new DITLdifHandler();                       
 
-      private bool _FirstInit = false;
+      private bool _sessionWaitLogged = false;
 
       private bool _isFirstRun = true;
 
@@ -258,10 +258,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 break;
              }
              // The wait warning is logged once per process, not on every poll.
-             if (!_FirstInit)
+             if (!_sessionWaitLogged)
              {
                  Logger.Instance.Warn(MessageId.DirSyncDitSync, "Wait for init the session");
-                 _FirstInit = true;
+                 _sessionWaitLogged = true;
              }
              Thread.Sleep(1000);
           }
@@ -628,7 +628,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 // whatever reminds is really deleted.
                 List<Guid> readlyDeletedGuids = new List<Guid>();
                 // whatever reminds is really modified.
-                List<Guid> reallyModifiedGuids = new List<Guid>();
+                List<Guid> remainingGuids = new List<Guid>();
                 // Each cached GUID ends up in exactly one list: deleted if the base-scope lookup
                 // confirms it is gone, otherwise kept.
                 foreach (DictionaryEntry e in guids)
@@ -648,12 +648,12 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                         }
                         else
                         {
-                          reallyModifiedGuids.Add(guid);
+                          remainingGuids.Add(guid);
                         }
                     }
                     else
                     {
-                      reallyModifiedGuids.Add(guid);
+                      remainingGuids.Add(guid);
                     }
                 }
 
@@ -674,7 +674,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 // The cache is rebuilt with every flag set back to false, so the next incremental
                 // run starts with no container marked as found.
                 Hashtable tempTable = new Hashtable();
-                foreach (Guid guid in reallyModifiedGuids)
+                foreach (Guid guid in remainingGuids)
                 {
                   tempTable.Add(guid, false);
                 }
@@ -697,13 +697,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             //compute message digest
             string md = ComputeDigest(cBytes);
 
-            _lastDitSyncTime = lastSyncTime.ToString(CultureInfo.InvariantCulture);
+            _lastDitSyncTime = lastSyncTime;
 
-            DITReturnInformationType result = ConnectorWS.Instance.UpdateDit(ServiceType.dirSync, cBytes, _domain, Config.OrganizationIdentifier, 
+            return ConnectorWS.Instance.UpdateDit(ServiceType.dirSync, cBytes, _domain, Config.OrganizationIdentifier, 
               storedCookies, md, _ditCheckSumType, _ditCompressionType, _forceDitFullSync, _syncId.ToString(),
               _lastDitSyncTime, _lastDitHost);
-
-            return result;
           }
           catch (Exception e)
           {

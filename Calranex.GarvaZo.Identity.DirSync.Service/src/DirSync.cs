@@ -21,7 +21,6 @@ using ReturnCode = Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebS
 using ConfigurationResponseType = Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1.ConfigurationResponseType;
 using DirSyncRejectMessage = Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1.DirSyncRejectMessage;
 using DirSyncServiceMessageType = Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1.DirSyncServiceMessageType;
-using MessageType = Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1.MessageType;
 using ReturnInformationWithLocalizableLogsType = Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1.ReturnInformationWithLocalizableLogsType;
 using RunQueryMessage = Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1.RunQueryMessage;
 using RunSynchronizationQueryMessage = Calranex.GarvaZo.Identity.CloudConnector.Common.ConnectorWebServiceV1.RunSynchronizationQueryMessage;
@@ -87,21 +86,21 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
         /// </summary>
         private static void DSWorker()
         {
-            bool firstTime = false;
+            bool startLogged = false;
 
             while (!Service.IsServiceStopped)
             {
                 try
                 {
                     // The start banner is logged once per worker run, not on every poll.
-                    if (!firstTime)
+                    if (!startLogged)
                     {
                         Logger.Instance.Info(
                             MessageIdCommon.DSStart,
                             "Started {0} version {1}",
                             productName,
                             productVersion);
-                        firstTime = true;
+                        startLogged = true;
                     }
 
                     // Until initialization succeeds, no exchange happens and the loop waits the
@@ -112,14 +111,14 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                         Logger.Instance.Debug(
                             "Start Polling, pollin time {0}",
                             pollin);
-                        int pollin1 = ConnectorWS.Instance.ExchangeServiceMessages();
+                        int newPollin = ConnectorWS.Instance.ExchangeServiceMessages();
 
-                        Logger.Instance.Debug("lastPollin {0}", pollin1);
+                        Logger.Instance.Debug("lastPollin {0}", newPollin);
                         // A non-positive interval returned by the cloud keeps the previous one, so
                         // the wait never becomes zero or negative.
-                        if (pollin1 > 0)
+                        if (newPollin > 0)
                         {
-                            pollin = pollin1;
+                            pollin = newPollin;
                         }
                     }
                 }
@@ -273,7 +272,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
 
             ConnectorWS.Instance.ProcessAbandonMessageDelegate = (m) => {
                 // Must block, so message is processed inline
-                ADRequest.CancelTask(((MessageType) m).taskID);
+                ADRequest.CancelTask(m.taskID);
                 return true;
             };
 
@@ -308,7 +307,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 else if (dsserv.Item is DirSyncRejectMessage)
                 {
                     var rejectMessage = (DirSyncRejectMessage) dsserv.Item;
-                    ADRequest.RemoveRejects(((MessageType) m).taskID, rejectMessage);
+                    ADRequest.RemoveRejects(m.taskID, rejectMessage);
                     // Will ack in RemoveRejects, after blocking
                     ack = false;
                 }

@@ -413,33 +413,33 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             var versionCorrect = false;
             using (var sr = new StreamReader(path))
             {
-                string ss;
-                while ((ss = sr.ReadLine()) != null)
+                string line;
+                while ((line = sr.ReadLine()) != null)
                 {
-                    if (!string.IsNullOrEmpty(ss))
+                    if (!string.IsNullOrEmpty(line))
                     {
-                        if (ss.StartsWith(CookieLabel, StringComparison.OrdinalIgnoreCase))
+                        if (line.StartsWith(CookieLabel, StringComparison.OrdinalIgnoreCase))
                         {
-                            cookie = Convert.FromBase64String(ss.Substring(CookieLabel.Length).Trim());
+                            cookie = Convert.FromBase64String(line.Substring(CookieLabel.Length).Trim());
                             gotCookie = true;
                         }
-                        else if (ss.StartsWith(SizeLabel, StringComparison.OrdinalIgnoreCase))
+                        else if (line.StartsWith(SizeLabel, StringComparison.OrdinalIgnoreCase))
                         {
-                            size = long.Parse(ss.Substring(SizeLabel.Length), CultureInfo.InvariantCulture);
+                            size = long.Parse(line.Substring(SizeLabel.Length), CultureInfo.InvariantCulture);
                             gotSize = true;
                         }
-                        else if (ss.StartsWith(DigestLabel, StringComparison.OrdinalIgnoreCase))
+                        else if (line.StartsWith(DigestLabel, StringComparison.OrdinalIgnoreCase))
                         {
-                            digest = Util.ToByteArray(ss.Substring(DigestLabel.Length).Trim());
+                            digest = Util.ToByteArray(line.Substring(DigestLabel.Length).Trim());
                             gotDigest = true;
                         }
-                        else if (ss == "version=1")
+                        else if (line == "version=1")
                         {
                             versionCorrect = true;
                         }
                         else
                         {
-                            Logger.Instance.Warn(MessageId.BAD_READ_GUID_PROP, "Bad line while reading guid prop file: {0}", ss);
+                            Logger.Instance.Warn(MessageId.BAD_READ_GUID_PROP, "Bad line while reading guid prop file: {0}", line);
                         }
                     }
                 }
@@ -508,17 +508,17 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                     // before parsing.
                     fs.Seek(0, SeekOrigin.Begin);
                     var sr = new StreamReader(fs);
-                    string Ss;
+                    string line;
                     var soFar = string.Empty;
-                    while ((Ss = sr.ReadLine()) != null)
+                    while ((line = sr.ReadLine()) != null)
                     {
-                        if (Ss.StartsWith(" ", StringComparison.Ordinal))
+                        if (line.StartsWith(" ", StringComparison.Ordinal))
                         {
-                            soFar = soFar.Insert(soFar.Length, Ss.Substring(1).Trim());
+                            soFar = soFar.Insert(soFar.Length, line.Substring(1).Trim());
                         }
                         else
                         {
-                            soFar = Ss;
+                            soFar = line;
                         }
                         // A line is processed only once the next line is not a continuation.
                         if (sr.Peek() != ' ')

@@ -54,31 +54,31 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
 
         protected override void OnCustomCommand(int command)
         {
-            string ss = "Unexpected service request";
-            if (command == 128)
+            string commandDescription = "Unexpected service request";
+            if (command == (int)DirSyncServiceCommand.CheckWork)
             {
-                ss = "Contact server for work";
+                commandDescription = "Contact server for work";
                 ConnectorWS.Instance.Wake();
             }
-            else if (command == 130)
+            else if (command == (int)DirSyncServiceCommand.ConfigChanged)
             {
-                ss = "Reload local config";
+                commandDescription = "Reload local config";
                 Service.Reset();
                 ConnectorWS.Instance.Wake();
             }
-            else if (command == 131)
+            else if (command == (int)DirSyncServiceCommand.ProcessTestRunRequest)
             {
-                ss = "Test run requested";
+                commandDescription = "Test run requested";
                 DirSyncTestRun.RequestTestRun();
             }
-            else if (command == 132)
+            else if (command == (int)DirSyncServiceCommand.CancelTestRunRequest)
             {
-                ss = "Test run request canceled";
+                commandDescription = "Test run request canceled";
                 DirSyncTestRun.RequestTestRunCancel();
             }
-            else if (command == 133)
+            else if (command == (int)DirSyncServiceCommand.StartNetworkSniffer)
             {
-                ss = "Start network sniffer";
+                commandDescription = "Start network sniffer";
                 // An existing sniffer is reused, so a repeated start command does not open the
                 // capture file a second time.
                 if (_networkSniffer == null)
@@ -91,13 +91,13 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 }
                 _networkSniffer.Start();
             }
-            else if (command == 134)
+            else if (command == (int)DirSyncServiceCommand.StopNetworkSniffer)
             {
-                ss = "Stop network sniffer";
+                commandDescription = "Stop network sniffer";
                 StopNetworkSniffer();
             }
 
-            Logger.Instance.Info(MessageId.SERVICE_CUSTOM_COMMAND_INFO, "Service Custom Command: {0} ({1})", command, ss);
+            Logger.Instance.Info(MessageId.SERVICE_CUSTOM_COMMAND_INFO, "Service Custom Command: {0} ({1})", command, commandDescription);
         }
 
         private void StopNetworkSniffer()

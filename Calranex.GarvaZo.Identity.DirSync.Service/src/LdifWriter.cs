@@ -145,9 +145,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             AddVersion();
             // A deleted entry is identified by its GUID, not its DN. The bytes come in
             // Guid.ToByteArray order.
-            var gt = "<GUID=" + ConnectorUtil.HexString(guid.ToByteArray()) + ">;";
+            var guidDn = "<GUID=" + ConnectorUtil.HexString(guid.ToByteArray()) + ">;";
 
-            OutputLine("dn", gt, true);
+            OutputLine("dn", guidDn, true);
             tw.WriteLine("changetype: delete");
             tw.WriteLine();
         }
@@ -334,9 +334,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 String attrib = (String)iDictEnum.Entry.Key;
                 // Adds ";" to plain names so that the substring test skips "member" when skip
                 // holds "member;range=0-*", but does not skip "memberof".
-                String tmp = attrib.Contains(";") ? attrib : attrib + ";";
+                String attribWithSemicolon = attrib.Contains(";") ? attrib : attrib + ";";
                 if (IsOutputAttribute(attrib)
-                    && !lower.Contains(tmp.ToLower(CultureInfo.InvariantCulture))) // skip member/member;range=0-*
+                    && !lower.Contains(attribWithSemicolon.ToLower(CultureInfo.InvariantCulture))) // skip member/member;range=0-*
                 {
                     bool printed = false;
                     IEnumerator iter = pValues.GetEnumerator();

@@ -18,8 +18,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common.Plugins
 		public static string GetPluginFolder()
 		{
 			string rootFolder = AppDomain.CurrentDomain.BaseDirectory;
-			string pluginFolder = Path.Combine(rootFolder, "plugins");
-			return pluginFolder;
+			return Path.Combine(rootFolder, "plugins");
 		}
 
 		/// <summary>
@@ -34,8 +33,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Common.Plugins
 			{
 				return null;
 			}
-			var considerAssembly = Assembly.LoadFrom(path);
-			return considerAssembly;
+			return Assembly.LoadFrom(path);
 		}
 
 		/// <summary>
