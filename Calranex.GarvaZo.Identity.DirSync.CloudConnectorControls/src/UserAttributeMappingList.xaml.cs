@@ -26,13 +26,13 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls
         /// Display labels double as stored keys: choosing this entry opens the expression dialog
         /// instead of mapping an attribute named like this.
         /// </summary>
-        private static readonly string SET_PREFER_LIST = "Customize Attribute";
+        private static readonly string CUSTOMIZE_ATTRIBUTE = "Customize Attribute";
         private static readonly string DONNOT_SYNC = "Do not synchronize this attribute";
         private static readonly string SEPARATOR = "=======================";
         private static readonly string ATTRI_FIRST_LAST = "givenName + sn";
         private static readonly string ATTRI_LAST_FIRST = "sn + givenName";
-        private static readonly string REGEX_FIRST_LAST = "{givenName} {sn}";
-        private static readonly string REGEX_LAST_FIRST = "{sn} {givenName}";
+        private static readonly string STORED_FIRST_LAST = "{givenName} {sn}";
+        private static readonly string STORED_LAST_FIRST = "{sn} {givenName}";
 
 
         /// <summary>
@@ -92,11 +92,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls
             }
             if (attribute == ATTRI_FIRST_LAST)
             {
-                return REGEX_FIRST_LAST;
+                return STORED_FIRST_LAST;
             }
             if (attribute == ATTRI_LAST_FIRST)
             {
-                return REGEX_LAST_FIRST;
+                return STORED_LAST_FIRST;
             }
             return attribute;
         }
@@ -107,11 +107,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls
         /// </summary>
         private SourceAttribute ConverterTozShownAttribute(FromType type, string attribute)
         {
-            if (attribute == REGEX_FIRST_LAST)
+            if (attribute == STORED_FIRST_LAST)
             {
                 return new SourceAttribute(FromType.from, ATTRI_FIRST_LAST);
             }
-            if (attribute == REGEX_LAST_FIRST)
+            if (attribute == STORED_LAST_FIRST)
             {
                 return new SourceAttribute(FromType.from, ATTRI_LAST_FIRST);
             }
@@ -132,7 +132,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls
             lstbMapping.ItemsSource = AttributeMappings;
         }
 
-        private void ChangedHasChanged()
+        private void RaiseMappingConfigChanged()
         {
             if (MappingConfigChanged != null)
             {
@@ -218,16 +218,16 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls
                 return;
             }
 
-            foreach (var suers in ConnectorUtil.GetSourceAttributesForUser())
+            foreach (var attributeName in ConnectorUtil.GetSourceAttributesForUser())
             {
-                SourceAttribute user = attrOptions.Where(o => o.Name == suers).FirstOrDefault();
-                if (user == null)
+                SourceAttribute existingOption = attrOptions.Where(o => o.Name == attributeName).FirstOrDefault();
+                if (existingOption == null)
                 {
-                    attrOptions.Add(new SourceAttribute(FromType.from, suers));
+                    attrOptions.Add(new SourceAttribute(FromType.from, attributeName));
                 }
                 else
                 {
-                    user.IsSuggest = true;
+                    existingOption.IsSuggest = true;
                 }
             }
 
@@ -270,12 +270,12 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls
         {
             // The result is modified in place, so this relies on each call returning a fresh list.
             var getDefinedAttr = ConnectorUtil.GetSourceAttributesForUser();
-            if (from == REGEX_FIRST_LAST)
+            if (from == STORED_FIRST_LAST)
             {
                 getDefinedAttr.Add(ATTRI_FIRST_LAST);
             }
 
-            if (from == REGEX_LAST_FIRST)
+            if (from == STORED_LAST_FIRST)
             {
                 getDefinedAttr.Add(ATTRI_LAST_FIRST);
             }
@@ -285,7 +285,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorControls
             getDefinedAttr.Insert(0, string.Empty);
             getDefinedAttr.Add(SEPARATOR);
             getDefinedAttr.Add(DONNOT_SYNC);
-            getDefinedAttr.Add(SET_PREFER_LIST);
+            getDefinedAttr.Add(CUSTOMIZE_ATTRIBUTE);
 
             return getDefinedAttr;
 
@@ -513,7 +513,7 @@ StackTrace:{1}", e.Message, e.StackTrace);
 
             // Picking "Customize Attribute" opens the dialog; cancelling restores the previous
             // choice.
-            if (_selectEntry.LocalAttribute.Name == SET_PREFER_LIST)
+            if (_selectEntry.LocalAttribute.Name == CUSTOMIZE_ATTRIBUTE)
             {
                 CustomizeAttributeDialog dialog = new CustomizeAttributeDialog(_attrExptMeta, _domainReplica, _selectEntry.ExpressionAttribute);
                 dialog.VerifyExpr += VerifyExpr;
@@ -551,7 +551,7 @@ StackTrace:{1}", e.Message, e.StackTrace);
 
             // Recorded so the next cancelled dialog returns here.
             _selectEntry.PreSelectedIndex = _selectEntry.SelIndex;
-            ChangedHasChanged();
+            RaiseMappingConfigChanged();
         }
 
         private IList<string> GetOrginalSourceAttrLst(IList<string> entrySourceLst, string preferAttrs)
@@ -559,7 +559,7 @@ StackTrace:{1}", e.Message, e.StackTrace);
             IList<string> OrginalsrcLst = new List<string>();
             foreach (string src in entrySourceLst)
             {
-                if (src != SET_PREFER_LIST && src != DONNOT_SYNC && !string.IsNullOrEmpty(src) && src != preferAttrs && src!=SEPARATOR)
+                if (src != CUSTOMIZE_ATTRIBUTE && src != DONNOT_SYNC && !string.IsNullOrEmpty(src) && src != preferAttrs && src!=SEPARATOR)
                 {
                     OrginalsrcLst.Add(src);
                 }

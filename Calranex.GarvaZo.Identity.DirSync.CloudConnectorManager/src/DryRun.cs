@@ -574,9 +574,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             var control = this.tabControl.SelectedTab.Controls[0];
             if (control is DataGridView)
             {
-                DataGridView tab = control as DataGridView;
+                DataGridView grid = control as DataGridView;
     
-                tab.CurrentCell = null;
+                grid.CurrentCell = null;
             }
         }
 

@@ -53,8 +53,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                                 string[] parseString = reg.Split(line);
                                 if (!line.StartsWith("#", StringComparison.Ordinal) && parseString[0].Equals("ObjectIsolated"))
                                 {
-                                    string errorLine = line.Replace("ObjectIsolated", "MismatchedObject");
-                                    tw.WriteLine(errorLine);
+                                    string exportLine = line.Replace("ObjectIsolated", "MismatchedObject");
+                                    tw.WriteLine(exportLine);
                                 }
                             }
                         }                        

@@ -103,7 +103,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 string strmin = chunks[1];
                 string strHour = chunks[2];
                 string strDayofweek = chunks[5];
-                int nDiffer = 0;
+                int dayItemCount = 0;
                 Int32 nHour = Int32.Parse(strHour, CultureInfo.InvariantCulture);
                 Int32 nMin = Int32.Parse(strmin, CultureInfo.InvariantCulture);
                 // The schedule time is taken as UTC on today's date and converted to local time.
@@ -145,10 +145,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                         {
                             currentSchedule = currentSchedule + ", " + nextSchedule;
                         }
-                        ++nDiffer;
+                        ++dayItemCount;
                         int nday = GetDayOfWeekValue(strday);
 
-                        if (-1 != nday)
+                        if (DowUnknown != nday)
                         {
                             // Adding 7 before the modulo keeps the result in 0-6 when the lag is
                             // -1, e.g. Sun (0) with lag -1 becomes Sat (6).
@@ -168,7 +168,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                     {
                         currentSchedule = nextSchedule;
                     }
-                    else if (nDiffer == 2)
+                    else if (dayItemCount == 2)
                     {
                         currentSchedule = currentSchedule + " and " + nextSchedule;
                     }
@@ -216,31 +216,31 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         /// <returns>A numerical value between 0 and 6 for sunday through saturday, or -1 if the day is invalid.</returns>
         public static int GetDayOfWeekValue(string dow)
         {
-            int parseSuccess = -1;
+            int dayValue = -1;
             // Numbers outside 0-6, including 7, are rejected rather than wrapped.
-            if (Int32.TryParse(dow, out parseSuccess))
+            if (Int32.TryParse(dow, out dayValue))
             {
-                if ((parseSuccess < 0) || (parseSuccess > 6))
+                if ((dayValue < 0) || (dayValue > 6))
                 {
                     return DowUnknown;
                 }
-                return parseSuccess;
+                return dayValue;
             }
 
-            parseSuccess = DowUnknown;
+            dayValue = DowUnknown;
             // Names are matched case-insensitively and only as three-letter abbreviations.
             switch (dow.ToLower(CultureInfo.InvariantCulture))
             {
-                case "sun": parseSuccess = DowSun; break;
-                case "mon": parseSuccess = DowMon; break;
-                case "tue": parseSuccess = DowTue; break;
-                case "wed": parseSuccess = DowWed; break;
-                case "thu": parseSuccess = DowThu; break;
-                case "fri": parseSuccess = DowFri; break;
-                case "sat": parseSuccess = DowSat; break;
+                case "sun": dayValue = DowSun; break;
+                case "mon": dayValue = DowMon; break;
+                case "tue": dayValue = DowTue; break;
+                case "wed": dayValue = DowWed; break;
+                case "thu": dayValue = DowThu; break;
+                case "fri": dayValue = DowFri; break;
+                case "sat": dayValue = DowSat; break;
             }
 
-            return parseSuccess;
+            return dayValue;
         }
 
         private string GetDisplayRangeDayOfWeek(string dayRange, int timelag)
@@ -253,7 +253,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             }
             int startValue = GetDayOfWeekValue(days[0]);
             int endValue = GetDayOfWeekValue(days[1]);
-            if (startValue == -1 || endValue == -1) throw new System.FormatException();
+            if (startValue == DowUnknown || endValue == DowUnknown) throw new System.FormatException();
             int start = (startValue + timelag + 7) % 7;
             int end = (endValue + timelag + 7) % 7;
             // A range that wraps the week is split in two. For example, Fri-Mon gives start 5 and

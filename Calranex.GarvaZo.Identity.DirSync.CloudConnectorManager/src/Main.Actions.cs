@@ -460,7 +460,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                     this.EnableDisableSync(false, sender, e);
                     return;
                 case UIAction.Configure:
-                    this.Invoke(new MethodInvoker(() => this.miConfigActions.SelectedTab = (TabPage)this.miConfigActions.TabPages["tabConfiguration"]));
+                    this.Invoke(new MethodInvoker(() => this.miConfigActions.SelectedTab = this.miConfigActions.TabPages["tabConfiguration"]));
                     return;
                 case UIAction.ResetSecret:
                     this.ResetSecret(sender, e);
@@ -1067,7 +1067,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         /// <param name="e">Event data.</param>
         private void MiConfig_Click(object sender, EventArgs e)
         {
-            this.miConfigActions.SelectedTab = (TabPage)this.miConfigActions.TabPages["tabConfiguration"];
+            this.miConfigActions.SelectedTab = this.miConfigActions.TabPages["tabConfiguration"];
         }
 
         /// <summary>

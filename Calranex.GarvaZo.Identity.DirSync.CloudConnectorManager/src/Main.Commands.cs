@@ -533,10 +533,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             }
             catch (Exception ex)
             {
-                var ex1 = ex as System.ComponentModel.Win32Exception;
+                var win32Ex = ex as System.ComponentModel.Win32Exception;
                 // Win32 error 1223 means the user declined the elevation prompt, so the launch
                 // ends quietly with no error shown.
-                if (ex1 != null && ex1.NativeErrorCode == 1223)
+                if (win32Ex != null && win32Ex.NativeErrorCode == 1223)
                 {
                     // 0x000004C7: Operation was canceled by user
                     return;

@@ -85,20 +85,20 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
         #region General Tab
 
-        private IEnumerable<string> ConvertToExpr(IEnumerable<AdReplica> replicas)
+        private IEnumerable<string> ToHostEntries(IEnumerable<AdReplica> replicas)
         {
 
-            List<string> expr = new List<string>();
+            List<string> hostEntries = new List<string>();
             foreach (AdReplica replica in replicas)
             {
                 // AD LDS replicas are listed as "host:port" and the rest as the bare
                 // host name. These strings must match the stored preferred-host entries exactly,
                 // because they are compared with Contains below.
-                string ipPortPair = (replica.Type == AdReplicaType.ADLDS) ? replica.Hostname + ":" + replica.LdapPort : replica.Hostname;
-                expr.Add(ipPortPair);
+                string hostEntry = (replica.Type == AdReplicaType.ADLDS) ? replica.Hostname + ":" + replica.LdapPort : replica.Hostname;
+                hostEntries.Add(hostEntry);
             }
 
-            return expr;
+            return hostEntries;
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             this.preferredHosts = GetPreferredHosts(dirSyncConfig);
 
             IEnumerable<AdReplica> replicas = Util.GetAllReplicas(this.domain);
-            IEnumerable<string> items = this.ConvertToExpr(replicas);
+            IEnumerable<string> items = this.ToHostEntries(replicas);
 
             // When preferredHosts is null the preferred list is not cleared, so entries from an
             // earlier load stay.
@@ -447,7 +447,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         /// <returns>bool - if the configuration was written</returns>
         private bool WriteDirSyncConfiguration()
         {
-            bool refreshConfig = false;
+            bool startFullSync = false;
             // The steps run in order: validation, then the optional dry run, the full-sync prompt,
             // the local log level, the cloud save, the full-sync start and finally the LDAPS flag.
             // Any failure returns false at that point, and earlier steps, such as a local
@@ -489,7 +489,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 }
             }
 
-            // There is no full-sync prompt while sync is paused, so refreshConfig stays false and
+            // There is no full-sync prompt while sync is paused, so startFullSync stays false and
             // no full sync is started.
             if (configCheck.FullSyncNeeded && this.curDsMode != Mode.Paused)
             {
@@ -502,11 +502,11 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 // Yes starts a full sync after saving. No saves without one.
                 if (result == DialogResult.Yes)
                 {
-                    refreshConfig = true;
+                    startFullSync = true;
                 }
                 else
                 {
-                    refreshConfig = false;
+                    startFullSync = false;
                 }
             }
 
@@ -529,7 +529,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             }
 
             // The full sync is queued only after the cloud configuration was written successfully.
-            if (refreshConfig)
+            if (startFullSync)
             {
                 RunBackgroundAction(UIAction.FullSync);
             }
@@ -620,7 +620,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                     return Properties.Resources.None;
                 }
 
-                ISyncDomain adDomain = (ISyncDomain)config.Domains[0];
+                ISyncDomain adDomain = config.Domains[0];
                 return adDomain.DomainName;
             }
         }
@@ -639,7 +639,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 {
                     return Properties.Resources.None;
                 }
-                ISyncDomain adDomain = (ISyncDomain)config.Domains[0];
+                ISyncDomain adDomain = config.Domains[0];
                 // Every store type other than AD LDS is labelled as an AD domain.
                 if (adDomain.IdentityStoreType != IdentityStoreType.ADLDS)
                 {
@@ -745,11 +745,10 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 e.Result = ServiceType.DirSync;
                 IDirSyncContext dsContext = Program.ConnectorSession.GetDirSyncContext();
                 IServiceInformation dsInfo = dsContext.GetServiceInformation();
-                IDirSyncConfiguration tempConfig = dsContext.GetConfiguration();
+                this.baseDsConfig = dsContext.GetConfiguration();
 
                 // These fields are assigned from the worker thread, so readers on the UI thread
                 // should use them only after the worker completes.
-                this.baseDsConfig = tempConfig;
                 this.curDsMode = this.baseDsConfig.ServiceMode;
                 this.curDsInfo = dsInfo;
             }

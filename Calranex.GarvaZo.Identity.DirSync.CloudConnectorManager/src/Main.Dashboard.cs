@@ -209,7 +209,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 timerDs.Stop();
                 // Set its refresh rate to 5s(5000ms) or the requested refresh time
                 // And then resume it to the default value
-                timerDs.Interval = dirSyncRefreshTime == 0 ? 5 * 1000 : dirSyncRefreshTime;
+                timerDs.Interval = dirSyncRefreshTime == 0 ? 5 * OneSecond : dirSyncRefreshTime;
                 // Clear this variable so that its value will not take effect alawys.
                 dirSyncRefreshTime = 0;
                 timerDs.Start();
@@ -225,7 +225,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 // After five refreshes in a row that find no in-progress event, the request is
                 // dropped. The next call then disables the timer, unless a sync has started in the
                 // meantime.
-                if (curRefreshTime >= 5)
+                if (curRefreshTime >= MaxRefreshTime)
                 {
                     // If after 5 times' repeation, it still can't recognize the latest event state, then set the refresh rate to the default value
                     dirSyncRefreshTime = 0;
@@ -385,8 +385,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             {
                 string mainPayLoadDirectory = Calranex.GarvaZo.Identity.DirSync.Common.DSConfig.DataDirectory;
                 string progressPayLoadDirectory = Path.Combine(mainPayLoadDirectory, "MainPayLoad");
-                string sharedStatusFile = Path.Combine(progressPayLoadDirectory, "progress.txt");
-                return sharedStatusFile;
+                return Path.Combine(progressPayLoadDirectory, "progress.txt");
             }
         }
 
@@ -414,8 +413,7 @@ private FileStream GetSharedStatusFileLock(string file)
             // The stream is opened with FileShare.None, so the writer cannot change the file while
             // it is being read here. If the writer holds the file, the open throws and the loop
             // retries after 20 ms. The caller owns the returned stream and must dispose it.
-            FileStream stream = File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
-            return stream;
+            return File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
         }
         catch 
         {

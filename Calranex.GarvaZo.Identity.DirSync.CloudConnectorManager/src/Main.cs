@@ -491,17 +491,17 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                             throw new CloudConnectorException(Resources.MoreThanOnePreferredHost);
                         }
 
-                        IHost[] pihs = cc.Hosts.ToArray();
-                        if (pihs != null)
+                        IHost[] hosts = cc.Hosts.ToArray();
+                        if (hosts != null)
                         {
                             // The hosts are sorted by ascending Priority, so the returned names
                             // are in preference order, with the lowest Priority value first.
-                            Array.Sort(pihs, (h1, h2) => h1.Priority.CompareTo(h2.Priority));
+                            Array.Sort(hosts, (h1, h2) => h1.Priority.CompareTo(h2.Priority));
 
                             int i = 0;
 
-                            preferredHosts = new string[pihs.Length];
-                            foreach (var h in pihs)
+                            preferredHosts = new string[hosts.Length];
+                            foreach (var h in hosts)
                             {
                                 preferredHosts[i++] = h.Hostname;
                             }

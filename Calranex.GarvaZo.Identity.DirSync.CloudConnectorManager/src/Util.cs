@@ -78,8 +78,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
         private static IEnumerable<AdReplica> GetAllReplica4Ds(ISyncDomain domain)
         {
             var hosts = new List<AdReplica>();
-            var ipaddrs = GetDomainControllers(domain.DomainName);
-            if (ipaddrs == null || !ipaddrs.Any())
+            var hostNames = GetDomainControllers(domain.DomainName);
+            if (hostNames == null || !hostNames.Any())
             {
                 return hosts;
             }
@@ -87,7 +87,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             //
             // Insert AD auto discovered replicas
             //
-            foreach (var host in ipaddrs)
+            foreach (var host in hostNames)
             {
                 hosts.Add(new AdReplica
                               {
@@ -114,7 +114,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                 return null;
             }
 
-            var ipaddrs = new List<string>();
+            var hostNames = new List<string>();
             var domainDn = Domain2DN(domain);
             var configPath = ConnectorUtil.GetConfigurationContextPath();
 
@@ -134,27 +134,27 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
                         // The NTDS settings object sits under the server object, and the server
                         // object carries dnsHostName.
                         var serverEntry = new DirSyncEntry(ntdsEntry.Parent.Path);
-                        var ipaddr = (string)serverEntry.Properties[DnsHostNameAttr].Value;
+                        var hostName = (string)serverEntry.Properties[DnsHostNameAttr].Value;
                         var serverReference = (string)serverEntry.Properties[ServerReferenceAttr].Value;
                         // When the server object has no dnsHostName, the name is read from the
                         // object that serverReference points to.
-                        if (ipaddr == null && serverReference != null)
+                        if (hostName == null && serverReference != null)
                         {
                             var serverObject = new DirSyncEntry(ConnectorUtil.Dn2Path(serverReference));
-                            ipaddr = (string)serverObject.Properties[DnsHostNameAttr].Value;
+                            hostName = (string)serverObject.Properties[DnsHostNameAttr].Value;
                         }
 
                         // Controllers with no resolvable host name are left out instead of being
                         // added as null.
-                        if (ipaddr != null)
+                        if (hostName != null)
                         {
-                            ipaddrs.Add(ipaddr);
+                            hostNames.Add(hostName);
                         }
                     }
                 }
             }
 
-            return ipaddrs;
+            return hostNames;
         }
 
         /// <summary>
@@ -258,23 +258,23 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             // The flag means the previous segment was empty, so the pair of backslashes before it
             // was an escaped backslash. The next segment is then taken whole after an "x", with no
             // hex check.
-            bool anyDigit = false;
+            bool escapedBackslashPending = false;
             for (int i = 1; i < filters.Length; ++i)
             {
                 // An empty segment comes from two backslashes in a row. It is consumed only when
                 // no escaped backslash is pending, so "\\\\" counts as two escaped backslashes and
                 // not three.
-                if (!anyDigit && filters[i].Length == 0)
+                if (!escapedBackslashPending && filters[i].Length == 0)
                 {
-                    anyDigit = true;
+                    escapedBackslashPending = true;
                     continue;
                 }
 
-                if (anyDigit)
+                if (escapedBackslashPending)
                 {
                     normalizedFilter.Append("x");
                     normalizedFilter.Append(filters[i]);
-                    anyDigit = false;
+                    escapedBackslashPending = false;
                     continue;
                 }
 
@@ -313,7 +313,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
             // The flag is still set only when the filter ends in a lone backslash, for example
             // "(cn=a\" splits into "(cn=a" and "".
-            if (anyDigit)
+            if (escapedBackslashPending)
             {
                 //Filter must not end with "\"
                 return false;
@@ -1225,8 +1225,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
         internal static string ExceptionToString(Exception e)
         {
-            var ret = e.Message;
-            return ret;
+            return e.Message;
         }
 
         /// <summary>
@@ -1239,8 +1238,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
 
         internal static string FullScheduleToString(string sched)
         {
-            var fs = new FullSyncSchedule(sched);
-            return fs.PrettySchedule;
+            return new FullSyncSchedule(sched).PrettySchedule;
         }
         /// <summary>
         /// Get IncrementalSyncInterval String from an interval.
@@ -1378,7 +1376,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.CloudConnectorManager
             var second = nowDiffUtc / TimeSpan.TicksPerSecond;
             // Integer division drops the milliseconds before the offset is added, so 1999 ms
             // counts as 1 s.
-            return Epoch.AddSeconds((double)(milliSeconds / 1000 + second));
+            return Epoch.AddSeconds((double)(milliSeconds / OneSecond + second));
         }
 
         /// <summary>
