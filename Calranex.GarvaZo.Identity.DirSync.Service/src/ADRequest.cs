@@ -734,7 +734,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                 }
             }
 
-            worker.WorkerReportsProgress = false;
+            worker.WorkerReportsProgress = true;
             worker.WorkerSupportsCancellation = true;
             worker.DoWork += new DoWorkEventHandler(AdSearchDoWork);
             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(AdSearchRunWorkerCompleted);
@@ -891,7 +891,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             }
             if (!fullSync)
             {
-                if (HasDirSyncFlag(SearchFlag.DirSyncIncrementalValues))
+                // The server's flag is NoIncrementalValues: incremental values are asked for
+                // only when it is absent.
+                if (!HasDirSyncFlag(SearchFlag.DirSyncIncrementalValues))
                 {
                     searcher.DirectorySynchronization.Option |=
                         DirectorySynchronizationOptions.IncrementalValues;
@@ -1171,8 +1173,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                         searcher.CacheResults = false;
 
                         // The directory synchronization control is attached only when this flag is
-                        // set. When it is not set, DirectorySynchronization may still be unset
-                        // when the debug line below reads its Option.
+                        // set. When it is not set, DirectorySynchronization stays unset and the
+                        // debug line below logs no options.
                         if (HasDirSyncFlag(SearchFlag.UseDirSyncControl))
                         {
                             SetDirectorySynchronization(searcher);
@@ -1186,7 +1188,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
                             + ", filter=" + searchFilter
                             + ", searchScope="+SearchScope
                             + ", properties=[" + string.Join(",", queryAttrs)
-                            + "], options=" + searcher.DirectorySynchronization.Option
+                            + "], options=" + searcher.DirectorySynchronization?.Option
                             + ", extendedDN=" + searcher.ExtendedDN
                             + ", ReferralChasing="+searcher.ReferralChasing
                             + ", CacheResults=" + searcher.CacheResults);
@@ -2162,7 +2164,8 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
 
                     // Progress is reported every 100 counted objects. Real runs update the task
                     // info with numberFound passed as the percentage value. Dry runs post a
-                    // SearchStatus through the worker.
+                    // SearchStatus through the worker, as do generic queries, which run without
+                    // GUID presence too.
                     if (objectCount % 100 == 0)
                     {
                         if (gp != null)
@@ -2443,7 +2446,7 @@ namespace Calranex.GarvaZo.Identity.DirSync.Service
             else
             {
                 // reduce the working set on second pass
-                searchFilter = "(&(" + SearchFilter + ")(USNChanged<=" + highestCommittedUSN + "))";
+                searchFilter = "(&" + SearchFilter + "(USNChanged<=" + highestCommittedUSN + "))";
             }
 
             using (DirSyncSearcher searcher = new DirSyncSearcher())
