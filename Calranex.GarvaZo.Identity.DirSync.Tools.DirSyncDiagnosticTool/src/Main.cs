@@ -973,9 +973,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.DirSyncDiagnosticTool {
         }
 
         /// <summary>
-        /// The connect test passes only if both the namingContexts lookup and the replica lookup
-        /// run without throwing. Their return values are not inspected. Only then is the partition
-        /// saved and the query and test buttons enabled.
+        /// The connect test passes only if the partition is among the server's naming contexts and
+        /// the replica lookup runs without throwing; the replicas it returns are not inspected. Only
+        /// then is the partition saved and the query and test buttons enabled.
         /// </summary>
         private void tbldsConnect_Click(object sender, EventArgs e) {
             btnldsQuery.Enabled = false;
@@ -988,7 +988,9 @@ namespace Calranex.GarvaZo.Identity.DirSync.Tools.DirSyncDiagnosticTool {
                 return;
             }
             try {
-                IsAccessable(savedHost, savedPort, partition);
+                if (!IsAccessable(savedHost, savedPort, partition)) {
+                    throw new ArgumentException("The partition is not among the naming contexts of " + savedHost + ":" + savedPort + ".");
+                }
             }
             catch (Exception ex) {
                 lblldsConnectResult.ForeColor = Color.Red;
